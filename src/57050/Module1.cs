@@ -1,0 +1,2802 @@
+internal partial class Module1
+{
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static int uninitializedFlag;
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static b.Progress.State initializedPerAppDomainState;
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static bool isDefaultDomain;
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static b.Progress.State initializedNativeState;
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static int initializedFlag;
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static b.Progress.State initializedVtablesState;
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static b.Progress.State initializedPerProcessState;
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static uint __exit_list_size_app_domain;
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static unsafe delegate*<void>* __onexitend_app_domain;
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static unsafe void* lockHandle;
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static int lockCount;
+
+	internal static bool IsSafeForManagedCode()
+	{
+		checked
+		{
+			bool result;
+			if ((__native_dllmain_reason != uint.MaxValue) & (__native_vcclrit_reason == uint.MaxValue) & ((__native_dllmain_reason == 0U) | (__native_dllmain_reason == 1U)))
+			{
+				result = false;
+				return result;
+			}
+			result = true;
+			return result;
+		}
+	}
+
+	internal static unsafe int DoNothing(void* cookie)
+	{
+		System.GC.KeepAlive(2147483647);
+		return 0;
+	}
+
+	internal static bool NeedsInitialization()
+	{
+		checked
+		{
+			bool result;
+			if (!(cin() && !lb) && !(cio() && !ld && (__native_startup_state == __enative_startup_state.__uninitialized)))
+			{
+				result = false;
+				return result;
+			}
+			result = true;
+			return result;
+		}
+	}
+
+	internal static void ResetInitializedFlag()
+	{
+		initializedFlag = default(int);
+	}
+
+	internal static void ResetUninitializedFlag()
+	{
+		uninitializedFlag = default(int);
+	}
+
+	internal static void ResetIsDefaultDomain()
+	{
+		isDefaultDomain = false;
+	}
+
+	internal static void ResetVtablesState()
+	{
+		initializedVtablesState = default(b.Progress.State);
+	}
+
+	internal static void ResetNativeState()
+	{
+		initializedNativeState = default(b.Progress.State);
+	}
+
+	internal static void ResetPerProcessState()
+	{
+		initializedPerProcessState = default(b.Progress.State);
+	}
+
+	internal static void ResetPerAppDomainState()
+	{
+		initializedPerAppDomainState = default(b.Progress.State);
+	}
+
+	internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* self)
+	{
+		SetMessage((g*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		ciq();
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static unsafe void InitializeUninitializer(b.LanguageSupport* self)
+	{
+		SetMessage((g*)self, "The C++ module failed to load during registration for the unload events.\n");
+		dfw(DomainUnload);
+	}
+
+	internal static void UninitializeAppDomain()
+	{
+		_app_exit_callback();
+	}
+
+	internal static unsafe int UninitializeDefaultDomain(void* cookie)
+	{
+		_exit_callback();
+		lb = false;
+		if (lh)
+		{
+			_cexit();
+			__native_startup_state = __enative_startup_state.__uninitialized;
+			lh = false;
+		}
+		ld = false;
+		return 0;
+	}
+
+	[System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+	[System.Runtime.ConstrainedExecution.PrePrepareMethod()]
+	internal static void DomainUnload(object source, System.EventArgs arguments)
+	{
+		if ((initializedFlag != 0) && (System.Threading.Interlocked.Exchange(ref uninitializedFlag, 1) == 0))
+		{
+			bool shouldTerminate = System.Threading.Interlocked.Decrement(ref le) == 0;
+			_app_exit_callback();
+			if (shouldTerminate)
+			{
+				cjh();
+			}
+		}
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	[System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+	internal static unsafe void Cleanup(b.LanguageSupport* self, System.Exception innerException)
+	{
+		try
+		{
+			bool shouldTerminate = System.Threading.Interlocked.Decrement(ref le) == 0;
+			UninitializeAppDomain();
+			if (shouldTerminate)
+			{
+				cjh();
+			}
+		}
+		catch (System.Exception exception)
+		{
+			dfv(innerException, exception);
+		}
+		catch
+		{
+			dfv(innerException, null);
+		}
+	}
+
+	[System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static unsafe void InitializeLanguageSupport(b.LanguageSupport* self)
+	{
+		bool cleanupNeeded = false;
+		System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+		try
+		{
+			SetMessage((g*)self, "The C++ module failed to load.\n");
+			System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+			try
+			{
+			}
+			finally
+			{
+				System.Threading.Interlocked.Increment(ref le);
+				cleanupNeeded = true;
+			}
+			cje(self);
+		}
+		catch (System.Exception exception)
+		{
+			if (cleanupNeeded)
+			{
+				Cleanup(self, exception);
+			}
+			dft(GetMessage((g*)self), exception);
+		}
+		catch
+		{
+			if (cleanupNeeded)
+			{
+				Cleanup(self, null);
+			}
+			dft(GetMessage((g*)self), (System.Exception)null);
+		}
+	}
+
+	internal static unsafe b.LanguageSupport* ConstructLanguageSupport(b.LanguageSupport* self)
+	{
+		ConstructMessageHandle((g*)self);
+		return self;
+	}
+
+	internal static unsafe void DestructLanguageSupport(b.LanguageSupport* self)
+	{
+		FreeMessageHandle((g*)self);
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static unsafe g* ConstructMessageHandle(g* self)
+	{
+		System.IntPtr handlePtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
+		*((int*)self) = (int)handlePtr;
+		return self;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static unsafe void FreeMessageHandle(g* self)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		handle.Free();
+		*((int*)self) = 0;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static unsafe g* SetMessage(g* self, string t)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		handle.Target = (object)t;
+		return self;
+	}
+
+	internal static unsafe string GetMessage(g* self)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		return (string)handle.Target;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static unsafe System.ValueType GetLockObjectHandle()
+	{
+		if (lockHandle != null)
+		{
+			System.IntPtr handlePtr = new System.IntPtr(lockHandle);
+			return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(handlePtr);
+		}
+		return null;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static bool IsLockInitialized()
+	{
+		return cju() != null;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static unsafe void AddLockReference()
+	{
+		if (!IsLockInitialized())
+		{
+			object lockObject = new object();
+			lockHandle = null;
+			cjt(lockObject);
+			lockCount = 0;
+		}
+		unchecked
+		{
+			lockCount += 1;
+		}
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static bool EnterLock()
+	{
+		bool restoreCrit = false;
+		if (IsLockInitialized())
+		{
+			System.Threading.Monitor.Enter(cju());
+			restoreCrit = true;
+		}
+		return restoreCrit;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static bool ExitLock()
+	{
+		bool exitCrit = false;
+		if (IsLockInitialized())
+		{
+			System.Threading.Monitor.Exit(cju());
+			exitCrit = true;
+		}
+		return exitCrit;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static bool InitializeLock()
+	{
+		AddLockReference();
+		return IsLockInitialized();
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static void RemoveLockReference()
+	{
+		unchecked
+		{
+			lockCount--;
+		}
+		if (lockCount == 0)
+		{
+			cjv();
+		}
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static unsafe int _initatexit_m()
+	{
+		bool locked = true;
+		int result = 0;
+		if (InitializeLock() == locked)
+		{
+			System.IntPtr encodedHead = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
+			lm = (delegate*<void>*)_encode_pointer(encodedHead.ToPointer());
+			ln = lm;
+			ll = 32U;
+			result = 1;
+		}
+		return result;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static unsafe int _initatexit_app_domain()
+	{
+		if (InitializeLock() == true)
+		{
+			System.IntPtr encodedHead = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
+			__onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(encodedHead.ToPointer());
+			__onexitend_app_domain = __onexitbegin_app_domain;
+			__exit_list_size_app_domain = 32U;
+		}
+		return 1;
+	}
+
+	internal static unsafe sbyte* GetLogicErrorMessage(std.logic_error* self)
+	{
+		return dga((std.z*)((byte*)self + 12));
+	}
+
+	[System.Runtime.CompilerServices.SpecialName()]
+	internal static unsafe std.aa* AssignEmpty(std.aa* self, std.aa* other)
+	{
+		return self;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static System.ModuleHandle GetThisModuleHandle()
+	{
+		return typeof(b.ThisModule).Module.ModuleHandle;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static unsafe delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
+	{
+		System.ModuleHandle moduleHandle = GetThisModuleHandle();
+		System.RuntimeMethodHandle methodHandle = moduleHandle.ResolveMethodHandle((int)(void*)methodToken);
+		System.IntPtr functionPointer = methodHandle.GetFunctionPointer();
+		return (delegate*<void*>)functionPointer.ToPointer();
+	}
+
+	internal static unsafe std.bt* DebugAutoPtrConstruct(std.bt* self, clsFuncDebug* _Ptr)
+	{
+		(*(int*)self) = (int)_Ptr;
+		return self;
+	}
+
+	internal static unsafe void DebugAutoPtrDestruct(std.bt* self)
+	{
+		unchecked
+		{
+			clsFuncDebug* ptr = (clsFuncDebug*)(*(int*)self);
+			if (ptr != null)
+			{
+				ctm(ptr);
+				delete((void*)ptr);
+			}
+		}
+	}
+
+	internal static unsafe clsFuncDebug* DebugAutoPtrGet(std.bt* self)
+	{
+		return (clsFuncDebug*)(*(int*)self);
+	}
+
+	internal static unsafe clsFuncDebug* DebugAutoPtrArrow(std.bt* self)
+	{
+		return (clsFuncDebug*)(*(int*)self);
+	}
+
+	internal static unsafe void DebugAutoPtrReset(std.bt* self, clsFuncDebug* _Ptr)
+	{
+		unchecked
+		{
+			clsFuncDebug* current = (clsFuncDebug*)(*(int*)self);
+			if ((_Ptr != current) && (current != null))
+			{
+				ctm(current);
+				delete((void*)current);
+			}
+			(*(int*)self) = (int)_Ptr;
+		}
+	}
+
+	internal static unsafe clsDateTime* DateTimeConstruct(clsDateTime* self)
+	{
+		System.IntPtr handlePtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
+		*((int*)self) = (int)handlePtr;
+		return self;
+	}
+
+	internal static unsafe void DateTimeDestruct(clsDateTime* self)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		handle.Free();
+		*((int*)self) = 0;
+	}
+
+	internal static unsafe void ExprEnvAutoPtrDestruct(fmx.ExprEnvAutoPtr* self)
+	{
+		unchecked
+		{
+			fmx.ExprEnv* ptr = (fmx.ExprEnv*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				ckz(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void TextAutoPtrDestruct(fmx.TextAutoPtr* self)
+	{
+		unchecked
+		{
+			fmx.Text* ptr = (fmx.Text*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				cle(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void ExprEnvUniquePtrDestruct(std.bj* self)
+	{
+		unchecked
+		{
+			fmx.ExprEnv* ptr = (fmx.ExprEnv*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				ckz(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void TextUniquePtrDestruct(std.bn* self)
+	{
+		unchecked
+		{
+			fmx.Text* ptr = (fmx.Text*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				cle(ptr);
+			}
+		}
+	}
+
+	internal static unsafe fmx.Text* TextUniquePtrGet(std.bn* self)
+	{
+		unchecked
+		{
+			return (fmx.Text*)(*(int*)self);
+		}
+	}
+
+	internal static unsafe cx* Concat(cx* self, StrCatSeed* i_seedLHS, std.bd* i_strRHS)
+	{
+		(*(int*)self) = 0;
+		unchecked
+		{
+			(*(int*)(((byte*)self) + 12)) = 2;
+			(*(int*)(((byte*)self) + 12 + 4)) = (int)dgo(i_strRHS);
+		}
+		(*(int*)(((byte*)self) + 12 + 8)) = (int)dgn(i_strRHS);
+		return self;
+	}
+
+	internal static unsafe cx* Concat(cx* self, cx* i_scatLHS, char i_chrRHS)
+	{
+		unchecked
+		{
+			(*(int*)self) = 3;
+			(*(int*)(((byte*)self) + 4)) = (int)i_scatLHS;
+			(*(int*)(((byte*)self) + 12)) = 1;
+			(*(char*)(((byte*)self) + 12 + 4)) = i_chrRHS;
+			return self;
+		}
+	}
+
+	internal static unsafe cx* Concat(cx* self, cx* i_scatLHS, std.bd* i_strRHS)
+	{
+		(*(int*)self) = 3;
+		unchecked
+		{
+			(*(int*)(((byte*)self) + 4)) = (int)i_scatLHS;
+			(*(int*)(((byte*)self) + 12)) = 2;
+			(*(int*)(((byte*)self) + 12 + 4)) = (int)dgo(i_strRHS);
+		}
+		(*(int*)(((byte*)self) + 12 + 8)) = (int)dgn(i_strRHS);
+		return self;
+	}
+
+	internal static unsafe void delete(void* c, void* i)
+	{
+	}
+
+	internal static unsafe bool DateTimeGreaterThan(clsDateTime* self, clsDateTime* i_dtCompare)
+	{
+		return csv(i_dtCompare) < csv(self);
+	}
+
+	internal static unsafe enumVariableType SingleVarGetType(clsSingleVar* self)
+	{
+		return (enumVariableType)(*(int*)self);
+	}
+
+	internal static unsafe std.bo* SingleVarGetList(clsSingleVar* self)
+	{
+		unchecked
+		{
+			return (std.bo*)(((byte*)self) + 132);
+		}
+	}
+
+	internal static unsafe clsDateTime* SingleVarGetDate(clsSingleVar* self)
+	{
+		unchecked
+		{
+			return (clsDateTime*)(((byte*)self) + 156);
+		}
+	}
+
+	internal static unsafe void SingleVarConstructString(clsSingleVar* self, std.bd* i_ustrValue)
+	{
+		(*(int*)self) = 0;
+		unchecked
+		{
+			clsSingleVar* stringValue = (clsSingleVar*)(((byte*)self) + 60);
+			dgt((std.bd*)stringValue);
+			(*(int*)(((byte*)self) + 88)) = 0;
+			(*(double*)(((byte*)self) + 96)) = 0.0;
+			col((std.ar*)(((byte*)self) + 104));
+			crd((std.bo*)(((byte*)self) + 132));
+			(*(int*)self) = 1;
+			dgg((std.bd*)stringValue, i_ustrValue);
+		}
+	}
+
+	internal static unsafe void MTRandSeed(MTRand* self)
+	{
+		long seedTime = _time64(null);
+		uint* state = (uint*)self;
+		int i = 1;
+		(*(int*)self) = (int)cne(seedTime, clock());
+		unchecked
+		{
+			do
+			{
+				uint previous = *state;
+				uint* next = state + 1;
+				*next = (uint)((int)((previous >> 30) ^ previous) * 1812433253 + i);
+				state = next;
+				i += 1;
+			}
+			while (i < 624);
+		}
+		MTRandReload(self);
+	}
+
+	internal static unsafe void MTRandReload(MTRand* self)
+	{
+		uint* p = (uint*)self;
+		unchecked
+		{
+			for (int i = 227; i != 0; i--)
+			{
+				uint next = p[1];
+				*p = ((((next ^ *p) & 2147483646U) ^ *p) >> 1) ^ ((0U - (next & 1U)) & 2567483615U) ^ p[397];
+				p++;
+			}
+			for (int i = 396; i != 0; i--)
+			{
+				uint next = p[1];
+				*p = ((((next ^ *p) & 2147483646U) ^ *p) >> 1) ^ ((0U - (next & 1U)) & 2567483615U) ^ *(p - 227);
+				p++;
+			}
+			uint first = *(uint*)self;
+			*p = ((((*p ^ first) & 2147483646U) ^ *p) >> 1) ^ ((0U - (first & 1U)) & 2567483615U) ^ *(p - 227);
+			(*(int*)(((byte*)self) + 2500)) = 624;
+			(*(int*)(((byte*)self) + 2496)) = (int)self;
+		}
+	}
+
+	internal static unsafe void RowVectAutoPtrDestruct(fmx.RowVectAutoPtr* self)
+	{
+		unchecked
+		{
+			fmx.RowVect* ptr = (fmx.RowVect*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				cmb(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void QuadCharAutoPtrDestruct(fmx.QuadCharAutoPtr* self)
+	{
+		unchecked
+		{
+			fmx.QuadChar* ptr = (fmx.QuadChar*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				clr(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void LocaleAutoPtrDestruct(fmx.LocaleAutoPtr* self)
+	{
+		unchecked
+		{
+			fmx.Locale* ptr = (fmx.Locale*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				clu(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void FixPtAutoPtrDestruct(fmx.FixPtAutoPtr* self)
+	{
+		unchecked
+		{
+			fmx.FixPt* ptr = (fmx.FixPt*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				cmq(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void DateTimeAutoPtrDestruct(fmx.DateTimeAutoPtr* self)
+	{
+		unchecked
+		{
+			fmx.DateTime* ptr = (fmx.DateTime*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				cmm(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void DataAutoPtrDestruct(fmx.DataAutoPtr* self)
+	{
+		unchecked
+		{
+			fmx.Data* ptr = (fmx.Data*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				cmi(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void DataVectAutoPtrDestruct(fmx.DataVectAutoPtr* self)
+	{
+		unchecked
+		{
+			fmx.DataVect* ptr = (fmx.DataVect*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				clz(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void QuadCharUniquePtrDestruct(std.be* self)
+	{
+		unchecked
+		{
+			fmx.QuadChar* ptr = (fmx.QuadChar*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				clr(ptr);
+			}
+		}
+	}
+
+	internal static unsafe fmx.QuadChar* QuadCharUniquePtrGet(std.be* self)
+	{
+		unchecked
+		{
+			return (fmx.QuadChar*)(*(int*)self);
+		}
+	}
+
+	internal static unsafe void LocaleUniquePtrDestruct(std.bf* self)
+	{
+		unchecked
+		{
+			fmx.Locale* ptr = (fmx.Locale*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				clu(ptr);
+			}
+		}
+	}
+
+	internal static unsafe fmx.Locale* LocaleUniquePtrGet(std.bf* self)
+	{
+		unchecked
+		{
+			return (fmx.Locale*)(*(int*)self);
+		}
+	}
+
+	internal static unsafe void DataVectUniquePtrDestruct(std.bh* self)
+	{
+		unchecked
+		{
+			fmx.DataVect* ptr = (fmx.DataVect*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				clz(ptr);
+			}
+		}
+	}
+
+	internal static unsafe fmx.DataVect* DataVectUniquePtrGet(std.bh* self)
+	{
+		unchecked
+		{
+			return (fmx.DataVect*)(*(int*)self);
+		}
+	}
+
+	internal static unsafe fmx.DataVect* DataVectUniquePtrArrow(std.bh* self)
+	{
+		unchecked
+		{
+			return (fmx.DataVect*)(*(int*)self);
+		}
+	}
+
+	internal static unsafe void RowVectUniquePtrDestruct(std.bi* self)
+	{
+		unchecked
+		{
+			fmx.RowVect* ptr = (fmx.RowVect*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				cmb(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void DataUniquePtrDestruct(std.bk* self)
+	{
+		unchecked
+		{
+			fmx.Data* ptr = (fmx.Data*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				cmi(ptr);
+			}
+		}
+	}
+
+	internal static unsafe fmx.Data* DataUniquePtrGet(std.bk* self)
+	{
+		unchecked
+		{
+			return (fmx.Data*)(*(int*)self);
+		}
+	}
+
+	internal static unsafe fmx.Data* DataUniquePtrArrow(std.bk* self)
+	{
+		unchecked
+		{
+			return (fmx.Data*)(*(int*)self);
+		}
+	}
+
+	internal static unsafe void DateTimeUniquePtrDestruct(std.bl* self)
+	{
+		unchecked
+		{
+			fmx.DateTime* ptr = (fmx.DateTime*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				cmm(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void FixPtUniquePtrDestruct(std.bm* self)
+	{
+		unchecked
+		{
+			fmx.FixPt* ptr = (fmx.FixPt*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				cmq(ptr);
+			}
+		}
+	}
+
+	internal static unsafe fmx.Text* TextUniquePtrArrow(std.bn* self)
+	{
+		unchecked
+		{
+			return (fmx.Text*)(*(int*)self);
+		}
+	}
+
+	internal static unsafe uint StringListSize(std.bo* self)
+	{
+		unchecked
+		{
+			return (uint)((*(int*)(((byte*)self) + 16) - *(int*)(((byte*)self) + 12)) / 28);
+		}
+	}
+
+	internal static unsafe std.bd* StringListAt(std.bo* self, uint _Pos)
+	{
+		unchecked
+		{
+			if (_Pos >= (uint)((*(int*)(((byte*)self) + 16) - *(int*)(((byte*)self) + 12)) / 28))
+			{
+				_invalid_parameter_noinfo();
+			}
+			return (std.bd*)((int)(_Pos * 28U) + *(int*)(((byte*)self) + 12));
+		}
+	}
+
+	internal static unsafe std.ar.au* MultiVarConstIteratorConstruct(std.ar.au* self)
+	{
+		(*(int*)self) = 0;
+		unchecked
+		{
+			(*(int*)(((byte*)self) + 4)) = 0;
+		}
+		return self;
+	}
+
+	internal static unsafe std.gk.iterator* MapEndIterator(std.gk* self, std.gk.iterator* result)
+	{
+		unchecked
+		{
+			(*(int*)(((byte*)result) + 4)) = *(int*)(((byte*)self) + 24);
+			(*(int*)result) = *(int*)self;
+			return result;
+		}
+	}
+
+	internal static unsafe void FreeStringAuxContainer(std.ca* self)
+	{
+		delete((void*)(*(int*)self));
+	}
+
+	internal static unsafe void FreeVarAuxContainer(std.cc* self)
+	{
+		delete((void*)(*(int*)self));
+	}
+
+	internal static unsafe void FreeMapAuxContainer(std.go* self)
+	{
+		delete((void*)(*(int*)self));
+	}
+
+	internal static unsafe bool StringListAllocate(std.bo* self, uint _Capacity)
+	{
+		(*(int*)(((byte*)self) + 12)) = 0;
+		unchecked
+		{
+			(*(int*)(((byte*)self) + 16)) = 0;
+			(*(int*)(((byte*)self) + 20)) = 0;
+			if (_Capacity == 0U)
+			{
+				return false;
+			}
+			if (_Capacity > 153391689U)
+			{
+				cpp();
+			}
+			std.bd* ptr = cpq((std.bw*)(((byte*)self) + 8), _Capacity);
+			(*(int*)(((byte*)self) + 12)) = (int)ptr;
+			(*(int*)(((byte*)self) + 16)) = (int)ptr;
+			(*(int*)(((byte*)self) + 20)) = (int)((int)_Capacity * 28 + (nint)ptr);
+			return true;
+		}
+	}
+
+	internal static unsafe void StringListDestroyRange(std.bo* self, std.bd* _First, std.bd* _Last)
+	{
+		unchecked
+		{
+			for (std.bd* ptr = _First; ptr != _Last; ptr = (std.bd*)((byte*)ptr + 28))
+			{
+				dgf(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void StringListTidy(std.bo* self)
+	{
+		unchecked
+		{
+			std.bd* ptr = (std.bd*)(*(int*)(((byte*)self) + 12));
+			if ((uint)ptr != 0U)
+			{
+				std.bd* _Last = (std.bd*)(*(int*)(((byte*)self) + 16));
+				for (std.bd* ptr2 = ptr; ptr2 != _Last; ptr2 = (std.bd*)((byte*)ptr2 + 28))
+				{
+					dgf(ptr2);
+				}
+				delete((void*)(*(int*)(((byte*)self) + 12)));
+			}
+			(*(int*)(((byte*)self) + 12)) = 0;
+			(*(int*)(((byte*)self) + 16)) = 0;
+			(*(int*)(((byte*)self) + 20)) = 0;
+		}
+	}
+
+	internal static unsafe void StringDeallocate(std.bw* self, std.bd* _Ptr, uint count)
+	{
+		delete((void*)_Ptr);
+	}
+
+	internal static unsafe void MultiVarMapDestruct(std.ar* self)
+	{
+		col(self);
+		unchecked
+		{
+			delete((void*)(*(int*)(((byte*)self) + 20)));
+			(*(int*)(((byte*)self) + 20)) = 0;
+		}
+	}
+
+	internal static unsafe std.cc* VarAuxContainerConstruct(std.cc* self, std.cb* _Al)
+	{
+		void* memory = @new(4U);
+		std._Aux_cont* result;
+		std._Aux_cont* allocated = (std._Aux_cont*)memory;
+		bool constructed = false;
+		try
+		{
+			if (memory != null)
+			{
+				*((int*)memory) = (int)self;
+				result = (std._Aux_cont*)memory;
+			}
+			else
+			{
+				result = null;
+			}
+			constructed = true;
+		}
+		finally
+		{
+			if (!constructed)
+			{
+				delete((void*)allocated, memory);
+			}
+		}
+		(*(int*)self) = (int)result;
+		return self;
+	}
+
+	internal static unsafe void ListNodeDeallocate(std.cf* self, std.cd._Node* _Ptr, uint count)
+	{
+		delete((void*)_Ptr);
+	}
+
+	internal static unsafe std.ar.at* MultiVarIteratorConstruct(std.ar.at* self)
+	{
+		(*(int*)self) = 0;
+		unchecked
+		{
+			(*(int*)(((byte*)self) + 4)) = 0;
+		}
+		return self;
+	}
+
+	internal static unsafe int* MapNodeKey(std.gp._Node* _Pnode)
+	{
+		unchecked
+		{
+			return (int*)(((byte*)_Pnode) + 12);
+		}
+	}
+
+	internal static unsafe void MapEraseSubtree(std.gk* self, std.gp._Node* _Rootnode)
+	{
+		unchecked
+		{
+			std.gp._Node* ptr = _Rootnode;
+			if ((*(sbyte*)(((byte*)_Rootnode) + 21)) == 0)
+			{
+				do
+				{
+					MapEraseSubtree(self, (std.gp._Node*)(*(int*)(((byte*)_Rootnode) + 8)));
+					ptr = (std.gp._Node*)(*(int*)_Rootnode);
+					delete((void*)_Rootnode);
+					_Rootnode = ptr;
+				}
+				while ((*(sbyte*)(((byte*)ptr) + 21)) == 0);
+			}
+		}
+	}
+
+	internal static unsafe std.gp._Node** MapRightmost(std.gk* self)
+	{
+		unchecked
+		{
+			return (std.gp._Node**)(*(int*)(((byte*)self) + 24) + 8);
+		}
+	}
+
+	internal static unsafe std.gp._Node** MapRoot(std.gk* self)
+	{
+		unchecked
+		{
+			return (std.gp._Node**)(*(int*)(((byte*)self) + 24) + 4);
+		}
+	}
+
+	internal static unsafe bool IntLess(std.gl* self, int* _Left, int* _Right)
+	{
+		return (*_Left) < (*_Right);
+	}
+
+	internal static unsafe std.gk.const_iterator* MapConstIteratorIncrement(std.gk.const_iterator* self)
+	{
+		cqc(self);
+		return self;
+	}
+
+	internal static unsafe bool MapConstIteratorEquals(std.gk.const_iterator* self, std.gk.const_iterator* _Right)
+	{
+		unchecked
+		{
+			std.gk* container = (std.gk*)(*(int*)self);
+			if ((container == null) || (container != (std.gk*)(*(int*)_Right)))
+			{
+				_invalid_parameter_noinfo();
+			}
+			return (*(int*)(((byte*)self) + 4)) == (*(int*)(((byte*)_Right) + 4));
+		}
+	}
+
+	internal static unsafe std.gp._Node* MapConstIteratorNode(std.gk.const_iterator* self)
+	{
+		unchecked
+		{
+			return (std.gp._Node*)(*(int*)(((byte*)self) + 4));
+		}
+	}
+
+	internal static unsafe sbyte* NodeIsNil(std.gp._Node* _Pnode)
+	{
+		unchecked
+		{
+			return (sbyte*)(((byte*)_Pnode) + 21);
+		}
+	}
+
+	internal static unsafe std.gp._Node** NodeLeft(std.gp._Node* _Pnode)
+	{
+		return (std.gp._Node**)_Pnode;
+	}
+
+	internal static unsafe std.gp._Node** NodeParent(std.gp._Node* _Pnode)
+	{
+		unchecked
+		{
+			return (std.gp._Node**)(((byte*)_Pnode) + 4);
+		}
+	}
+
+	internal static unsafe std.gp._Node** NodeRight(std.gp._Node* _Pnode)
+	{
+		unchecked
+		{
+			return (std.gp._Node**)(((byte*)_Pnode) + 8);
+		}
+	}
+
+	internal static unsafe int* KeyOf(std.gn* _Val)
+	{
+		return (int*)_Val;
+	}
+
+	internal static unsafe void MapNodeDeallocate(std.gr* self, std.gp._Node* _Ptr, uint count)
+	{
+		delete((void*)_Ptr);
+	}
+
+	internal static unsafe std.gk.const_iterator* MapConstIteratorDecrement(std.gk.const_iterator* self)
+	{
+		cqi(self);
+		return self;
+	}
+
+	internal static unsafe sbyte* NodeColor(std.gp._Node* _Pnode)
+	{
+		unchecked
+		{
+			return (sbyte*)(((byte*)_Pnode) + 20);
+		}
+	}
+
+	internal static unsafe void SwapChars(sbyte* _Left, sbyte* _Right)
+	{
+		if (_Left != _Right)
+		{
+			sbyte _Tmp = *_Left;
+			*_Left = *_Right;
+			*_Right = _Tmp;
+		}
+	}
+
+	internal static unsafe bool NarrowStringIteratorNotEquals(std.aq* self, std.aq* _Right)
+	{
+		unchecked
+		{
+			uint container = (uint)(*(int*)self);
+			if (container != 4294967292U)
+			{
+				if ((container == 0U) || ((int)container != *(int*)_Right))
+				{
+					_invalid_parameter_noinfo();
+				}
+			}
+			return (*(int*)(((byte*)self) + 4)) != (*(int*)(((byte*)_Right) + 4));
+		}
+	}
+
+	internal static unsafe std.cg* StringListConstBegin(std.bo* self, std.cg* result)
+	{
+		unchecked
+		{
+			uint first = (uint)(*(int*)(((byte*)self) + 12));
+			(*(int*)result) = 0;
+			if (!(first <= (uint)(*(int*)(((byte*)self) + 16))))
+			{
+				_invalid_parameter_noinfo();
+			}
+			(*(int*)result) = *(int*)self;
+			(*(int*)(((byte*)result) + 4)) = (int)first;
+			return result;
+		}
+	}
+
+	internal static unsafe std.cg* StringListConstEnd(std.bo* self, std.cg* result)
+	{
+		unchecked
+		{
+			uint last = (uint)(*(int*)(((byte*)self) + 16));
+			(*(int*)result) = 0;
+			if (!((uint)(*(int*)(((byte*)self) + 12)) <= last))
+			{
+				_invalid_parameter_noinfo();
+			}
+			(*(int*)result) = *(int*)self;
+			(*(int*)(((byte*)result) + 4)) = (int)last;
+			return result;
+		}
+	}
+
+	internal static unsafe bool StringListIsEmpty(std.bo* self)
+	{
+		unchecked
+		{
+			return (*(int*)(((byte*)self) + 16) - *(int*)(((byte*)self) + 12)) / 28 == 0;
+		}
+	}
+
+	internal static unsafe std.cg* StringListConstIteratorConstruct(std.cg* self)
+	{
+		(*(int*)self) = 0;
+		unchecked
+		{
+			(*(int*)(((byte*)self) + 4)) = 0;
+		}
+		return self;
+	}
+
+	internal static unsafe bool StringListIteratorNotEquals(std.ba* self, std.ba* _Right)
+	{
+		unchecked
+		{
+			std.bo* container = (std.bo*)(*(int*)self);
+			if ((container == null) || (container != (std.bo*)(*(int*)_Right)))
+			{
+				_invalid_parameter_noinfo();
+			}
+			return (*(int*)(((byte*)self) + 4)) != (*(int*)(((byte*)_Right) + 4));
+		}
+	}
+
+	internal static unsafe std.ba* StringListIteratorConstruct(std.ba* self)
+	{
+		(*(int*)self) = 0;
+		unchecked
+		{
+			(*(int*)(((byte*)self) + 4)) = 0;
+		}
+		return self;
+	}
+
+	internal static unsafe bool StringListIteratorEquals(std.ba* self, std.ba* _Right)
+	{
+		unchecked
+		{
+			std.bo* container = (std.bo*)(*(int*)self);
+			if ((container == null) || (container != (std.bo*)(*(int*)_Right)))
+			{
+				_invalid_parameter_noinfo();
+			}
+			return (*(int*)(((byte*)self) + 4)) == (*(int*)(((byte*)_Right) + 4));
+		}
+	}
+
+	internal static unsafe void SingleVarConstructList(clsSingleVar* self, std.bo* i_ulstValue)
+	{
+		(*(int*)self) = 0;
+		unchecked
+		{
+			dgt((std.bd*)(((byte*)self) + 60));
+			(*(int*)(((byte*)self) + 88)) = 0;
+			(*(double*)(((byte*)self) + 96)) = 0.0;
+			col((std.ar*)(((byte*)self) + 104));
+			clsSingleVar* listValue = (clsSingleVar*)(((byte*)self) + 132);
+			crd((std.bo*)listValue);
+			(*(int*)self) = 6;
+			StringListAssign((std.bo*)listValue, i_ulstValue);
+		}
+	}
+
+	internal static unsafe std.bo* StringListAssign(std.bo* self, std.bo* _Right)
+	{
+		unchecked
+		{
+			if (self != _Right)
+			{
+				int rightLast = *(int*)(((byte*)_Right) + 16);
+				int rightFirst = *(int*)(((byte*)_Right) + 12);
+				int numContainers = (rightLast - rightFirst) / 28;
+				if (numContainers == 0)
+				{
+					crd(self);
+				}
+				else
+				{
+					int myLast = *(int*)(((byte*)self) + 16);
+					int myFirst = *(int*)(((byte*)self) + 12);
+					int mySize = (myLast - myFirst) / 28;
+					if ((uint)numContainers <= (uint)mySize)
+					{
+						std.bd* tmp = StringCopyRange((std.bd*)rightFirst, (std.bd*)rightLast, (std.bd*)myFirst);
+						std.bd* _Last = (std.bd*)(*(int*)(((byte*)self) + 16));
+						for (std.bd* ptr = tmp; ptr != _Last; ptr = (std.bd*)((byte*)ptr + 28))
+						{
+							dgf(ptr);
+						}
+						(*(int*)(((byte*)self) + 16)) = (*(int*)(((byte*)_Right) + 16) - *(int*)(((byte*)_Right) + 12)) / 28 * 28 + *(int*)(((byte*)self) + 12);
+					}
+					else
+					{
+						int capacity = 0;
+						if (myFirst != 0)
+						{
+							capacity = (*(int*)(((byte*)self) + 20) - myFirst) / 28;
+						}
+						if ((uint)numContainers <= (uint)capacity)
+						{
+							int rightStart = *(int*)(((byte*)_Right) + 12);
+							std.bd* middle = (std.bd*)(mySize * 28 + rightStart);
+							StringCopyRange((std.bd*)rightStart, middle, (std.bd*)myFirst);
+							(*(int*)(((byte*)self) + 16)) = (int)crh(self, middle, (std.bd*)(*(int*)(((byte*)_Right) + 16)), (std.bd*)(*(int*)(((byte*)self) + 16)));
+						}
+						else
+						{
+							if (myFirst != 0)
+							{
+								for (std.bd* ptr = (std.bd*)myFirst; ptr != (std.bd*)myLast; ptr = (std.bd*)((byte*)ptr + 28))
+								{
+									dgf(ptr);
+								}
+								delete((void*)(*(int*)(((byte*)self) + 12)));
+							}
+							uint _Capacity = (uint)((*(int*)(((byte*)_Right) + 16) - *(int*)(((byte*)_Right) + 12)) / 28);
+							if (StringListAllocate(self, _Capacity))
+							{
+								(*(int*)(((byte*)self) + 16)) = (int)crh(self, (std.bd*)(*(int*)(((byte*)_Right) + 12)), (std.bd*)(*(int*)(((byte*)_Right) + 16)), (std.bd*)(*(int*)(((byte*)self) + 12)));
+							}
+						}
+					}
+				}
+			}
+			return self;
+		}
+	}
+
+	internal static unsafe std.bd* StringCopyRange(std.bd* _First, std.bd* _Last, std.bd* _Dest)
+	{
+		unchecked
+		{
+			std.bd* result = (std.bd*)((byte*)_Dest + ((byte*)_Last - (byte*)_First) / 28 * 28);
+			if (_First != _Last)
+			{
+				long diff = (byte*)_Dest - (byte*)_First;
+				for (std.bd* _First2 = _First; _First2 != _Last; _First2 = (std.bd*)((byte*)_First2 + 28))
+				{
+					dgg((std.bd*)((byte*)_First2 + diff), _First2);
+				}
+			}
+			return result;
+		}
+	}
+
+	internal static unsafe void StringConstruct(std.bw* self, std.bd* _Ptr, std.bd* _Val)
+	{
+		void* memory = (void*)_Ptr;
+		bool constructed = false;
+		try
+		{
+			if (_Ptr != null)
+			{
+				dge(_Ptr, _Val);
+			}
+			constructed = true;
+		}
+		finally
+		{
+			if (!constructed)
+			{
+				delete((void*)_Ptr, memory);
+			}
+		}
+	}
+
+	internal static unsafe clsRowVectWrapper* RowVectWrapperConstruct(clsRowVectWrapper* self)
+	{
+		cro((fmx.RowVectAutoPtr*)self);
+		return self;
+	}
+
+	internal static unsafe fmx.RowVect* RowVectUniquePtrGet(std.bi* self)
+	{
+		unchecked
+		{
+			return (fmx.RowVect*)(*(int*)self);
+		}
+	}
+
+	internal static unsafe fmx.RowVect* RowVectUniquePtrArrow(std.bi* self)
+	{
+		unchecked
+		{
+			return (fmx.RowVect*)(*(int*)self);
+		}
+	}
+
+	internal static unsafe void SingleVarConstructLong(clsSingleVar* self, int i_lngValue)
+	{
+		(*(int*)self) = 0;
+		unchecked
+		{
+			dgt((std.bd*)(((byte*)self) + 60));
+			(*(int*)(((byte*)self) + 88)) = 0;
+			(*(double*)(((byte*)self) + 96)) = 0.0;
+			col((std.ar*)(((byte*)self) + 104));
+			crd((std.bo*)(((byte*)self) + 132));
+			(*(int*)self) = 2;
+			(*(int*)(((byte*)self) + 88)) = i_lngValue;
+		}
+	}
+
+	internal static unsafe std.bd* StringCopyBackward(std.bd* _First, std.bd* _Last, std.bd* _Dest)
+	{
+		unchecked
+		{
+			std.bd* result = (std.bd*)((byte*)_Dest - ((byte*)_Last - (byte*)_First) / 28 * 28);
+			std.bd* _First2 = _Last;
+			if (_First != _Last)
+			{
+				long diff = (byte*)_Dest - (byte*)_Last;
+				do
+				{
+					_First2 = (std.bd*)((byte*)_First2 - 28);
+					dhh((std.bd*)((byte*)_First2 + diff), _First2);
+				}
+				while (_First2 != _First);
+			}
+			return result;
+		}
+	}
+
+	internal static unsafe void DateTimeSetNow(clsDateTime* self)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*((int*)self));
+		System.ValueType boxedValue = System.DateTime.Now;
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		handle.Target = (object)boxedValue;
+	}
+
+	internal static unsafe void DateTimeSetDate(clsDateTime* self, ushort i_ushtYear, ushort i_ushtMonth, ushort i_ushtDay)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*((int*)self));
+		System.DateTime now = System.DateTime.Now;
+		System.DateTime value = new System.DateTime((int)i_ushtYear, (int)i_ushtMonth, (int)i_ushtDay, now.Hour, now.Minute, now.Second);
+		System.ValueType boxedValue = value;
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		handle.Target = (object)boxedValue;
+	}
+
+	internal static unsafe void DateTimeSetTime(clsDateTime* self, ushort i_ushtHour, ushort i_ushtMinute, ushort i_ushtSecond)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*((int*)self));
+		System.DateTime now = System.DateTime.Now;
+		System.DateTime value = new System.DateTime(now.Year, now.Month, now.Day, (int)i_ushtHour, (int)i_ushtMinute, (int)i_ushtSecond);
+		System.ValueType boxedValue = value;
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		handle.Target = (object)boxedValue;
+	}
+
+	internal static unsafe void DateTimeSetDateTime(clsDateTime* self, ushort i_ushtYear, ushort i_ushtMonth, ushort i_ushtDay, ushort i_ushtHour, ushort i_ushtMinute, ushort i_ushtSecond)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*((int*)self));
+		System.DateTime value = new System.DateTime((int)i_ushtYear, (int)i_ushtMonth, (int)i_ushtDay, (int)i_ushtHour, (int)i_ushtMinute, (int)i_ushtSecond);
+		System.ValueType boxedValue = value;
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		handle.Target = (object)boxedValue;
+	}
+
+	internal static unsafe void DateTimeSetSeconds(clsDateTime* self, uint i_ulngSeconds)
+	{
+		unchecked
+		{
+			System.IntPtr handlePtr = new System.IntPtr(*((int*)self));
+			System.TimeSpan span = new System.TimeSpan(0, 0, (int)i_ulngSeconds);
+			System.DateTime value = new System.DateTime(span.Ticks);
+			System.ValueType boxedValue = value;
+			System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+			handle.Target = (object)boxedValue;
+		}
+	}
+
+	internal static unsafe void DateTimeAssign(clsDateTime* self, clsDateTime* i_dtNew)
+	{
+		System.IntPtr sourcePtr = new System.IntPtr(*((int*)i_dtNew));
+		System.Runtime.InteropServices.GCHandle sourceHandle = (System.Runtime.InteropServices.GCHandle)sourcePtr;
+		System.ValueType sourceValue = (System.ValueType)sourceHandle.Target;
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)self);
+		System.ValueType boxedValue = sourceValue;
+		handle.Target = (object)boxedValue;
+	}
+
+	internal static unsafe void DateTimeAssign(clsDateTime* self, System.DateTime* i_udtDateTime)
+	{
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)self);
+		System.ValueType boxedValue = (System.ValueType)(*i_udtDateTime);
+		handle.Target = (object)boxedValue;
+	}
+
+	internal static unsafe bool FileSpecSetPath(XFileSpec* self, std.bd* i_ustrPath)
+	{
+		return dbc(self, i_ustrPath) == true;
+	}
+
+	internal static unsafe void TurnOffDebug()
+	{
+		g_intDebugLevel = enumDebugLevel.enumDebugLevel_Off;
+		if (m_udtDebugLock != null)
+		{
+			CloseHandle(m_udtDebugLock);
+			m_udtDebugLock = null;
+		}
+	}
+
+	internal static unsafe ij* Concat(ij* self, StrCatSeed* i_seedLHS, std.z* i_strRHS)
+	{
+		(*(int*)self) = 0;
+		unchecked
+		{
+			(*(int*)(((byte*)self) + 12)) = 2;
+			(*(int*)(((byte*)self) + 12 + 4)) = (int)dhk(i_strRHS);
+		}
+		(*(int*)(((byte*)self) + 12 + 8)) = (int)dhr(i_strRHS);
+		return self;
+	}
+
+	internal static unsafe ij* Concat(ij* self, ij* i_scatLHS, sbyte i_chrRHS)
+	{
+		(*(int*)self) = 3;
+		unchecked
+		{
+			(*(int*)(((byte*)self) + 4)) = (int)i_scatLHS;
+			(*(int*)(((byte*)self) + 12)) = 1;
+			(*(sbyte*)(((byte*)self) + 12 + 4)) = i_chrRHS;
+		}
+		return self;
+	}
+
+	internal static unsafe ij* Concat(ij* self, ij* i_scatLHS, std.z* i_strRHS)
+	{
+		(*(int*)self) = 3;
+		unchecked
+		{
+			(*(int*)(((byte*)self) + 4)) = (int)i_scatLHS;
+			(*(int*)(((byte*)self) + 12)) = 2;
+			(*(int*)(((byte*)self) + 12 + 4)) = (int)dhk(i_strRHS);
+		}
+		(*(int*)(((byte*)self) + 12 + 8)) = (int)dhr(i_strRHS);
+		return self;
+	}
+
+	internal static unsafe ij* Concat(ij* self, ij* i_scatLHS, sbyte* i_cptrRHS)
+	{
+		(*(int*)self) = 3;
+		unchecked
+		{
+			(*(int*)(((byte*)self) + 4)) = (int)i_scatLHS;
+			(*(int*)(((byte*)self) + 12)) = 2;
+			(*(int*)(((byte*)self) + 12 + 4)) = (int)dhp(i_cptrRHS);
+		}
+		(*(int*)(((byte*)self) + 12 + 8)) = (int)i_cptrRHS;
+		return self;
+	}
+
+	internal static unsafe bool WideStringIteratorNotEquals(std.ap* self, std.ap* _Right)
+	{
+		unchecked
+		{
+			uint container = (uint)(*(int*)self);
+			if (container != 4294967292U)
+			{
+				if ((container == 0U) || ((int)container != *(int*)_Right))
+				{
+					_invalid_parameter_noinfo();
+				}
+			}
+			return (*(int*)(((byte*)self) + 4)) != (*(int*)(((byte*)_Right) + 4));
+		}
+	}
+
+	internal static unsafe std.ar.at* MultiVarBegin(clsMultiVar* self, std.ar.at* result)
+	{
+		unchecked
+		{
+			(*(int*)(((byte*)result) + 4)) = *(int*)(((byte*)self) + 20);
+			(*(int*)result) = (*(int*)self);
+			return result;
+		}
+	}
+
+	internal static unsafe bool MultiVarIsEmpty(clsMultiVar* self)
+	{
+		unchecked
+		{
+			return (*(int*)(((byte*)self) + 24)) == 0;
+		}
+	}
+
+	internal static unsafe void MultiVarClear(clsMultiVar* self)
+	{
+		col((std.ar*)self);
+	}
+
+	internal static unsafe std.bd* SingleVarGetName(clsSingleVar* self)
+	{
+		unchecked
+		{
+			return (std.bd*)(((byte*)self) + 4);
+		}
+	}
+
+	internal static unsafe clsMultiVar* SingleVarGetMultiVar(clsSingleVar* self)
+	{
+		unchecked
+		{
+			return (clsMultiVar*)(((byte*)self) + 104);
+		}
+	}
+
+	internal static unsafe void SingleVarConstructDouble(clsSingleVar* self, double i_dblValue)
+	{
+		(*(int*)self) = 0;
+		unchecked
+		{
+			dgt((std.bd*)(((byte*)self) + 60));
+			(*(int*)(((byte*)self) + 88)) = 0;
+			(*(double*)(((byte*)self) + 96)) = 0.0;
+			col((std.ar*)(((byte*)self) + 104));
+			crd((std.bo*)(((byte*)self) + 132));
+			(*(int*)self) = 3;
+			(*(double*)(((byte*)self) + 96)) = i_dblValue;
+		}
+	}
+
+	internal static unsafe void SingleVarConstructMultiVar(clsSingleVar* self, clsMultiVar* i_mvarValue)
+	{
+		(*(int*)self) = 0;
+		unchecked
+		{
+			dgt((std.bd*)(((byte*)self) + 60));
+			(*(int*)(((byte*)self) + 88)) = 0;
+			(*(double*)(((byte*)self) + 96)) = 0.0;
+			clsSingleVar* multiValue = (clsSingleVar*)(((byte*)self) + 104);
+			col((std.ar*)multiValue);
+			crd((std.bo*)(((byte*)self) + 132));
+			(*(int*)self) = 5;
+			cvb((clsMultiVar*)multiValue, i_mvarValue);
+		}
+	}
+
+	internal static unsafe void SingleVarConstructList(clsSingleVar* self, std.bd* i_ustrValue)
+	{
+		(*(int*)self) = 0;
+		unchecked
+		{
+			dgt((std.bd*)(((byte*)self) + 60));
+			(*(int*)(((byte*)self) + 88)) = 0;
+			(*(double*)(((byte*)self) + 96)) = 0.0;
+			col((std.ar*)(((byte*)self) + 104));
+			clsSingleVar* listValue = (clsSingleVar*)(((byte*)self) + 132);
+			crd((std.bo*)listValue);
+			(*(int*)self) = 6;
+			dfe((std.bo*)listValue, i_ustrValue);
+		}
+	}
+
+	internal static unsafe void SingleVarConstructDate(clsSingleVar* self, clsDateTime* i_dtValue)
+	{
+		(*(int*)self) = 0;
+		unchecked
+		{
+			dgt((std.bd*)(((byte*)self) + 60));
+			(*(int*)(((byte*)self) + 88)) = 0;
+			(*(double*)(((byte*)self) + 96)) = 0.0;
+			col((std.ar*)(((byte*)self) + 104));
+			crd((std.bo*)(((byte*)self) + 132));
+			(*(int*)self) = 7;
+			System.IntPtr sourcePtr = new System.IntPtr(*(int*)i_dtValue);
+			System.Runtime.InteropServices.GCHandle sourceHandle = (System.Runtime.InteropServices.GCHandle)sourcePtr;
+			System.ValueType sourceValue = (System.ValueType)sourceHandle.Target;
+			System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)(((byte*)self) + 156));
+			System.ValueType boxedValue = sourceValue;
+			handle.Target = (object)boxedValue;
+		}
+	}
+
+	internal static unsafe bool SingleVarIsEmpty(clsSingleVar* self)
+	{
+		bool result = true;
+		unchecked
+		{
+			switch (*((int*)self))
+			{
+			case 0:
+				result = true;
+				break;
+			case 1:
+				result = (dgp((std.bd*)(((byte*)self) + 60)) == true);
+				break;
+			case 2:
+				result = (*(int*)(((byte*)self) + 88) == 0);
+				break;
+			case 3:
+				result = (*(double*)(((byte*)self) + 96) == 0.0);
+				break;
+			case 4:
+				result = (dgp((std.bd*)(((byte*)self) + 60)) == true);
+				break;
+			case 5:
+				result = (*(int*)(((byte*)self) + 128) == 0);
+				break;
+			case 6:
+				result = ((*(int*)(((byte*)self) + 132 + 16) - *(int*)(((byte*)self) + 132 + 12)) / 28 == 0);
+				break;
+			case 7:
+				result = false;
+				break;
+			}
+			return result;
+		}
+	}
+
+	internal static unsafe void SingleVarClear(clsSingleVar* self, bool i_bolClearName)
+	{
+		(*(int*)self) = 0;
+		if (i_bolClearName)
+		{
+			unchecked
+			{
+				dgt((std.bd*)(((byte*)self) + 4));
+				dgt((std.bd*)(((byte*)self) + 32));
+			}
+		}
+		unchecked
+		{
+			dgt((std.bd*)(((byte*)self) + 60));
+			(*(int*)(((byte*)self) + 88)) = 0;
+			(*(double*)(((byte*)self) + 96)) = 0.0;
+			col((std.ar*)(((byte*)self) + 104));
+			crd((std.bo*)(((byte*)self) + 132));
+		}
+	}
+
+	internal static unsafe int SingleVarAsLong(clsSingleVar* self)
+	{
+		int result = 0;
+		unchecked
+		{
+			switch ((*(int*)self) - 1)
+			{
+			case 0:
+				result = wcstol(dgu((std.bd*)(((byte*)self) + 60)), null, 0);
+				break;
+			case 1:
+				result = (*(int*)(((byte*)self) + 88));
+				break;
+			case 2:
+				result = (int)(*(double*)(((byte*)self) + 96));
+				break;
+			case 3:
+				result = wcstol(dgu((std.bd*)(((byte*)self) + 60)), null, 0);
+				break;
+			case 4:
+				result = (*(int*)(((byte*)self) + 128));
+				break;
+			case 5:
+				result = (*(int*)(((byte*)self) + 132 + 16) - *(int*)(((byte*)self) + 132 + 12)) / 28;
+				break;
+			case 6:
+				result = (int)csv((clsDateTime*)(((byte*)self) + 156));
+				break;
+			}
+			return result;
+		}
+	}
+
+	internal static unsafe std.ba* StringListBegin(std.bo* self, std.ba* result)
+	{
+		unchecked
+		{
+			uint first = (uint)(*(int*)(((byte*)self) + 12));
+			(*(int*)result) = 0;
+			if (!(first <= (uint)(*(int*)(((byte*)self) + 16))))
+			{
+				_invalid_parameter_noinfo();
+			}
+			(*(int*)result) = *(int*)self;
+			(*(int*)(((byte*)result) + 4)) = (int)first;
+			return result;
+		}
+	}
+
+	internal static unsafe std.ba* StringListEnd(std.bo* self, std.ba* result)
+	{
+		unchecked
+		{
+			uint last = (uint)(*(int*)(((byte*)self) + 16));
+			(*(int*)result) = 0;
+			if (!((uint)(*(int*)(((byte*)self) + 12)) <= last))
+			{
+				_invalid_parameter_noinfo();
+			}
+			(*(int*)result) = *(int*)self;
+			(*(int*)(((byte*)result) + 4)) = (int)last;
+			return result;
+		}
+	}
+
+	internal static unsafe bool MultiVarIteratorNotEquals(std.ar.at* self, std.ar.at* _Right)
+	{
+		unchecked
+		{
+			std.gk* container = (std.gk*)(*(int*)self);
+			if ((container == null) || (container != (std.gk*)(*(int*)_Right)))
+			{
+				_invalid_parameter_noinfo();
+			}
+			return (*(int*)(((byte*)self) + 4)) != (*(int*)(((byte*)_Right) + 4));
+		}
+	}
+
+	internal static unsafe void SingleVarConstruct(std.cb* self, clsSingleVar* _Ptr, clsSingleVar* _Val)
+	{
+		void* memory = (void*)_Ptr;
+		bool constructed = false;
+		try
+		{
+			if (_Ptr != null)
+			{
+				cmt(_Ptr, _Val);
+			}
+			constructed = true;
+		}
+		finally
+		{
+			if (!constructed)
+			{
+				delete((void*)_Ptr, memory);
+			}
+		}
+	}
+
+	internal static unsafe void MultiVarInsertRange(std.ar* self, std.ar.at _Where, std.ar.at _First, std.ar.at _Last)
+	{
+		std.forward_iterator_tag _Iter_cat = default(std.forward_iterator_tag);
+		cwb(self, _Where, _First, _Last, _Iter_cat);
+	}
+
+	internal static unsafe std.bd* FileSpecGetPath(XFileSpec* self)
+	{
+		unchecked
+		{
+			return (std.bd*)(((byte*)self) + 24);
+		}
+	}
+
+	internal static unsafe bool DateTimeLessOrEqual(clsDateTime* self, clsDateTime* i_dtCompare)
+	{
+		return csv(i_dtCompare) < csv(self) == false;
+	}
+
+	internal static unsafe std.ar.au* MultiVarErase(clsMultiVar* self, std.ar.au* result, std.ar.au i_iterVar)
+	{
+		std.ar.at i_iterVar2 = i_iterVar;
+		cvm((std.ar*)self, result, i_iterVar2);
+		return result;
+	}
+
+	internal static unsafe void FileSpecCopy(XFileSpec* self, XFileSpec* xfsCopy)
+	{
+		crd((std.bo*)self);
+		unchecked
+		{
+			dgt((std.bd*)(((byte*)self) + 24));
+			dgt((std.bd*)(((byte*)self) + 52));
+			dgt((std.bd*)(((byte*)self) + 80));
+			dgt((std.bd*)(((byte*)self) + 108));
+			dgt((std.bd*)(((byte*)self) + 136));
+			dgt((std.bd*)(((byte*)self) + 164));
+		}
+		StringListAssign((std.bo*)self, (std.bo*)xfsCopy);
+	}
+
+	internal static unsafe clsFMPScriptItem* ScriptItemAssign(clsFMPScriptItem* self, clsFMPScriptItem* i_udtCopy)
+	{
+		unchecked
+		{
+			if (i_udtCopy != self)
+			{
+				(*(int*)self) = (*(int*)i_udtCopy);
+				(*(int*)(((byte*)self) + 4)) = (*(int*)(((byte*)i_udtCopy) + 4));
+				dgg((std.bd*)(((byte*)self) + 8), (std.bd*)(((byte*)i_udtCopy) + 8));
+				dgg((std.bd*)(((byte*)self) + 36), (std.bd*)(((byte*)i_udtCopy) + 36));
+				dgg((std.bd*)(((byte*)self) + 64), (std.bd*)(((byte*)i_udtCopy) + 64));
+				dgg((std.bd*)(((byte*)self) + 92), (std.bd*)(((byte*)i_udtCopy) + 92));
+				(*(int*)(((byte*)self) + 124)) = (*(int*)(((byte*)i_udtCopy) + 124));
+				(*(byte*)(((byte*)self) + 128)) = (*(byte*)(((byte*)i_udtCopy) + 128));
+				(*(byte*)(((byte*)self) + 129)) = (*(byte*)(((byte*)i_udtCopy) + 129));
+				(*(int*)(((byte*)self) + 132)) = (*(int*)(((byte*)i_udtCopy) + 132));
+				(*(byte*)(((byte*)self) + 136)) = (*(byte*)(((byte*)i_udtCopy) + 136));
+				(*(byte*)(((byte*)self) + 137)) = (*(byte*)(((byte*)i_udtCopy) + 137));
+				System.Runtime.InteropServices.GCHandle sourceHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)(((byte*)i_udtCopy) + 120));
+				System.ValueType sourceValue = (System.ValueType)sourceHandle.Target;
+				System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)(((byte*)self) + 120));
+				System.ValueType boxedValue = sourceValue;
+				handle.Target = (object)boxedValue;
+			}
+			return self;
+		}
+	}
+
+	internal static unsafe void FreeScriptItemAuxContainer(std.jb* self)
+	{
+		delete((void*)(*(int*)self));
+	}
+
+	internal static unsafe void ScriptItemListTidy(std.ja* self)
+	{
+		unchecked
+		{
+			clsFMPScriptItem* ptr = (clsFMPScriptItem*)(*(int*)(((byte*)self) + 12));
+			if ((uint)ptr != 0U)
+			{
+				clsFMPScriptItem* _Last = (clsFMPScriptItem*)(*(int*)(((byte*)self) + 16));
+				for (clsFMPScriptItem* ptr2 = ptr; ptr2 != _Last; ptr2 = (clsFMPScriptItem*)(((byte*)ptr2) + 140))
+				{
+					cxh(ptr2);
+				}
+				delete((void*)(*(int*)(((byte*)self) + 12)));
+			}
+			(*(int*)(((byte*)self) + 12)) = 0;
+			(*(int*)(((byte*)self) + 16)) = 0;
+			(*(int*)(((byte*)self) + 20)) = 0;
+		}
+	}
+
+	internal static unsafe void StringListInsertRange(std.bo* self, std.ba _Where, std.cg _First, std.cg _Last)
+	{
+		std.forward_iterator_tag _Iter_cat = default(std.forward_iterator_tag);
+		cxr(self, _Where, _First, _Last, _Iter_cat);
+	}
+
+	internal static unsafe clsFMPScriptItem* ScriptItemCopyRange(clsFMPScriptItem* _First, clsFMPScriptItem* _Last, clsFMPScriptItem* _Dest)
+	{
+		unchecked
+		{
+			clsFMPScriptItem* result = (clsFMPScriptItem*)((byte*)_Dest + ((byte*)_Last - (byte*)_First) / 140 * 140);
+			if (_First != _Last)
+			{
+				long diff = (byte*)_Dest - (byte*)_First;
+				for (clsFMPScriptItem* _First2 = _First; _First2 != _Last; _First2 = (clsFMPScriptItem*)((byte*)_First2 + 140))
+				{
+					ScriptItemAssign((clsFMPScriptItem*)((byte*)_First2 + diff), _First2);
+				}
+			}
+			return result;
+		}
+	}
+
+	internal static bool IsWSpace(char i_uchrTest)
+	{
+		if ((i_uchrTest >= 9) && (i_uchrTest <= 13))
+		{
+			return true;
+		}
+		switch (i_uchrTest)
+		{
+		case ' ':
+		case '\u0085':
+		case '\u00A0':
+		case '\u1680':
+		case '\u180E':
+			return true;
+		}
+		if ((i_uchrTest >= 8192) && (i_uchrTest <= 8202))
+		{
+			return true;
+		}
+		switch (i_uchrTest)
+		{
+		case '\u200C':
+		case '\u2028':
+		case '\u2029':
+		case '\u202F':
+		case '\u205F':
+		case '\u3000':
+			return true;
+		}
+		return false;
+	}
+
+	internal static bool RunningUnderFM_11_0_Plus()
+	{
+		if (g_fshtFMAPIVersion < 52)
+		{
+			return false;
+		}
+		return true;
+	}
+
+	internal static unsafe void NarrowStringDestroyRange(std.ji* self, std.z* _First, std.z* _Last)
+	{
+		unchecked
+		{
+			for (std.z* ptr = _First; ptr != _Last; ptr = (std.z*)((byte*)ptr + 28))
+			{
+				dfz(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void NarrowStringDeallocate(std.jk* self, std.z* _Ptr, uint count)
+	{
+		delete((void*)_Ptr);
+	}
+
+	internal static unsafe std.z* NarrowStringCopyBackward(std.z* _First, std.z* _Last, std.z* _Dest)
+	{
+		unchecked
+		{
+			std.z* result = (std.z*)((byte*)_Dest - ((byte*)_Last - (byte*)_First) / 28 * 28);
+			std.z* _First2 = _Last;
+			if (_First != _Last)
+			{
+				long diff = (byte*)_Dest - (byte*)_Last;
+				do
+				{
+					_First2 = (std.z*)((byte*)_First2 - 28);
+					did((std.z*)((byte*)_First2 + diff), _First2);
+				}
+				while (_First2 != _First);
+			}
+			return result;
+		}
+	}
+
+	internal static unsafe void NarrowStringConstruct(std.jk* self, std.z* _Ptr, std.z* _Val)
+	{
+		void* memory = (void*)_Ptr;
+		bool constructed = false;
+		try
+		{
+			if (_Ptr != null)
+			{
+				dfy(_Ptr, _Val);
+			}
+			constructed = true;
+		}
+		finally
+		{
+			if (!constructed)
+			{
+				delete((void*)_Ptr, memory);
+			}
+		}
+	}
+
+	internal static unsafe std.bd* StreamGetPath(XStream* self)
+	{
+		unchecked
+		{
+			return (std.bd*)(((byte*)self) + 24);
+		}
+	}
+
+	internal static unsafe long StreamGetSize(XStream* self)
+	{
+		unchecked
+		{
+			return (*(long*)(((byte*)self) + 8));
+		}
+	}
+
+	internal static unsafe void CopyPluginVersionInfo(clsUnicodeStr_Base* self)
+	{
+		unchecked
+		{
+			if (((void*)g_ustrPluginVersionStr != (void*)self) && (g_ustrPluginVersionStr != null))
+			{
+				dgg((std.bd*)(((byte*)self) + 312), (std.bd*)(((byte*)g_ustrPluginVersionStr) + 312));
+				dgg((std.bd*)(((byte*)self) + 340), (std.bd*)(((byte*)g_ustrPluginVersionStr) + 340));
+				dgg((std.bd*)(((byte*)self) + 368), (std.bd*)(((byte*)g_ustrPluginVersionStr) + 368));
+				(*(int*)(((byte*)self) + 396)) = (*(int*)(((byte*)g_ustrPluginVersionStr) + 396));
+				(*(int*)(((byte*)self) + 400)) = (*(int*)(((byte*)g_ustrPluginVersionStr) + 400));
+				System.IntPtr firstSourcePtr = new System.IntPtr(*(int*)(((byte*)g_ustrPluginVersionStr) + 404));
+				System.Runtime.InteropServices.GCHandle firstSourceHandle = (System.Runtime.InteropServices.GCHandle)firstSourcePtr;
+				System.ValueType firstValue = (System.ValueType)firstSourceHandle.Target;
+				System.Runtime.InteropServices.GCHandle firstHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)(((byte*)self) + 404));
+				firstHandle.Target = (object)firstValue;
+				System.IntPtr secondSourcePtr = new System.IntPtr(*(int*)(((byte*)g_ustrPluginVersionStr) + 408));
+				System.Runtime.InteropServices.GCHandle secondSourceHandle = (System.Runtime.InteropServices.GCHandle)secondSourcePtr;
+				System.ValueType secondValue = (System.ValueType)secondSourceHandle.Target;
+				System.Runtime.InteropServices.GCHandle secondHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)(((byte*)self) + 408));
+				secondHandle.Target = (object)secondValue;
+				(*(byte*)(((byte*)self) + 412)) = (*(byte*)(((byte*)g_ustrPluginVersionStr) + 412));
+			}
+		}
+	}
+
+	internal static unsafe void BinaryDataAutoPtrDestruct(fmx.BinaryDataAutoPtr* self)
+	{
+		unchecked
+		{
+			fmx.BinaryData* ptr = (fmx.BinaryData*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				czp(ptr);
+			}
+		}
+	}
+
+	internal static unsafe void ParameterExtractorDestruct(clsParameterExtractor* self)
+	{
+		unchecked
+		{
+			clsGenericParameterList* ptr = (clsGenericParameterList*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				dgb(ptr);
+			}
+		}
+	}
+
+	internal static unsafe fmx.QuadChar* QuadCharUniquePtrArrow(std.be* self)
+	{
+		unchecked
+		{
+			return (fmx.QuadChar*)(*(int*)self);
+		}
+	}
+
+	internal static unsafe void BinaryDataUniquePtrDestruct(std.bg* self)
+	{
+		unchecked
+		{
+			fmx.BinaryData* ptr = (fmx.BinaryData*)(*(int*)self);
+			if ((uint)ptr != 0U)
+			{
+				czp(ptr);
+			}
+		}
+	}
+
+	internal static unsafe fmx.BinaryData* BinaryDataUniquePtrGet(std.bg* self)
+	{
+		unchecked
+		{
+			return (fmx.BinaryData*)(*(int*)self);
+		}
+	}
+
+	internal static unsafe fmx.BinaryData* BinaryDataUniquePtrArrow(std.bg* self)
+	{
+		unchecked
+		{
+			return (fmx.BinaryData*)(*(int*)self);
+		}
+	}
+
+	internal static unsafe void FileSpecClearParts(XFileSpec* self)
+	{
+		unchecked
+		{
+			dgt((std.bd*)(((byte*)self) + 80));
+			dgt((std.bd*)(((byte*)self) + 108));
+			dgt((std.bd*)(((byte*)self) + 136));
+			dgt((std.bd*)(((byte*)self) + 164));
+		}
+	}
+
+	internal static unsafe void AppendPathSeparator(std.bd* io_ustrPath, enumPathStyle i_intPathStyle)
+	{
+		if (io_ustrPath != null)
+		{
+			switch (i_intPathStyle)
+			{
+			case enumPathStyle.enumPathStyle_UnknownAuto:
+			case enumPathStyle.enumPathStyle_URL:
+			case enumPathStyle.enumPathStyle_UNIX:
+				if ((dgp(io_ustrPath)) || (*((ushort*)dgm(io_ustrPath, unchecked(dgo(io_ustrPath) - 1U))) != 47))
+				{
+					dgs(io_ustrPath, '/');
+				}
+				break;
+			case enumPathStyle.enumPathStyle_Windows:
+				if ((dgp(io_ustrPath)) || (*((ushort*)dgm(io_ustrPath, unchecked(dgo(io_ustrPath) - 1U))) != 92))
+				{
+					dgs(io_ustrPath, '\\');
+				}
+				break;
+			}
+		}
+	}
+
+	internal static unsafe std.bd* StringListElementAt(std.bo* self, uint _Pos)
+	{
+		unchecked
+		{
+			if (_Pos >= (uint)((*(int*)(((byte*)self) + 16) - *(int*)(((byte*)self) + 12)) / 28))
+			{
+				_invalid_parameter_noinfo();
+			}
+			return (std.bd*)((int)(_Pos * 28U) + *(int*)(((byte*)self) + 12));
+		}
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static unsafe jt* SetFileInfoArray(jt* self, System.IO.FileSystemInfo[] t)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		handle.Target = (object)t;
+		return self;
+	}
+
+	internal static unsafe bool StreamIsAtEnd(XStream* self)
+	{
+		unchecked
+		{
+			return *(long*)(((byte*)self) + 16) >= (*(long*)(((byte*)self) + 8));
+		}
+	}
+
+	internal static unsafe void FileStreamFlushPending(XFileStream* self)
+	{
+		unchecked
+		{
+			if (((*(byte*)(((byte*)self) + 328)) != 0) && ((*(int*)(((byte*)self) + 336)) != 0))
+			{
+				uint num = (uint)(*(int*)(((byte*)self) + 332));
+				if (num != 0U)
+				{
+					switch (*(int*)(((byte*)self) + 324))
+					{
+					case 1:
+					{
+						int pending = *(int*)(((byte*)self) + 340);
+						if (pending != 0)
+						{
+							dcz(self, num, pending);
+							(*(int*)(((byte*)self) + 340)) = 0;
+						}
+						break;
+					}
+					case 2:
+						if ((*(byte*)(((byte*)self) + 329)) != 0)
+						{
+							dcz(self, num, *(int*)(((byte*)self) + 344));
+							(*(sbyte*)(((byte*)self) + 329)) = 0;
+						}
+						break;
+					}
+				}
+			}
+		}
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static unsafe void FreeFileStreamHandle(ju* self)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		handle.Free();
+		(*(int*)self) = 0;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough()]
+	internal static unsafe ju* SetFileStream(ju* self, System.IO.FileStream t)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		handle.Target = (object)t;
+		return self;
+	}
+
+	internal static unsafe System.IO.FileStream GetFileStream(ju* self)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		return (System.IO.FileStream)handle.Target;
+	}
+
+	internal static unsafe bool StreamSeek(XStream* self, long i_intPos, int i_intDir)
+	{
+		unchecked
+		{
+			dgt((std.bd*)(((byte*)self) + 24));
+			dgt((std.bd*)(((byte*)self) + 52));
+			switch (i_intDir)
+			{
+			case 0:
+			{
+				long size = *(long*)(((byte*)self) + 8);
+				if (i_intPos >= size)
+				{
+					(*(long*)(((byte*)self) + 16)) = size;
+				}
+				else
+				{
+					(*(long*)(((byte*)self) + 16)) = i_intPos;
+				}
+				break;
+			}
+			case 1:
+			{
+				if (i_intPos > 0L)
+				{
+					i_intPos = -i_intPos;
+				}
+				long size = *(long*)(((byte*)self) + 8);
+				if (System.Math.Abs(i_intPos) < size)
+				{
+					(*(long*)(((byte*)self) + 16)) = size + i_intPos;
+				}
+				else
+				{
+					(*(long*)(((byte*)self) + 16)) = 0L;
+				}
+				break;
+			}
+			case 2:
+			{
+				if (i_intPos >= 0L)
+				{
+					long newPos = *(long*)(((byte*)self) + 16) + i_intPos;
+					long size = *(long*)(((byte*)self) + 8);
+					if (newPos < size)
+					{
+						(*(long*)(((byte*)self) + 16)) = newPos;
+					}
+					else
+					{
+						(*(long*)(((byte*)self) + 16)) = size;
+					}
+				}
+				else
+				{
+					long newPos = *(long*)(((byte*)self) + 16) + i_intPos;
+					if (newPos >= 1L)
+					{
+						(*(long*)(((byte*)self) + 16)) = newPos;
+					}
+					else
+					{
+						(*(long*)(((byte*)self) + 16)) = 0L;
+					}
+				}
+				break;
+			}
+			}
+			return true;
+		}
+	}
+
+	internal static unsafe System.Net.Sockets.TcpClient ProtocolGetTcpClient(clsGenericProtocol* self)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)(((byte*)self) + 332));
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		return (System.Net.Sockets.TcpClient)handle.Target;
+	}
+
+	internal static unsafe System.Net.Sockets.UdpClient ProtocolGetUdpClient(clsGenericProtocol* self)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)(((byte*)self) + 336));
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		return (System.Net.Sockets.UdpClient)handle.Target;
+	}
+
+	internal static unsafe System.Net.Security.SslStream ProtocolGetSslStream(clsGenericProtocol* self)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)(((byte*)self) + 340));
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		return (System.Net.Security.SslStream)handle.Target;
+	}
+
+	internal static unsafe System.Net.Sockets.TcpClient GetTcpClient(bp* self)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		return (System.Net.Sockets.TcpClient)handle.Target;
+	}
+
+	internal static unsafe System.Net.Sockets.UdpClient GetUdpClient(bq* self)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		return (System.Net.Sockets.UdpClient)handle.Target;
+	}
+
+	internal static unsafe System.Net.Security.SslStream GetSslStream(br* self)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		return (System.Net.Security.SslStream)handle.Target;
+	}
+
+	internal static unsafe clsWinSocketEvents GetSocketEvents(bs* self)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		return (clsWinSocketEvents)handle.Target;
+	}
+
+	internal static unsafe byte[] GetByteArray(jz* self)
+	{
+		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+		return (byte[])handle.Target;
+	}
+
+	internal static unsafe void md5_AltInit(md5ctx_t* context)
+	{
+		unchecked
+		{
+			(*(int*)(((byte*)context) + 20)) = 0;
+			(*(int*)(((byte*)context) + 16)) = 0;
+			(*(int*)context) = 1732584208;
+			(*(int*)(((byte*)context) + 4)) = -271733879;
+			(*(int*)(((byte*)context) + 8)) = -1732584194;
+			(*(int*)(((byte*)context) + 12)) = 20075638;
+		}
+	}
+
+	internal static unsafe void Split(std.bo* o_ulstResult, std.bd* i_ustrWorking, char i_uchrDelimiter, enumTrimLineType i_intTrimLineType)
+	{
+		dev(o_ulstResult, i_ustrWorking, i_uchrDelimiter, i_intTrimLineType);
+	}
+
+	internal static unsafe void CaseInsensitiveCompareDestruct(ucstring_CaseInsensitiveCompare_Equal* self)
+	{
+		dgf((std.bd*)self);
+	}
+
+	internal static unsafe void CaseInsensitiveNameCompareDestruct(ucstring_CaseInsensitiveNameCompare_Equal* self)
+	{
+		dgf((std.bd*)self);
+	}
+
+	internal static unsafe void NameCompareDestruct(ucstring_NameCompare_Equal* self)
+	{
+		dgf((std.bd*)self);
+	}
+
+	internal static sbyte ToUpper(sbyte i_chrTest)
+	{
+		sbyte result = default(sbyte);
+		unchecked
+		{
+			if ((byte)(i_chrTest + 159) <= 25U)
+			{
+				result = (sbyte)(i_chrTest - 32);
+			}
+			else
+			{
+				result = i_chrTest;
+			}
+			return result;
+		}
+	}
+
+	internal static unsafe void InPlace_ReplaceAll(std.z* io_strWorking, sbyte i_chrFind, sbyte i_chrReplacement, bool i_bolCaseInsensitive)
+	{
+		unchecked
+		{
+			uint _Pos = FindNth(io_strWorking, i_chrFind, i_bolCaseInsensitive, 0U, 1);
+			if ((int)_Pos != *(int*)cik)
+			{
+				do
+				{
+					(*djj(io_strWorking, _Pos)) = i_chrReplacement;
+					_Pos = FindNth(io_strWorking, i_chrFind, i_bolCaseInsensitive, _Pos + 1U, 1);
+				}
+				while ((int)_Pos != *(int*)cik);
+			}
+		}
+	}
+
+	internal static unsafe uint FindNth(std.z* i_strWorking, sbyte i_chrFind, bool i_bolCaseInsensitive, uint i_intStart = 0U, int i_intOccurrence = 1)
+	{
+		unchecked
+		{
+			uint result = (uint)(*(int*)cik);
+			if (!dhl(i_strWorking) && (i_intOccurrence != 0))
+			{
+				if (i_bolCaseInsensitive)
+				{
+					i_chrFind = ToUpper(i_chrFind);
+				}
+				uint numChars = dhk(i_strWorking);
+				if (((int)i_intStart == *(int*)cik) || (i_intStart >= numChars))
+				{
+					i_intStart = numChars - 1U;
+				}
+				result = i_intStart;
+				while (result < numChars)
+				{
+					sbyte item = *dhj(i_strWorking, result);
+					if (i_bolCaseInsensitive)
+					{
+						if ((byte)(item + 159) <= 25U)
+						{
+							item = (sbyte)(item - 32);
+						}
+					}
+					if (item == i_chrFind)
+					{
+						int n = 1;
+						if (i_intOccurrence <= 0)
+						{
+							n = -n;
+						}
+						i_intOccurrence -= n;
+						if (i_intOccurrence == 0)
+						{
+							return result;
+						}
+					}
+					int n2 = 1;
+					if (i_intOccurrence <= 0)
+					{
+						n2 = -n2;
+					}
+					result += (uint)n2;
+				}
+				result = (uint)(*(int*)cik);
+			}
+			return result;
+		}
+	}
+
+	internal static unsafe std.ke* NarrowStringIteratorDecrement(std.ke* self)
+	{
+		unchecked
+		{
+			uint container = (uint)(*(int*)self);
+			if (container != 4294967292U)
+			{
+				if (container == 0U)
+				{
+					_invalid_parameter_noinfo();
+				}
+				if (!((uint)(*(int*)(((byte*)self) + 4)) > (uint)dgy((std.z*)(*(int*)self))))
+				{
+					_invalid_parameter_noinfo();
+				}
+			}
+			(*(int*)(((byte*)self) + 4)) = (*(int*)(((byte*)self) + 4)) + -1;
+			return self;
+		}
+	}
+
+	internal static char ToWUpper(char i_uchrTest)
+	{
+		char result = default(char);
+		unchecked
+		{
+			if ((ushort)(i_uchrTest + 65439) <= 25U)
+			{
+				result = (char)(i_uchrTest - 32);
+			}
+			else
+			{
+				result = i_uchrTest;
+			}
+			return result;
+		}
+	}
+
+	internal static unsafe int UCStringToLong(std.bd* i_ustrWorking)
+	{
+		return wcstol(dgu(i_ustrWorking), null, 0);
+	}
+
+	internal static unsafe double UCStringToDouble(std.bd* i_ustrWorking)
+	{
+		return wcstod(dgu(i_ustrWorking), null);
+	}
+
+	internal static unsafe void InPlace_ReplaceAll(std.bd* io_ustrWorking, char i_uchrFind, char i_uchrReplacement, bool i_bolCaseInsensitive)
+	{
+		unchecked
+		{
+			uint _Pos = FindNth(io_ustrWorking, i_uchrFind, i_bolCaseInsensitive, 0U, 1);
+			if ((int)_Pos != *(int*)cij)
+			{
+				do
+				{
+					(*dgm(io_ustrWorking, _Pos)) = i_uchrReplacement;
+					_Pos = FindNth(io_ustrWorking, i_uchrFind, i_bolCaseInsensitive, _Pos + 1U, 1);
+				}
+				while ((int)_Pos != *(int*)cij);
+			}
+		}
+	}
+
+	internal static unsafe void InPlace_ReplaceAll(std.bd* io_ustrWorking, std.bd* i_ustrFind, std.bd* i_strReplacement, bool i_bolCaseInsensitive)
+	{
+		unchecked
+		{
+			uint num = FindNth(io_ustrWorking, i_ustrFind, i_bolCaseInsensitive, 0U, 1);
+			if ((int)num != *(int*)cij)
+			{
+				uint num2 = num;
+				do
+				{
+					dil(io_ustrWorking, num2, dgo(i_ustrFind), i_strReplacement);
+					uint num3 = num2 - dgo(i_ustrFind) + dgo(i_ustrFind);
+					num2 = dgo(i_strReplacement) + num3;
+					num2 = FindNth(io_ustrWorking, i_ustrFind, i_bolCaseInsensitive, num2, 1);
+				}
+				while ((int)num2 != *(int*)cij);
+			}
+		}
+	}
+
+	internal static unsafe uint FindNth(std.bd* i_ustrWorking, char i_uchrFind, bool i_bolCaseInsensitive, uint i_intStart = 0U, int i_intOccurrence = 1)
+	{
+		unchecked
+		{
+			uint result = (uint)(*(int*)cij);
+			if (!dgp(i_ustrWorking) && (i_intOccurrence != 0))
+			{
+				if (i_bolCaseInsensitive)
+				{
+					i_uchrFind = ToWUpper(i_uchrFind);
+				}
+				uint numChars = dgo(i_ustrWorking);
+				if (((int)i_intStart == *(int*)cij) || (i_intStart >= numChars))
+				{
+					i_intStart = numChars - 1U;
+				}
+				result = i_intStart;
+				while (result < numChars)
+				{
+					char item = (char)(*(ushort*)dji(i_ustrWorking, result));
+					if (i_bolCaseInsensitive)
+					{
+						if ((ushort)(item + 65439) <= 25U)
+						{
+							item = (char)(item - 32);
+						}
+					}
+					if (item == i_uchrFind)
+					{
+						int n = 1;
+						if (i_intOccurrence <= 0)
+						{
+							n = -n;
+						}
+						i_intOccurrence -= n;
+						if (i_intOccurrence == 0)
+						{
+							return result;
+						}
+					}
+					int n2 = 1;
+					if (i_intOccurrence <= 0)
+					{
+						n2 = -n2;
+					}
+					result += (uint)n2;
+				}
+				result = (uint)(*(int*)cij);
+			}
+			return result;
+		}
+	}
+
+	internal static unsafe bool HasDigits(std.bd* i_ustrWorking)
+	{
+		uint i = 0U;
+		bool result = false;
+		checked
+		{
+			if (i < dgo(i_ustrWorking))
+			{
+				do
+				{
+					result = (iswdigit((ushort)(*(ushort*)dji(i_ustrWorking, i))) > 0);
+					if (result)
+					{
+						break;
+					}
+					i++;
+				}
+				while (i < dgo(i_ustrWorking));
+			}
+			return result;
+		}
+	}
+
+	internal static unsafe bool IsNumeric(std.bd* i_ustrWorking, bool i_bolDecimalOK, bool i_bolWhitespaceOK, bool i_bolAllowMultipleDecimals)
+	{
+		bool atLeastOneDecimalOccured = false;
+		bool result = false;
+		if (!dgp(i_ustrWorking))
+		{
+			result = true;
+			uint i = 0U;
+			while (i < dgo(i_ustrWorking))
+			{
+				char item = (char)(*(ushort*)dji(i_ustrWorking, i));
+				if (item == '.')
+				{
+					if (!i_bolDecimalOK)
+					{
+						result = false;
+						break;
+					}
+					if (!i_bolAllowMultipleDecimals)
+					{
+						if (atLeastOneDecimalOccured)
+						{
+							result = false;
+							break;
+						}
+						atLeastOneDecimalOccured = true;
+					}
+				}
+				else if (IsWSpace(item))
+				{
+					if (!i_bolWhitespaceOK)
+					{
+						result = false;
+						break;
+					}
+				}
+				else if (iswdigit(item) == 0)
+				{
+					result = false;
+					break;
+				}
+				i++;
+			}
+		}
+		return result;
+	}
+
+	internal static unsafe string UCStringToSystemString(std.bd* i_ustrConvert)
+	{
+		return new string(dgu(i_ustrConvert));
+	}
+
+	internal static unsafe std.kg* WideStringIteratorDecrement(std.kg* self)
+	{
+		unchecked
+		{
+			uint container = (uint)(*(int*)self);
+			if (container != 4294967292U)
+			{
+				if (container == 0U)
+				{
+					_invalid_parameter_noinfo();
+				}
+				if (!((uint)(*(int*)(((byte*)self) + 4)) > (uint)dhz((std.bd*)(*(int*)self))))
+				{
+					_invalid_parameter_noinfo();
+				}
+			}
+			(*(int*)(((byte*)self) + 4)) = (*(int*)(((byte*)self) + 4)) + -2;
+			return self;
+		}
+	}
+
+	internal static unsafe bool CaseInsensitiveEqualRange(char* _First1, char* _Last1, char* _First2, ucstring_CaseInsensitiveCharCompare_Equal _Pred, std.forward_iterator_tag iteratorCategory, std._Range_checked_iterator_tag rangeCheckedTag)
+	{
+		unchecked
+		{
+			while (_First1 != _Last1)
+			{
+				char uchrCur1 = (char)(*(ushort*)_First2);
+				char uchrCur0 = (char)(*(ushort*)_First1);
+				char uchrCaseInsensitive_Test;
+				if ((ushort)(uchrCur0 + 65439) <= 25U)
+				{
+					uchrCaseInsensitive_Test = (char)(uchrCur0 - 32);
+				}
+				else
+				{
+					uchrCaseInsensitive_Test = uchrCur0;
+				}
+				char uchrCaseInsensitive_Test_;
+				if ((ushort)(uchrCur1 + 65439) <= 25U)
+				{
+					uchrCaseInsensitive_Test_ = (char)(uchrCur1 - 32);
+				}
+				else
+				{
+					uchrCaseInsensitive_Test_ = uchrCur1;
+				}
+				if (uchrCaseInsensitive_Test != uchrCaseInsensitive_Test_)
+				{
+					return false;
+				}
+				_First1 = (char*)((byte*)_First1 + 2);
+				_First2 = (char*)((byte*)_First2 + 2);
+			}
+			return true;
+		}
+	}
+}
