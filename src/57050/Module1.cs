@@ -17,9 +17,9 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.FixedAddressValueType]
 	internal static uint __exit_list_size_app_domain;
 	[System.Runtime.CompilerServices.FixedAddressValueType]
-	internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+	internal static unsafe void** __onexitbegin_app_domain;
 	[System.Runtime.CompilerServices.FixedAddressValueType]
-	internal static unsafe delegate*<void>* __onexitend_app_domain;
+	internal static unsafe void** __onexitend_app_domain;
 	[System.Runtime.CompilerServices.FixedAddressValueType]
 	internal static unsafe void* lockHandle;
 	[System.Runtime.CompilerServices.FixedAddressValueType]
@@ -333,7 +333,7 @@ internal partial class Module1
 		if (InitializeLock() == locked)
 		{
 			System.IntPtr encodedHead = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-			lm = (delegate*<void>*)_encode_pointer(encodedHead.ToPointer());
+			lm = (void**)_encode_pointer(encodedHead.ToPointer());
 			ln = lm;
 			ll = 32U;
 			result = 1;
@@ -347,7 +347,7 @@ internal partial class Module1
 		if (InitializeLock() == true)
 		{
 			System.IntPtr encodedHead = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-			__onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(encodedHead.ToPointer());
+			__onexitbegin_app_domain = (void**)_encode_pointer(encodedHead.ToPointer());
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32U;
 		}
@@ -1583,7 +1583,7 @@ internal partial class Module1
 	{
 		unchecked
 		{
-			(*(int*)(((byte*)result) + 4)) = *(int*)(((byte*)self) + 20);
+			(*(int*)(((byte*)result) + 4)) = *(int*)(*(int*)(((byte*)self) + 20));
 			(*(int*)result) = (*(int*)self);
 			return result;
 		}

@@ -1,0 +1,49 @@
+// Stand-in for FileMaker's plug-in SDK (FMWrapper, namespace fmx). FileMaker Pro, the host that
+// makes these objects and hands them to the plug-in, is not rebuilt: each fmx object here is an
+// opaque block from @new, and deleting one gives its memory back.
+using System.Runtime.InteropServices;
+
+namespace fmx
+{
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct Text { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ExprEnv { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct RowVect { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct QuadChar { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct Locale { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct FixPt { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct DateTime { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct Data { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct DataVect { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct BinaryData { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct TextAutoPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ExprEnvAutoPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct RowVectAutoPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct QuadCharAutoPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct LocaleAutoPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct FixPtAutoPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct DateTimeAutoPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct DataAutoPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct DataVectAutoPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct BinaryDataAutoPtr { }
+}
+
+internal partial class Module1
+{
+	internal static unsafe void ckz(fmx.ExprEnv* self) { delete((void*)self); }
+	internal static unsafe void cle(fmx.Text* self) { delete((void*)self); }
+	internal static unsafe void cmb(fmx.RowVect* self) { delete((void*)self); }
+	internal static unsafe void clr(fmx.QuadChar* self) { delete((void*)self); }
+	internal static unsafe void clu(fmx.Locale* self) { delete((void*)self); }
+	internal static unsafe void cmq(fmx.FixPt* self) { delete((void*)self); }
+	internal static unsafe void cmm(fmx.DateTime* self) { delete((void*)self); }
+	internal static unsafe void cmi(fmx.Data* self) { delete((void*)self); }
+	internal static unsafe void clz(fmx.DataVect* self) { delete((void*)self); }
+	internal static unsafe void czp(fmx.BinaryData* self) { delete((void*)self); }
+
+	// RowVectAutoPtr's constructor: asks the host for a new, empty RowVect.
+	internal static unsafe fmx.RowVectAutoPtr* cro(fmx.RowVectAutoPtr* self)
+	{
+		(*(int*)self) = (int)@new((uint)sizeof(fmx.RowVect));
+		return self;
+	}
+}
