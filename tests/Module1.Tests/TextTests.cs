@@ -3,11 +3,116 @@ using Xunit;
 public unsafe class TextTests
 {
 	[Fact]
-	public void Probe()
+	public void FindNthFindsCharactersAndSubstrings()
 	{
-		std.bd* t = (std.bd*)Module1.@new(28U);
-		Module1.dgs(t, 'x');
-		Assert.Equal("x", Module1.UCStringToSystemString(t));
-		Assert.Equal(1, Module1.initializedFlag);
+		std.bd* text = H.W("abcABCabc");
+		Assert.Equal(1U, Module1.FindNth(text, 'b', false, 0U, 1));
+		Assert.Equal(7U, Module1.FindNth(text, 'b', false, 0U, 2));
+		Assert.Equal(4U, Module1.FindNth(text, 'b', true, 0U, 2));
+		Assert.Equal(4U, Module1.FindNth(text, 'B', false, H.Npos, -1));
+		Assert.Equal(H.Npos, Module1.FindNth(text, 'z', true, 0U, 1));
+		Assert.Equal(H.Npos, Module1.FindNth(text, 'a', false, 0U, 0));
+		Assert.Equal(1U, Module1.FindNth(text, H.W("bc"), false, 0U, 1));
+		Assert.Equal(4U, Module1.FindNth(text, H.W("bc"), true, 0U, 2));
+		Assert.Equal(7U, Module1.FindNth(text, H.W("bc"), false, H.Npos, -1));
+		Assert.Equal(H.Npos, Module1.FindNth(text, H.W("cab"), false, 3U, 1));
+		Assert.Equal(H.Npos, Module1.FindNth(H.W(""), H.W("a"), false, 0U, 1));
 	}
+
+	[Fact]
+	public void InPlaceReplaceAllReplacesEveryMatch()
+	{
+		std.bd* text = H.W("a-b-c");
+		Module1.InPlace_ReplaceAll(text, '-', '+', false);
+		Assert.Equal("a+b+c", H.S(text));
+		text = H.W("x.y.z");
+		Module1.InPlace_ReplaceAll(text, H.W("."), H.W("::"), false);
+		Assert.Equal("x::y::z", H.S(text));
+		text = H.W("one AA two aa three");
+		Module1.InPlace_ReplaceAll(text, H.W("aa"), H.W("b"), true);
+		Assert.Equal("one b two b three", H.S(text));
+		std.z* narrow = H.N("a.b.c");
+		Module1.InPlace_ReplaceAll(narrow, (sbyte)'.', (sbyte)'-', false);
+		Assert.Equal("a-b-c", new string(Module1.dga(narrow)));
+	}
+
+	[Fact]
+	public void NarrowTextFindsAndUppercases()
+	{
+		std.z* text = H.N("abcabc");
+		Assert.Equal(4U, Module1.FindNth(text, (sbyte)'B', true, 0U, 2));
+		Assert.Equal(H.Npos, Module1.FindNth(text, (sbyte)'B', false, 0U, 1));
+		Assert.Equal((sbyte)'A', Module1.ToUpper((sbyte)'a'));
+		Assert.Equal((sbyte)'1', Module1.ToUpper((sbyte)'1'));
+		std.logic_error* error = (std.logic_error*)Module1.@new(40U);
+		Module1.did((std.z*)((byte*)error + 12), H.N("bad index"));
+		Assert.Equal("bad index", new string(Module1.GetLogicErrorMessage(error)));
+	}
+
+	[Fact]
+	public void DigitsAndNumbers()
+	{
+		Assert.True(Module1.HasDigits(H.W("ab1")));
+		Assert.False(Module1.HasDigits(H.W("abc")));
+		Assert.True(Module1.IsNumeric(H.W("12.5"), true, false, false));
+		Assert.False(Module1.IsNumeric(H.W("12.5"), false, false, false));
+		Assert.False(Module1.IsNumeric(H.W("1.2.3"), true, false, false));
+		Assert.True(Module1.IsNumeric(H.W("1.2.3"), true, false, true));
+		Assert.True(Module1.IsNumeric(H.W(" 12 "), false, true, false));
+		Assert.False(Module1.IsNumeric(H.W(" 12 "), false, false, false));
+		Assert.False(Module1.IsNumeric(H.W("12a"), true, true, true));
+		Assert.False(Module1.IsNumeric(H.W(""), true, true, true));
+		Assert.Equal(42, Module1.UCStringToLong(H.W("42")));
+		Assert.Equal(31, Module1.UCStringToLong(H.W("0x1F")));
+		Assert.Equal(-7, Module1.UCStringToLong(H.W(" -7 apples")));
+		Assert.Equal(3.25, Module1.UCStringToDouble(H.W("3.25")));
+		Assert.Equal(-1000.0, Module1.UCStringToDouble(H.W("-1e3x")));
+	}
+
+	[Fact]
+	public void CaseInsensitiveEqualRangeIgnoresCase()
+	{
+		fixed (char* a = "Hello", b = "hELLO", c = "Help!")
+		{
+			Assert.True(Module1.CaseInsensitiveEqualRange(a, a + 5, b, default, default, default));
+			Assert.False(Module1.CaseInsensitiveEqualRange(a, a + 5, c, default, default, default));
+		}
+	}
+
+	[Theory]
+	[InlineData(0, "a", "a/")]
+	[InlineData(1, "", "/")]
+	[InlineData(2, "a/", "a/")]
+	[InlineData(3, "a", "a\\")]
+	[InlineData(3, "a\\", "a\\")]
+	public void AppendPathSeparatorAddsOneSeparator(int style, string path, string expected)
+	{
+		std.bd* text = H.W(path);
+		Module1.AppendPathSeparator(text, (enumPathStyle)style);
+		Assert.Equal(expected, H.S(text));
+	}
+
+	[Fact]
+	public void ConcatBuildsChains()
+	{
+		std.bd* wide = H.W("xy");
+		cx* seed = Module1.Concat((cx*)Module1.@new(24U), (StrCatSeed*)null, wide);
+		cx* chr = Module1.Concat((cx*)Module1.@new(24U), seed, '!');
+		cx* str = Module1.Concat((cx*)Module1.@new(24U), chr, wide);
+		Assert.Equal(new[] { 0, 0, 0, 2, 2, (int)Module1.dgn(wide) }, Words(seed));
+		Assert.Equal(new[] { 3, (int)seed, 0, 1, '!', 0 }, Words(chr));
+		Assert.Equal(new[] { 3, (int)chr, 0, 2, 2, (int)Module1.dgn(wide) }, Words(str));
+		std.z* narrow = H.N("abc");
+		sbyte* literal = Module1.dga(H.N("hello"));
+		ij* nseed = Module1.Concat((ij*)Module1.@new(24U), (StrCatSeed*)null, narrow);
+		ij* nchr = Module1.Concat((ij*)Module1.@new(24U), nseed, (sbyte)'?');
+		ij* nstr = Module1.Concat((ij*)Module1.@new(24U), nchr, narrow);
+		ij* nlit = Module1.Concat((ij*)Module1.@new(24U), nstr, literal);
+		Assert.Equal(new[] { 0, 0, 0, 2, 3, (int)Module1.dhr(narrow) }, Words(nseed));
+		Assert.Equal(new[] { 3, (int)nseed, 0, 1, '?', 0 }, Words(nchr));
+		Assert.Equal(new[] { 3, (int)nchr, 0, 2, 3, (int)Module1.dhr(narrow) }, Words(nstr));
+		Assert.Equal(new[] { 3, (int)nstr, 0, 2, 5, (int)literal }, Words(nlit));
+	}
+
+	private static int[] Words(void* node) => new[] { ((int*)node)[0], ((int*)node)[1], ((int*)node)[2], ((int*)node)[3], ((int*)node)[4], ((int*)node)[5] };
 }
