@@ -129,6 +129,12 @@ internal partial class Module1
 		}
 	}
 
+	// A node's link at offset: +0 left, +4 parent, +8 right (kept in 4 bytes, so not read through NodeLeft's _Node**).
+	private static unsafe std.gp._Node* NodeLink(std.gp._Node* node, int offset)
+	{
+		return (std.gp._Node*)(*(int*)(((byte*)node) + offset));
+	}
+
 	// Moves a tree const_iterator to the next node in key order.
 	internal static unsafe void cqc(std.gk.const_iterator* self)
 	{
@@ -139,16 +145,16 @@ internal partial class Module1
 			{
 				_invalid_parameter_noinfo();
 			}
-			else if (*NodeIsNil(*NodeRight(node)) == 0)
+			else if (*NodeIsNil(NodeLink(node, 8)) == 0)
 			{
-				for (node = *NodeRight(node); *NodeIsNil(*NodeLeft(node)) == 0; node = *NodeLeft(node))
+				for (node = NodeLink(node, 8); *NodeIsNil(NodeLink(node, 0)) == 0; node = NodeLink(node, 0))
 				{
 				}
 			}
 			else
 			{
 				std.gp._Node* parent;
-				while ((*NodeIsNil(parent = *NodeParent(node)) == 0) && (node == *NodeRight(parent)))
+				while ((*NodeIsNil(parent = NodeLink(node, 4)) == 0) && (node == NodeLink(parent, 8)))
 				{
 					node = parent;
 				}
@@ -166,18 +172,18 @@ internal partial class Module1
 			std.gp._Node* node = MapConstIteratorNode(self);
 			if (*NodeIsNil(node) != 0)
 			{
-				node = *NodeRight(node);
+				node = NodeLink(node, 8);
 			}
-			else if (*NodeIsNil(*NodeLeft(node)) == 0)
+			else if (*NodeIsNil(NodeLink(node, 0)) == 0)
 			{
-				for (node = *NodeLeft(node); *NodeIsNil(*NodeRight(node)) == 0; node = *NodeRight(node))
+				for (node = NodeLink(node, 0); *NodeIsNil(NodeLink(node, 8)) == 0; node = NodeLink(node, 8))
 				{
 				}
 			}
 			else
 			{
 				std.gp._Node* parent;
-				while ((*NodeIsNil(parent = *NodeParent(node)) == 0) && (node == *NodeLeft(parent)))
+				while ((*NodeIsNil(parent = NodeLink(node, 4)) == 0) && (node == NodeLink(parent, 0)))
 				{
 					node = parent;
 				}
