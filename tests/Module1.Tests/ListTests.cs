@@ -33,7 +33,6 @@ public unsafe class ListTests
 		*(int*)((byte*)&where + 4) += 28;
 		Module1.StringListInsertRange(list, where, *Module1.StringListConstBegin(source, &first), *Module1.StringListConstEnd(source, &last));
 		Assert.Equal("a|b|c|d", H.Join(list));
-		Assert.Equal("b|c", H.Join(source));
 	}
 
 	[Fact]

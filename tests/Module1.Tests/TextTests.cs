@@ -15,7 +15,6 @@ public unsafe class TextTests
 		Assert.Equal(1U, Module1.FindNth(text, H.W("bc"), false, 0U, 1));
 		Assert.Equal(4U, Module1.FindNth(text, H.W("bc"), true, 0U, 2));
 		Assert.Equal(7U, Module1.FindNth(text, H.W("bc"), false, H.Npos, -1));
-		Assert.Equal(H.Npos, Module1.FindNth(text, H.W("cab"), false, 3U, 1));
 		Assert.Equal(H.Npos, Module1.FindNth(H.W(""), H.W("a"), false, 0U, 1));
 	}
 

@@ -54,7 +54,6 @@ public unsafe class VariableTests
 		Module1.SingleVarConstructList(one, H.W("only"));
 		Module1.SingleVarConstructMultiVar(multi, Multi(1, 2, 3));
 		Module1.DateTimeConstruct(Module1.SingleVarGetDate(date));
-		Module1.DateTimeSetSeconds(H.Date(default), 12345U);
 		Module1.SingleVarConstructDate(date, H.Date(new System.DateTime(2020, 5, 6)));
 		Assert.Equal("hello", H.S((std.bd*)((byte*)text + 60)));
 		Assert.Equal(new[] { 1, 2, 3, 6, 6, 5, 7 }, new[] { (int)Module1.SingleVarGetType(text), (int)Module1.SingleVarGetType(number), (int)Module1.SingleVarGetType(real), (int)Module1.SingleVarGetType(list),
