@@ -74,6 +74,19 @@ internal partial class Module1
 		initializedPerProcessState = b.Progress.State.Finished;
 	}
 
+	// The native and per-process steps, each when not yet done.
+	private static unsafe void InitializeNativeAndPerProcess(b.LanguageSupport* self)
+	{
+		if (cio() && !ld)
+		{
+			InitializeNative(self);
+		}
+		if (cin() && !lb)
+		{
+			InitializePerProcess(self);
+		}
+	}
+
 	// LanguageSupport's initialisation, in the order of the C++/CLI start-up code.
 	internal static unsafe void cje(b.LanguageSupport* self)
 	{
@@ -85,14 +98,7 @@ internal partial class Module1
 		{
 			InitializeDefaultAppDomain(self);
 		}
-		if (cio() && !ld)
-		{
-			InitializeNative(self);
-		}
-		if (cin() && !lb)
-		{
-			InitializePerProcess(self);
-		}
+		InitializeNativeAndPerProcess(self);
 		SetMessage((g*)self, "The C++ module failed to load during appdomain initialization.\n");
 		initializedPerAppDomainState = b.Progress.State.Started;
 		_initatexit_app_domain();
@@ -108,14 +114,7 @@ internal partial class Module1
 		ConstructLanguageSupport(languageSupport);
 		try
 		{
-			if (cio() && !ld)
-			{
-				InitializeNative(languageSupport);
-			}
-			if (cin() && !lb)
-			{
-				InitializePerProcess(languageSupport);
-			}
+			InitializeNativeAndPerProcess(languageSupport);
 		}
 		finally
 		{
