@@ -2488,7 +2488,7 @@ internal partial class Module1
 					i_chrFind = ToUpper(i_chrFind);
 				}
 				uint numChars = dhk(i_strWorking);
-				if (((int)i_intStart == *(int*)cik) || (i_intStart >= numChars))
+				if (((int)i_intStart == *(int*)cik) || ((i_intStart >= numChars) && (i_intOccurrence < 0)))
 				{
 					i_intStart = numChars - 1U;
 				}
@@ -2626,7 +2626,7 @@ internal partial class Module1
 					i_uchrFind = ToWUpper(i_uchrFind);
 				}
 				uint numChars = dgo(i_ustrWorking);
-				if (((int)i_intStart == *(int*)cij) || (i_intStart >= numChars))
+				if (((int)i_intStart == *(int*)cij) || ((i_intStart >= numChars) && (i_intOccurrence < 0)))
 				{
 					i_intStart = numChars - 1U;
 				}

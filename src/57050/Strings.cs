@@ -246,7 +246,7 @@ internal partial class Module1
 			{
 				uint numChars = dgo(i_ustrWorking);
 				uint findChars = dgo(i_ustrFind);
-				if (((int)i_intStart == *(int*)cij) || (i_intStart >= numChars))
+				if (((int)i_intStart == *(int*)cij) || ((i_intStart >= numChars) && (i_intOccurrence < 0)))
 				{
 					i_intStart = numChars - 1U;
 				}

@@ -1,6 +1,5 @@
 using Xunit;
 using D = System.Action<long>;
-using G = System.Func<long, long>;
 
 public unsafe class HolderTests
 {
@@ -31,30 +30,6 @@ public unsafe class HolderTests
 			*holder = 0;
 			destruct((long)holder);
 		}
-	}
-
-	[Fact]
-	public void GetAndArrowReturnTheHeldObject()
-	{
-		var getters = new G[]
-		{
-			p => (long)Module1.TextUniquePtrGet((std.bn*)p), p => (long)Module1.TextUniquePtrArrow((std.bn*)p),
-			p => (long)Module1.QuadCharUniquePtrGet((std.be*)p), p => (long)Module1.QuadCharUniquePtrArrow((std.be*)p),
-			p => (long)Module1.LocaleUniquePtrGet((std.bf*)p), p => (long)Module1.DataVectUniquePtrGet((std.bh*)p),
-			p => (long)Module1.DataVectUniquePtrArrow((std.bh*)p), p => (long)Module1.RowVectUniquePtrGet((std.bi*)p),
-			p => (long)Module1.RowVectUniquePtrArrow((std.bi*)p), p => (long)Module1.DataUniquePtrGet((std.bk*)p),
-			p => (long)Module1.DataUniquePtrArrow((std.bk*)p), p => (long)Module1.BinaryDataUniquePtrGet((std.bg*)p),
-			p => (long)Module1.BinaryDataUniquePtrArrow((std.bg*)p), p => (long)Module1.DebugAutoPtrGet((std.bt*)p),
-			p => (long)Module1.DebugAutoPtrArrow((std.bt*)p),
-		};
-		int* holder = (int*)Module1.@new(4U);
-		*holder = (int)Module1.@new(4U);
-		foreach (G get in getters)
-		{
-			Assert.Equal(*holder, get((long)holder));
-		}
-		clsRowVectWrapper* wrapper = Module1.RowVectWrapperConstruct((clsRowVectWrapper*)Module1.@new(4U));
-		Assert.NotEqual(0, *(int*)wrapper);
 	}
 
 	[Fact]

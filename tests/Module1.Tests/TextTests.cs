@@ -33,6 +33,13 @@ public unsafe class TextTests
 		std.z* narrow = H.N("a.b.c");
 		Module1.InPlace_ReplaceAll(narrow, (sbyte)'.', (sbyte)'-', false);
 		Assert.Equal("a-b-c", new string(Module1.dga(narrow)));
+		text = H.W("Banana");
+		Module1.InPlace_ReplaceAll(text, 'a', 'A', true);
+		Module1.InPlace_ReplaceAll(text, H.W("a"), H.W("A"), true);
+		Assert.Equal("BAnAnA", H.S(text));
+		narrow = H.N("Banana");
+		Module1.InPlace_ReplaceAll(narrow, (sbyte)'a', (sbyte)'A', true);
+		Assert.Equal("BAnAnA", new string(Module1.dga(narrow)));
 	}
 
 	[Fact]
