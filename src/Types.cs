@@ -1,4 +1,4 @@
-// The types that Module1.cs names, laid out as its offsets fix them (../shared/GAPS.md, "Layout rules").
+// The types that Module1.cs names, laid out as its offsets fix them.
 using System.Runtime.InteropServices;
 
 namespace std
