@@ -3,17 +3,17 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.FixedAddressValueType]
 	internal static int uninitializedFlag;
 	[System.Runtime.CompilerServices.FixedAddressValueType]
-	internal static b.Progress.State initializedPerAppDomainState;
+	internal static CrtImplementationDetails.Progress.State initializedPerAppDomainState;
 	[System.Runtime.CompilerServices.FixedAddressValueType]
 	internal static bool isDefaultDomain;
 	[System.Runtime.CompilerServices.FixedAddressValueType]
-	internal static b.Progress.State initializedNativeState;
+	internal static CrtImplementationDetails.Progress.State initializedNativeState;
 	[System.Runtime.CompilerServices.FixedAddressValueType]
 	internal static int initializedFlag;
 	[System.Runtime.CompilerServices.FixedAddressValueType]
-	internal static b.Progress.State initializedVtablesState;
+	internal static CrtImplementationDetails.Progress.State initializedVtablesState;
 	[System.Runtime.CompilerServices.FixedAddressValueType]
-	internal static b.Progress.State initializedPerProcessState;
+	internal static CrtImplementationDetails.Progress.State initializedPerProcessState;
 	[System.Runtime.CompilerServices.FixedAddressValueType]
 	internal static uint __exit_list_size_app_domain;
 	[System.Runtime.CompilerServices.FixedAddressValueType]
@@ -51,7 +51,7 @@ internal partial class Module1
 		checked
 		{
 			bool result;
-			if (!(cin() && !lb) && !(cio() && !ld && (__native_startup_state == __enative_startup_state.__uninitialized)))
+			if (!(HasPerProcess() && !initializedPerProcess) && !(HasNative() && !initializedNative && (__native_startup_state == __enative_startup_state.__uninitialized)))
 			{
 				result = false;
 				return result;
@@ -78,35 +78,35 @@ internal partial class Module1
 
 	internal static void ResetVtablesState()
 	{
-		initializedVtablesState = default(b.Progress.State);
+		initializedVtablesState = default(CrtImplementationDetails.Progress.State);
 	}
 
 	internal static void ResetNativeState()
 	{
-		initializedNativeState = default(b.Progress.State);
+		initializedNativeState = default(CrtImplementationDetails.Progress.State);
 	}
 
 	internal static void ResetPerProcessState()
 	{
-		initializedPerProcessState = default(b.Progress.State);
+		initializedPerProcessState = default(CrtImplementationDetails.Progress.State);
 	}
 
 	internal static void ResetPerAppDomainState()
 	{
-		initializedPerAppDomainState = default(b.Progress.State);
+		initializedPerAppDomainState = default(CrtImplementationDetails.Progress.State);
 	}
 
-	internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* self)
+	internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* self)
 	{
-		SetMessage((g*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		ciq();
+		SetMessage((gcroot_String*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		InitializeInDefaultDomain();
 	}
 
 	[System.Diagnostics.DebuggerStepThrough()]
-	internal static unsafe void InitializeUninitializer(b.LanguageSupport* self)
+	internal static unsafe void InitializeUninitializer(CrtImplementationDetails.LanguageSupport* self)
 	{
-		SetMessage((g*)self, "The C++ module failed to load during registration for the unload events.\n");
-		dfw(DomainUnload);
+		SetMessage((gcroot_String*)self, "The C++ module failed to load during registration for the unload events.\n");
+		RegisterModuleUninitializer(DomainUnload);
 	}
 
 	internal static void UninitializeAppDomain()
@@ -117,14 +117,14 @@ internal partial class Module1
 	internal static unsafe int UninitializeDefaultDomain(void* cookie)
 	{
 		_exit_callback();
-		lb = false;
-		if (lh)
+		initializedPerProcess = false;
+		if (initializedNativeFromCctor)
 		{
 			_cexit();
 			__native_startup_state = __enative_startup_state.__uninitialized;
-			lh = false;
+			initializedNativeFromCctor = false;
 		}
-		ld = false;
+		initializedNative = false;
 		return 0;
 	}
 
@@ -134,57 +134,57 @@ internal partial class Module1
 	{
 		if ((initializedFlag != 0) && (System.Threading.Interlocked.Exchange(ref uninitializedFlag, 1) == 0))
 		{
-			bool shouldTerminate = System.Threading.Interlocked.Decrement(ref le) == 0;
+			bool shouldTerminate = System.Threading.Interlocked.Decrement(ref domainCount) == 0;
 			_app_exit_callback();
 			if (shouldTerminate)
 			{
-				cjh();
+				UninitializeInDefaultDomain();
 			}
 		}
 	}
 
 	[System.Diagnostics.DebuggerStepThrough()]
 	[System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-	internal static unsafe void Cleanup(b.LanguageSupport* self, System.Exception innerException)
+	internal static unsafe void Cleanup(CrtImplementationDetails.LanguageSupport* self, System.Exception innerException)
 	{
 		try
 		{
-			bool shouldTerminate = System.Threading.Interlocked.Decrement(ref le) == 0;
+			bool shouldTerminate = System.Threading.Interlocked.Decrement(ref domainCount) == 0;
 			UninitializeAppDomain();
 			if (shouldTerminate)
 			{
-				cjh();
+				UninitializeInDefaultDomain();
 			}
 		}
 		catch (System.Exception exception)
 		{
-			dfv(innerException, exception);
+			ThrowNestedModuleLoadException(innerException, exception);
 		}
 		catch
 		{
-			dfv(innerException, null);
+			ThrowNestedModuleLoadException(innerException, null);
 		}
 	}
 
 	[System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
 	[System.Diagnostics.DebuggerStepThrough()]
-	internal static unsafe void InitializeLanguageSupport(b.LanguageSupport* self)
+	internal static unsafe void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* self)
 	{
 		bool cleanupNeeded = false;
 		System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			SetMessage((g*)self, "The C++ module failed to load.\n");
+			SetMessage((gcroot_String*)self, "The C++ module failed to load.\n");
 			System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 			}
 			finally
 			{
-				System.Threading.Interlocked.Increment(ref le);
+				System.Threading.Interlocked.Increment(ref domainCount);
 				cleanupNeeded = true;
 			}
-			cje(self);
+			InitializeLanguageSupportSteps(self);
 		}
 		catch (System.Exception exception)
 		{
@@ -192,7 +192,7 @@ internal partial class Module1
 			{
 				Cleanup(self, exception);
 			}
-			dft(GetMessage((g*)self), exception);
+			ThrowModuleLoadException(GetMessage((gcroot_String*)self), exception);
 		}
 		catch
 		{
@@ -200,23 +200,23 @@ internal partial class Module1
 			{
 				Cleanup(self, null);
 			}
-			dft(GetMessage((g*)self), (System.Exception)null);
+			ThrowModuleLoadException(GetMessage((gcroot_String*)self), (System.Exception)null);
 		}
 	}
 
-	internal static unsafe b.LanguageSupport* ConstructLanguageSupport(b.LanguageSupport* self)
+	internal static unsafe CrtImplementationDetails.LanguageSupport* ConstructLanguageSupport(CrtImplementationDetails.LanguageSupport* self)
 	{
-		ConstructMessageHandle((g*)self);
+		ConstructMessageHandle((gcroot_String*)self);
 		return self;
 	}
 
-	internal static unsafe void DestructLanguageSupport(b.LanguageSupport* self)
+	internal static unsafe void DestructLanguageSupport(CrtImplementationDetails.LanguageSupport* self)
 	{
-		FreeMessageHandle((g*)self);
+		FreeMessageHandle((gcroot_String*)self);
 	}
 
 	[System.Diagnostics.DebuggerStepThrough()]
-	internal static unsafe g* ConstructMessageHandle(g* self)
+	internal static unsafe gcroot_String* ConstructMessageHandle(gcroot_String* self)
 	{
 		System.IntPtr handlePtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
 		*((int*)self) = (int)handlePtr;
@@ -224,7 +224,7 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough()]
-	internal static unsafe void FreeMessageHandle(g* self)
+	internal static unsafe void FreeMessageHandle(gcroot_String* self)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
@@ -233,7 +233,7 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough()]
-	internal static unsafe g* SetMessage(g* self, string t)
+	internal static unsafe gcroot_String* SetMessage(gcroot_String* self, string t)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
@@ -241,7 +241,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe string GetMessage(g* self)
+	internal static unsafe string GetMessage(gcroot_String* self)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
@@ -262,7 +262,7 @@ internal partial class Module1
 	[System.Diagnostics.DebuggerStepThrough()]
 	internal static bool IsLockInitialized()
 	{
-		return cju() != null;
+		return GetLockObject() != null;
 	}
 
 	[System.Diagnostics.DebuggerStepThrough()]
@@ -272,7 +272,7 @@ internal partial class Module1
 		{
 			object lockObject = new object();
 			lockHandle = null;
-			cjt(lockObject);
+			SetLockObject(lockObject);
 			lockCount = 0;
 		}
 		unchecked
@@ -287,7 +287,7 @@ internal partial class Module1
 		bool restoreCrit = false;
 		if (IsLockInitialized())
 		{
-			System.Threading.Monitor.Enter(cju());
+			System.Threading.Monitor.Enter(GetLockObject());
 			restoreCrit = true;
 		}
 		return restoreCrit;
@@ -299,7 +299,7 @@ internal partial class Module1
 		bool exitCrit = false;
 		if (IsLockInitialized())
 		{
-			System.Threading.Monitor.Exit(cju());
+			System.Threading.Monitor.Exit(GetLockObject());
 			exitCrit = true;
 		}
 		return exitCrit;
@@ -321,7 +321,7 @@ internal partial class Module1
 		}
 		if (lockCount == 0)
 		{
-			cjv();
+			FreeLockObject();
 		}
 	}
 
@@ -333,9 +333,9 @@ internal partial class Module1
 		if (InitializeLock() == locked)
 		{
 			System.IntPtr encodedHead = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-			lm = (void**)_encode_pointer(encodedHead.ToPointer());
-			ln = lm;
-			ll = 32U;
+			__onexitbegin_m = (void**)_encode_pointer(encodedHead.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32U;
 			result = 1;
 		}
 		return result;
@@ -356,7 +356,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* GetLogicErrorMessage(std.logic_error* self)
 	{
-		return dga((std.z*)((byte*)self + 12));
+		return NarrowStringCStr((std.@string*)((byte*)self + 12));
 	}
 
 	[System.Runtime.CompilerServices.SpecialName()]
@@ -368,7 +368,7 @@ internal partial class Module1
 	[System.Diagnostics.DebuggerStepThrough()]
 	internal static System.ModuleHandle GetThisModuleHandle()
 	{
-		return typeof(b.ThisModule).Module.ModuleHandle;
+		return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
 	}
 
 	[System.Diagnostics.DebuggerStepThrough()]
@@ -380,43 +380,43 @@ internal partial class Module1
 		return (delegate*<void*>)functionPointer.ToPointer();
 	}
 
-	internal static unsafe std.bt* DebugAutoPtrConstruct(std.bt* self, clsFuncDebug* _Ptr)
+	internal static unsafe std.auto_ptr_clsFuncDebug* DebugAutoPtrConstruct(std.auto_ptr_clsFuncDebug* self, clsFuncDebug* _Ptr)
 	{
 		(*(int*)self) = (int)_Ptr;
 		return self;
 	}
 
-	internal static unsafe void DebugAutoPtrDestruct(std.bt* self)
+	internal static unsafe void DebugAutoPtrDestruct(std.auto_ptr_clsFuncDebug* self)
 	{
 		unchecked
 		{
 			clsFuncDebug* ptr = (clsFuncDebug*)(*(int*)self);
 			if (ptr != null)
 			{
-				ctm(ptr);
+				FuncDebugDestruct(ptr);
 				delete((void*)ptr);
 			}
 		}
 	}
 
-	internal static unsafe clsFuncDebug* DebugAutoPtrGet(std.bt* self)
+	internal static unsafe clsFuncDebug* DebugAutoPtrGet(std.auto_ptr_clsFuncDebug* self)
 	{
 		return (clsFuncDebug*)(*(int*)self);
 	}
 
-	internal static unsafe clsFuncDebug* DebugAutoPtrArrow(std.bt* self)
+	internal static unsafe clsFuncDebug* DebugAutoPtrArrow(std.auto_ptr_clsFuncDebug* self)
 	{
 		return (clsFuncDebug*)(*(int*)self);
 	}
 
-	internal static unsafe void DebugAutoPtrReset(std.bt* self, clsFuncDebug* _Ptr)
+	internal static unsafe void DebugAutoPtrReset(std.auto_ptr_clsFuncDebug* self, clsFuncDebug* _Ptr)
 	{
 		unchecked
 		{
 			clsFuncDebug* current = (clsFuncDebug*)(*(int*)self);
 			if ((_Ptr != current) && (current != null))
 			{
-				ctm(current);
+				FuncDebugDestruct(current);
 				delete((void*)current);
 			}
 			(*(int*)self) = (int)_Ptr;
@@ -445,7 +445,7 @@ internal partial class Module1
 			fmx.ExprEnv* ptr = (fmx.ExprEnv*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				ckz(ptr);
+				FmxExprEnvDelete(ptr);
 			}
 		}
 	}
@@ -457,36 +457,36 @@ internal partial class Module1
 			fmx.Text* ptr = (fmx.Text*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				cle(ptr);
+				FmxTextDelete(ptr);
 			}
 		}
 	}
 
-	internal static unsafe void ExprEnvUniquePtrDestruct(std.bj* self)
+	internal static unsafe void ExprEnvUniquePtrDestruct(std.unique_ptr_ExprEnv* self)
 	{
 		unchecked
 		{
 			fmx.ExprEnv* ptr = (fmx.ExprEnv*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				ckz(ptr);
+				FmxExprEnvDelete(ptr);
 			}
 		}
 	}
 
-	internal static unsafe void TextUniquePtrDestruct(std.bn* self)
+	internal static unsafe void TextUniquePtrDestruct(std.unique_ptr_Text* self)
 	{
 		unchecked
 		{
 			fmx.Text* ptr = (fmx.Text*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				cle(ptr);
+				FmxTextDelete(ptr);
 			}
 		}
 	}
 
-	internal static unsafe fmx.Text* TextUniquePtrGet(std.bn* self)
+	internal static unsafe fmx.Text* TextUniquePtrGet(std.unique_ptr_Text* self)
 	{
 		unchecked
 		{
@@ -494,19 +494,19 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe cx* Concat(cx* self, StrCatSeed* i_seedLHS, std.bd* i_strRHS)
+	internal static unsafe UCStrCat* Concat(UCStrCat* self, StrCatSeed* i_seedLHS, std.wstring* i_strRHS)
 	{
 		(*(int*)self) = 0;
 		unchecked
 		{
 			(*(int*)(((byte*)self) + 12)) = 2;
-			(*(int*)(((byte*)self) + 12 + 4)) = (int)dgo(i_strRHS);
+			(*(int*)(((byte*)self) + 12 + 4)) = (int)WideStringLength(i_strRHS);
 		}
-		(*(int*)(((byte*)self) + 12 + 8)) = (int)dgn(i_strRHS);
+		(*(int*)(((byte*)self) + 12 + 8)) = (int)WideStringCStr(i_strRHS);
 		return self;
 	}
 
-	internal static unsafe cx* Concat(cx* self, cx* i_scatLHS, char i_chrRHS)
+	internal static unsafe UCStrCat* Concat(UCStrCat* self, UCStrCat* i_scatLHS, char i_chrRHS)
 	{
 		unchecked
 		{
@@ -518,16 +518,16 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe cx* Concat(cx* self, cx* i_scatLHS, std.bd* i_strRHS)
+	internal static unsafe UCStrCat* Concat(UCStrCat* self, UCStrCat* i_scatLHS, std.wstring* i_strRHS)
 	{
 		(*(int*)self) = 3;
 		unchecked
 		{
 			(*(int*)(((byte*)self) + 4)) = (int)i_scatLHS;
 			(*(int*)(((byte*)self) + 12)) = 2;
-			(*(int*)(((byte*)self) + 12 + 4)) = (int)dgo(i_strRHS);
+			(*(int*)(((byte*)self) + 12 + 4)) = (int)WideStringLength(i_strRHS);
 		}
-		(*(int*)(((byte*)self) + 12 + 8)) = (int)dgn(i_strRHS);
+		(*(int*)(((byte*)self) + 12 + 8)) = (int)WideStringCStr(i_strRHS);
 		return self;
 	}
 
@@ -537,7 +537,7 @@ internal partial class Module1
 
 	internal static unsafe bool DateTimeGreaterThan(clsDateTime* self, clsDateTime* i_dtCompare)
 	{
-		return csv(i_dtCompare) < csv(self);
+		return DateTimeTotalSeconds(i_dtCompare) < DateTimeTotalSeconds(self);
 	}
 
 	internal static unsafe enumVariableType SingleVarGetType(clsSingleVar* self)
@@ -545,11 +545,11 @@ internal partial class Module1
 		return (enumVariableType)(*(int*)self);
 	}
 
-	internal static unsafe std.bo* SingleVarGetList(clsSingleVar* self)
+	internal static unsafe std.vector_wstring* SingleVarGetList(clsSingleVar* self)
 	{
 		unchecked
 		{
-			return (std.bo*)(((byte*)self) + 132);
+			return (std.vector_wstring*)(((byte*)self) + 132);
 		}
 	}
 
@@ -561,19 +561,19 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void SingleVarConstructString(clsSingleVar* self, std.bd* i_ustrValue)
+	internal static unsafe void SingleVarConstructString(clsSingleVar* self, std.wstring* i_ustrValue)
 	{
 		(*(int*)self) = 0;
 		unchecked
 		{
 			clsSingleVar* stringValue = (clsSingleVar*)(((byte*)self) + 60);
-			dgt((std.bd*)stringValue);
+			WideStringClear((std.wstring*)stringValue);
 			(*(int*)(((byte*)self) + 88)) = 0;
 			(*(double*)(((byte*)self) + 96)) = 0.0;
-			col((std.ar*)(((byte*)self) + 104));
-			crd((std.bo*)(((byte*)self) + 132));
+			MultiVarListClear((std.list_clsSingleVar*)(((byte*)self) + 104));
+			StringListClear((std.vector_wstring*)(((byte*)self) + 132));
 			(*(int*)self) = 1;
-			dgg((std.bd*)stringValue, i_ustrValue);
+			WideStringAssign((std.wstring*)stringValue, i_ustrValue);
 		}
 	}
 
@@ -582,7 +582,7 @@ internal partial class Module1
 		long seedTime = _time64(null);
 		uint* state = (uint*)self;
 		int i = 1;
-		(*(int*)self) = (int)cne(seedTime, clock());
+		(*(int*)self) = (int)MTRandHash(seedTime, clock());
 		unchecked
 		{
 			do
@@ -629,7 +629,7 @@ internal partial class Module1
 			fmx.RowVect* ptr = (fmx.RowVect*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				cmb(ptr);
+				FmxRowVectDelete(ptr);
 			}
 		}
 	}
@@ -641,7 +641,7 @@ internal partial class Module1
 			fmx.QuadChar* ptr = (fmx.QuadChar*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				clr(ptr);
+				FmxQuadCharDelete(ptr);
 			}
 		}
 	}
@@ -653,7 +653,7 @@ internal partial class Module1
 			fmx.Locale* ptr = (fmx.Locale*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				clu(ptr);
+				FmxLocaleDelete(ptr);
 			}
 		}
 	}
@@ -665,7 +665,7 @@ internal partial class Module1
 			fmx.FixPt* ptr = (fmx.FixPt*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				cmq(ptr);
+				FmxFixPtDelete(ptr);
 			}
 		}
 	}
@@ -677,7 +677,7 @@ internal partial class Module1
 			fmx.DateTime* ptr = (fmx.DateTime*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				cmm(ptr);
+				FmxDateTimeDelete(ptr);
 			}
 		}
 	}
@@ -689,7 +689,7 @@ internal partial class Module1
 			fmx.Data* ptr = (fmx.Data*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				cmi(ptr);
+				FmxDataDelete(ptr);
 			}
 		}
 	}
@@ -701,24 +701,24 @@ internal partial class Module1
 			fmx.DataVect* ptr = (fmx.DataVect*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				clz(ptr);
+				FmxDataVectDelete(ptr);
 			}
 		}
 	}
 
-	internal static unsafe void QuadCharUniquePtrDestruct(std.be* self)
+	internal static unsafe void QuadCharUniquePtrDestruct(std.unique_ptr_QuadChar* self)
 	{
 		unchecked
 		{
 			fmx.QuadChar* ptr = (fmx.QuadChar*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				clr(ptr);
+				FmxQuadCharDelete(ptr);
 			}
 		}
 	}
 
-	internal static unsafe fmx.QuadChar* QuadCharUniquePtrGet(std.be* self)
+	internal static unsafe fmx.QuadChar* QuadCharUniquePtrGet(std.unique_ptr_QuadChar* self)
 	{
 		unchecked
 		{
@@ -726,19 +726,19 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void LocaleUniquePtrDestruct(std.bf* self)
+	internal static unsafe void LocaleUniquePtrDestruct(std.unique_ptr_Locale* self)
 	{
 		unchecked
 		{
 			fmx.Locale* ptr = (fmx.Locale*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				clu(ptr);
+				FmxLocaleDelete(ptr);
 			}
 		}
 	}
 
-	internal static unsafe fmx.Locale* LocaleUniquePtrGet(std.bf* self)
+	internal static unsafe fmx.Locale* LocaleUniquePtrGet(std.unique_ptr_Locale* self)
 	{
 		unchecked
 		{
@@ -746,19 +746,19 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void DataVectUniquePtrDestruct(std.bh* self)
+	internal static unsafe void DataVectUniquePtrDestruct(std.unique_ptr_DataVect* self)
 	{
 		unchecked
 		{
 			fmx.DataVect* ptr = (fmx.DataVect*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				clz(ptr);
+				FmxDataVectDelete(ptr);
 			}
 		}
 	}
 
-	internal static unsafe fmx.DataVect* DataVectUniquePtrGet(std.bh* self)
+	internal static unsafe fmx.DataVect* DataVectUniquePtrGet(std.unique_ptr_DataVect* self)
 	{
 		unchecked
 		{
@@ -766,7 +766,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe fmx.DataVect* DataVectUniquePtrArrow(std.bh* self)
+	internal static unsafe fmx.DataVect* DataVectUniquePtrArrow(std.unique_ptr_DataVect* self)
 	{
 		unchecked
 		{
@@ -774,31 +774,31 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void RowVectUniquePtrDestruct(std.bi* self)
+	internal static unsafe void RowVectUniquePtrDestruct(std.unique_ptr_RowVect* self)
 	{
 		unchecked
 		{
 			fmx.RowVect* ptr = (fmx.RowVect*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				cmb(ptr);
+				FmxRowVectDelete(ptr);
 			}
 		}
 	}
 
-	internal static unsafe void DataUniquePtrDestruct(std.bk* self)
+	internal static unsafe void DataUniquePtrDestruct(std.unique_ptr_Data* self)
 	{
 		unchecked
 		{
 			fmx.Data* ptr = (fmx.Data*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				cmi(ptr);
+				FmxDataDelete(ptr);
 			}
 		}
 	}
 
-	internal static unsafe fmx.Data* DataUniquePtrGet(std.bk* self)
+	internal static unsafe fmx.Data* DataUniquePtrGet(std.unique_ptr_Data* self)
 	{
 		unchecked
 		{
@@ -806,7 +806,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe fmx.Data* DataUniquePtrArrow(std.bk* self)
+	internal static unsafe fmx.Data* DataUniquePtrArrow(std.unique_ptr_Data* self)
 	{
 		unchecked
 		{
@@ -814,31 +814,31 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void DateTimeUniquePtrDestruct(std.bl* self)
+	internal static unsafe void DateTimeUniquePtrDestruct(std.unique_ptr_DateTime* self)
 	{
 		unchecked
 		{
 			fmx.DateTime* ptr = (fmx.DateTime*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				cmm(ptr);
+				FmxDateTimeDelete(ptr);
 			}
 		}
 	}
 
-	internal static unsafe void FixPtUniquePtrDestruct(std.bm* self)
+	internal static unsafe void FixPtUniquePtrDestruct(std.unique_ptr_FixPt* self)
 	{
 		unchecked
 		{
 			fmx.FixPt* ptr = (fmx.FixPt*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				cmq(ptr);
+				FmxFixPtDelete(ptr);
 			}
 		}
 	}
 
-	internal static unsafe fmx.Text* TextUniquePtrArrow(std.bn* self)
+	internal static unsafe fmx.Text* TextUniquePtrArrow(std.unique_ptr_Text* self)
 	{
 		unchecked
 		{
@@ -846,7 +846,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe uint StringListSize(std.bo* self)
+	internal static unsafe uint StringListSize(std.vector_wstring* self)
 	{
 		unchecked
 		{
@@ -854,7 +854,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.bd* StringListAt(std.bo* self, uint _Pos)
+	internal static unsafe std.wstring* StringListAt(std.vector_wstring* self, uint _Pos)
 	{
 		unchecked
 		{
@@ -862,11 +862,11 @@ internal partial class Module1
 			{
 				_invalid_parameter_noinfo();
 			}
-			return (std.bd*)((int)(_Pos * 28U) + *(int*)(((byte*)self) + 12));
+			return (std.wstring*)((int)(_Pos * 28U) + *(int*)(((byte*)self) + 12));
 		}
 	}
 
-	internal static unsafe std.ar.au* MultiVarConstIteratorConstruct(std.ar.au* self)
+	internal static unsafe std.list_clsSingleVar.const_iterator* MultiVarConstIteratorConstruct(std.list_clsSingleVar.const_iterator* self)
 	{
 		(*(int*)self) = 0;
 		unchecked
@@ -876,7 +876,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe std.gk.iterator* MapEndIterator(std.gk* self, std.gk.iterator* result)
+	internal static unsafe std.map_int.iterator* MapEndIterator(std.map_int* self, std.map_int.iterator* result)
 	{
 		unchecked
 		{
@@ -886,22 +886,22 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void FreeStringAuxContainer(std.ca* self)
+	internal static unsafe void FreeStringAuxContainer(std.vector_wstring_aux* self)
 	{
 		delete((void*)(*(int*)self));
 	}
 
-	internal static unsafe void FreeVarAuxContainer(std.cc* self)
+	internal static unsafe void FreeVarAuxContainer(std.list_clsSingleVar_aux* self)
 	{
 		delete((void*)(*(int*)self));
 	}
 
-	internal static unsafe void FreeMapAuxContainer(std.go* self)
+	internal static unsafe void FreeMapAuxContainer(std.map_int_aux* self)
 	{
 		delete((void*)(*(int*)self));
 	}
 
-	internal static unsafe bool StringListAllocate(std.bo* self, uint _Capacity)
+	internal static unsafe bool StringListAllocate(std.vector_wstring* self, uint _Capacity)
 	{
 		(*(int*)(((byte*)self) + 12)) = 0;
 		unchecked
@@ -914,9 +914,9 @@ internal partial class Module1
 			}
 			if (_Capacity > 153391689U)
 			{
-				cpp();
+				ThrowVectorTooLong();
 			}
-			std.bd* ptr = cpq((std.bw*)(((byte*)self) + 8), _Capacity);
+			std.wstring* ptr = StringAllocate((std.allocator_wstring*)(((byte*)self) + 8), _Capacity);
 			(*(int*)(((byte*)self) + 12)) = (int)ptr;
 			(*(int*)(((byte*)self) + 16)) = (int)ptr;
 			(*(int*)(((byte*)self) + 20)) = (int)((int)_Capacity * 28 + (nint)ptr);
@@ -924,28 +924,28 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void StringListDestroyRange(std.bo* self, std.bd* _First, std.bd* _Last)
+	internal static unsafe void StringListDestroyRange(std.vector_wstring* self, std.wstring* _First, std.wstring* _Last)
 	{
 		unchecked
 		{
-			for (std.bd* ptr = _First; ptr != _Last; ptr = (std.bd*)((byte*)ptr + 28))
+			for (std.wstring* ptr = _First; ptr != _Last; ptr = (std.wstring*)((byte*)ptr + 28))
 			{
-				dgf(ptr);
+				WideStringDestruct(ptr);
 			}
 		}
 	}
 
-	internal static unsafe void StringListTidy(std.bo* self)
+	internal static unsafe void StringListTidy(std.vector_wstring* self)
 	{
 		unchecked
 		{
-			std.bd* ptr = (std.bd*)(*(int*)(((byte*)self) + 12));
+			std.wstring* ptr = (std.wstring*)(*(int*)(((byte*)self) + 12));
 			if ((uint)ptr != 0U)
 			{
-				std.bd* _Last = (std.bd*)(*(int*)(((byte*)self) + 16));
-				for (std.bd* ptr2 = ptr; ptr2 != _Last; ptr2 = (std.bd*)((byte*)ptr2 + 28))
+				std.wstring* _Last = (std.wstring*)(*(int*)(((byte*)self) + 16));
+				for (std.wstring* ptr2 = ptr; ptr2 != _Last; ptr2 = (std.wstring*)((byte*)ptr2 + 28))
 				{
-					dgf(ptr2);
+					WideStringDestruct(ptr2);
 				}
 				delete((void*)(*(int*)(((byte*)self) + 12)));
 			}
@@ -955,14 +955,14 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void StringDeallocate(std.bw* self, std.bd* _Ptr, uint count)
+	internal static unsafe void StringDeallocate(std.allocator_wstring* self, std.wstring* _Ptr, uint count)
 	{
 		delete((void*)_Ptr);
 	}
 
-	internal static unsafe void MultiVarMapDestruct(std.ar* self)
+	internal static unsafe void MultiVarMapDestruct(std.list_clsSingleVar* self)
 	{
-		col(self);
+		MultiVarListClear(self);
 		unchecked
 		{
 			delete((void*)(*(int*)(((byte*)self) + 20)));
@@ -970,7 +970,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.cc* VarAuxContainerConstruct(std.cc* self, std.cb* _Al)
+	internal static unsafe std.list_clsSingleVar_aux* VarAuxContainerConstruct(std.list_clsSingleVar_aux* self, std.allocator_clsSingleVar* _Al)
 	{
 		void* memory = @new(4U);
 		std._Aux_cont* result;
@@ -1000,12 +1000,12 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void ListNodeDeallocate(std.cf* self, std.cd._Node* _Ptr, uint count)
+	internal static unsafe void ListNodeDeallocate(std.allocator_list_node* self, std._List_nod._Node* _Ptr, uint count)
 	{
 		delete((void*)_Ptr);
 	}
 
-	internal static unsafe std.ar.at* MultiVarIteratorConstruct(std.ar.at* self)
+	internal static unsafe std.list_clsSingleVar.iterator* MultiVarIteratorConstruct(std.list_clsSingleVar.iterator* self)
 	{
 		(*(int*)self) = 0;
 		unchecked
@@ -1015,7 +1015,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe int* MapNodeKey(std.gp._Node* _Pnode)
+	internal static unsafe int* MapNodeKey(std._Tree_nod._Node* _Pnode)
 	{
 		unchecked
 		{
@@ -1023,17 +1023,17 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void MapEraseSubtree(std.gk* self, std.gp._Node* _Rootnode)
+	internal static unsafe void MapEraseSubtree(std.map_int* self, std._Tree_nod._Node* _Rootnode)
 	{
 		unchecked
 		{
-			std.gp._Node* ptr = _Rootnode;
+			std._Tree_nod._Node* ptr = _Rootnode;
 			if ((*(sbyte*)(((byte*)_Rootnode) + 21)) == 0)
 			{
 				do
 				{
-					MapEraseSubtree(self, (std.gp._Node*)(*(int*)(((byte*)_Rootnode) + 8)));
-					ptr = (std.gp._Node*)(*(int*)_Rootnode);
+					MapEraseSubtree(self, (std._Tree_nod._Node*)(*(int*)(((byte*)_Rootnode) + 8)));
+					ptr = (std._Tree_nod._Node*)(*(int*)_Rootnode);
 					delete((void*)_Rootnode);
 					_Rootnode = ptr;
 				}
@@ -1042,39 +1042,39 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.gp._Node** MapRightmost(std.gk* self)
+	internal static unsafe std._Tree_nod._Node** MapRightmost(std.map_int* self)
 	{
 		unchecked
 		{
-			return (std.gp._Node**)(*(int*)(((byte*)self) + 24) + 8);
+			return (std._Tree_nod._Node**)(*(int*)(((byte*)self) + 24) + 8);
 		}
 	}
 
-	internal static unsafe std.gp._Node** MapRoot(std.gk* self)
+	internal static unsafe std._Tree_nod._Node** MapRoot(std.map_int* self)
 	{
 		unchecked
 		{
-			return (std.gp._Node**)(*(int*)(((byte*)self) + 24) + 4);
+			return (std._Tree_nod._Node**)(*(int*)(((byte*)self) + 24) + 4);
 		}
 	}
 
-	internal static unsafe bool IntLess(std.gl* self, int* _Left, int* _Right)
+	internal static unsafe bool IntLess(std.less_int* self, int* _Left, int* _Right)
 	{
 		return (*_Left) < (*_Right);
 	}
 
-	internal static unsafe std.gk.const_iterator* MapConstIteratorIncrement(std.gk.const_iterator* self)
+	internal static unsafe std.map_int.const_iterator* MapConstIteratorIncrement(std.map_int.const_iterator* self)
 	{
-		cqc(self);
+		MapConstIteratorMoveNext(self);
 		return self;
 	}
 
-	internal static unsafe bool MapConstIteratorEquals(std.gk.const_iterator* self, std.gk.const_iterator* _Right)
+	internal static unsafe bool MapConstIteratorEquals(std.map_int.const_iterator* self, std.map_int.const_iterator* _Right)
 	{
 		unchecked
 		{
-			std.gk* container = (std.gk*)(*(int*)self);
-			if ((container == null) || (container != (std.gk*)(*(int*)_Right)))
+			std.map_int* container = (std.map_int*)(*(int*)self);
+			if ((container == null) || (container != (std.map_int*)(*(int*)_Right)))
 			{
 				_invalid_parameter_noinfo();
 			}
@@ -1082,15 +1082,15 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.gp._Node* MapConstIteratorNode(std.gk.const_iterator* self)
+	internal static unsafe std._Tree_nod._Node* MapConstIteratorNode(std.map_int.const_iterator* self)
 	{
 		unchecked
 		{
-			return (std.gp._Node*)(*(int*)(((byte*)self) + 4));
+			return (std._Tree_nod._Node*)(*(int*)(((byte*)self) + 4));
 		}
 	}
 
-	internal static unsafe sbyte* NodeIsNil(std.gp._Node* _Pnode)
+	internal static unsafe sbyte* NodeIsNil(std._Tree_nod._Node* _Pnode)
 	{
 		unchecked
 		{
@@ -1098,44 +1098,44 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.gp._Node** NodeLeft(std.gp._Node* _Pnode)
+	internal static unsafe std._Tree_nod._Node** NodeLeft(std._Tree_nod._Node* _Pnode)
 	{
-		return (std.gp._Node**)_Pnode;
+		return (std._Tree_nod._Node**)_Pnode;
 	}
 
-	internal static unsafe std.gp._Node** NodeParent(std.gp._Node* _Pnode)
-	{
-		unchecked
-		{
-			return (std.gp._Node**)(((byte*)_Pnode) + 4);
-		}
-	}
-
-	internal static unsafe std.gp._Node** NodeRight(std.gp._Node* _Pnode)
+	internal static unsafe std._Tree_nod._Node** NodeParent(std._Tree_nod._Node* _Pnode)
 	{
 		unchecked
 		{
-			return (std.gp._Node**)(((byte*)_Pnode) + 8);
+			return (std._Tree_nod._Node**)(((byte*)_Pnode) + 4);
 		}
 	}
 
-	internal static unsafe int* KeyOf(std.gn* _Val)
+	internal static unsafe std._Tree_nod._Node** NodeRight(std._Tree_nod._Node* _Pnode)
+	{
+		unchecked
+		{
+			return (std._Tree_nod._Node**)(((byte*)_Pnode) + 8);
+		}
+	}
+
+	internal static unsafe int* KeyOf(std.map_int_value* _Val)
 	{
 		return (int*)_Val;
 	}
 
-	internal static unsafe void MapNodeDeallocate(std.gr* self, std.gp._Node* _Ptr, uint count)
+	internal static unsafe void MapNodeDeallocate(std.allocator_tree_node* self, std._Tree_nod._Node* _Ptr, uint count)
 	{
 		delete((void*)_Ptr);
 	}
 
-	internal static unsafe std.gk.const_iterator* MapConstIteratorDecrement(std.gk.const_iterator* self)
+	internal static unsafe std.map_int.const_iterator* MapConstIteratorDecrement(std.map_int.const_iterator* self)
 	{
-		cqi(self);
+		MapConstIteratorMovePrevious(self);
 		return self;
 	}
 
-	internal static unsafe sbyte* NodeColor(std.gp._Node* _Pnode)
+	internal static unsafe sbyte* NodeColor(std._Tree_nod._Node* _Pnode)
 	{
 		unchecked
 		{
@@ -1153,7 +1153,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe bool NarrowStringIteratorNotEquals(std.aq* self, std.aq* _Right)
+	internal static unsafe bool NarrowStringIteratorNotEquals(std.@string.const_iterator* self, std.@string.const_iterator* _Right)
 	{
 		unchecked
 		{
@@ -1169,7 +1169,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.cg* StringListConstBegin(std.bo* self, std.cg* result)
+	internal static unsafe std.vector_wstring.const_iterator* StringListConstBegin(std.vector_wstring* self, std.vector_wstring.const_iterator* result)
 	{
 		unchecked
 		{
@@ -1185,7 +1185,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.cg* StringListConstEnd(std.bo* self, std.cg* result)
+	internal static unsafe std.vector_wstring.const_iterator* StringListConstEnd(std.vector_wstring* self, std.vector_wstring.const_iterator* result)
 	{
 		unchecked
 		{
@@ -1201,7 +1201,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe bool StringListIsEmpty(std.bo* self)
+	internal static unsafe bool StringListIsEmpty(std.vector_wstring* self)
 	{
 		unchecked
 		{
@@ -1209,7 +1209,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.cg* StringListConstIteratorConstruct(std.cg* self)
+	internal static unsafe std.vector_wstring.const_iterator* StringListConstIteratorConstruct(std.vector_wstring.const_iterator* self)
 	{
 		(*(int*)self) = 0;
 		unchecked
@@ -1219,12 +1219,12 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe bool StringListIteratorNotEquals(std.ba* self, std.ba* _Right)
+	internal static unsafe bool StringListIteratorNotEquals(std.vector_wstring.iterator* self, std.vector_wstring.iterator* _Right)
 	{
 		unchecked
 		{
-			std.bo* container = (std.bo*)(*(int*)self);
-			if ((container == null) || (container != (std.bo*)(*(int*)_Right)))
+			std.vector_wstring* container = (std.vector_wstring*)(*(int*)self);
+			if ((container == null) || (container != (std.vector_wstring*)(*(int*)_Right)))
 			{
 				_invalid_parameter_noinfo();
 			}
@@ -1232,7 +1232,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.ba* StringListIteratorConstruct(std.ba* self)
+	internal static unsafe std.vector_wstring.iterator* StringListIteratorConstruct(std.vector_wstring.iterator* self)
 	{
 		(*(int*)self) = 0;
 		unchecked
@@ -1242,12 +1242,12 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe bool StringListIteratorEquals(std.ba* self, std.ba* _Right)
+	internal static unsafe bool StringListIteratorEquals(std.vector_wstring.iterator* self, std.vector_wstring.iterator* _Right)
 	{
 		unchecked
 		{
-			std.bo* container = (std.bo*)(*(int*)self);
-			if ((container == null) || (container != (std.bo*)(*(int*)_Right)))
+			std.vector_wstring* container = (std.vector_wstring*)(*(int*)self);
+			if ((container == null) || (container != (std.vector_wstring*)(*(int*)_Right)))
 			{
 				_invalid_parameter_noinfo();
 			}
@@ -1255,23 +1255,23 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void SingleVarConstructList(clsSingleVar* self, std.bo* i_ulstValue)
+	internal static unsafe void SingleVarConstructList(clsSingleVar* self, std.vector_wstring* i_ulstValue)
 	{
 		(*(int*)self) = 0;
 		unchecked
 		{
-			dgt((std.bd*)(((byte*)self) + 60));
+			WideStringClear((std.wstring*)(((byte*)self) + 60));
 			(*(int*)(((byte*)self) + 88)) = 0;
 			(*(double*)(((byte*)self) + 96)) = 0.0;
-			col((std.ar*)(((byte*)self) + 104));
+			MultiVarListClear((std.list_clsSingleVar*)(((byte*)self) + 104));
 			clsSingleVar* listValue = (clsSingleVar*)(((byte*)self) + 132);
-			crd((std.bo*)listValue);
+			StringListClear((std.vector_wstring*)listValue);
 			(*(int*)self) = 6;
-			StringListAssign((std.bo*)listValue, i_ulstValue);
+			StringListAssign((std.vector_wstring*)listValue, i_ulstValue);
 		}
 	}
 
-	internal static unsafe std.bo* StringListAssign(std.bo* self, std.bo* _Right)
+	internal static unsafe std.vector_wstring* StringListAssign(std.vector_wstring* self, std.vector_wstring* _Right)
 	{
 		unchecked
 		{
@@ -1282,7 +1282,7 @@ internal partial class Module1
 				int numContainers = (rightLast - rightFirst) / 28;
 				if (numContainers == 0)
 				{
-					crd(self);
+					StringListClear(self);
 				}
 				else
 				{
@@ -1291,11 +1291,11 @@ internal partial class Module1
 					int mySize = (myLast - myFirst) / 28;
 					if ((uint)numContainers <= (uint)mySize)
 					{
-						std.bd* tmp = StringCopyRange((std.bd*)rightFirst, (std.bd*)rightLast, (std.bd*)myFirst);
-						std.bd* _Last = (std.bd*)(*(int*)(((byte*)self) + 16));
-						for (std.bd* ptr = tmp; ptr != _Last; ptr = (std.bd*)((byte*)ptr + 28))
+						std.wstring* tmp = StringCopyRange((std.wstring*)rightFirst, (std.wstring*)rightLast, (std.wstring*)myFirst);
+						std.wstring* _Last = (std.wstring*)(*(int*)(((byte*)self) + 16));
+						for (std.wstring* ptr = tmp; ptr != _Last; ptr = (std.wstring*)((byte*)ptr + 28))
 						{
-							dgf(ptr);
+							WideStringDestruct(ptr);
 						}
 						(*(int*)(((byte*)self) + 16)) = (*(int*)(((byte*)_Right) + 16) - *(int*)(((byte*)_Right) + 12)) / 28 * 28 + *(int*)(((byte*)self) + 12);
 					}
@@ -1309,24 +1309,24 @@ internal partial class Module1
 						if ((uint)numContainers <= (uint)capacity)
 						{
 							int rightStart = *(int*)(((byte*)_Right) + 12);
-							std.bd* middle = (std.bd*)(mySize * 28 + rightStart);
-							StringCopyRange((std.bd*)rightStart, middle, (std.bd*)myFirst);
-							(*(int*)(((byte*)self) + 16)) = (int)crh(self, middle, (std.bd*)(*(int*)(((byte*)_Right) + 16)), (std.bd*)(*(int*)(((byte*)self) + 16)));
+							std.wstring* middle = (std.wstring*)(mySize * 28 + rightStart);
+							StringCopyRange((std.wstring*)rightStart, middle, (std.wstring*)myFirst);
+							(*(int*)(((byte*)self) + 16)) = (int)StringListCopyConstructRange(self, middle, (std.wstring*)(*(int*)(((byte*)_Right) + 16)), (std.wstring*)(*(int*)(((byte*)self) + 16)));
 						}
 						else
 						{
 							if (myFirst != 0)
 							{
-								for (std.bd* ptr = (std.bd*)myFirst; ptr != (std.bd*)myLast; ptr = (std.bd*)((byte*)ptr + 28))
+								for (std.wstring* ptr = (std.wstring*)myFirst; ptr != (std.wstring*)myLast; ptr = (std.wstring*)((byte*)ptr + 28))
 								{
-									dgf(ptr);
+									WideStringDestruct(ptr);
 								}
 								delete((void*)(*(int*)(((byte*)self) + 12)));
 							}
 							uint _Capacity = (uint)((*(int*)(((byte*)_Right) + 16) - *(int*)(((byte*)_Right) + 12)) / 28);
 							if (StringListAllocate(self, _Capacity))
 							{
-								(*(int*)(((byte*)self) + 16)) = (int)crh(self, (std.bd*)(*(int*)(((byte*)_Right) + 12)), (std.bd*)(*(int*)(((byte*)_Right) + 16)), (std.bd*)(*(int*)(((byte*)self) + 12)));
+								(*(int*)(((byte*)self) + 16)) = (int)StringListCopyConstructRange(self, (std.wstring*)(*(int*)(((byte*)_Right) + 12)), (std.wstring*)(*(int*)(((byte*)_Right) + 16)), (std.wstring*)(*(int*)(((byte*)self) + 12)));
 							}
 						}
 					}
@@ -1336,24 +1336,24 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.bd* StringCopyRange(std.bd* _First, std.bd* _Last, std.bd* _Dest)
+	internal static unsafe std.wstring* StringCopyRange(std.wstring* _First, std.wstring* _Last, std.wstring* _Dest)
 	{
 		unchecked
 		{
-			std.bd* result = (std.bd*)((byte*)_Dest + ((byte*)_Last - (byte*)_First) / 28 * 28);
+			std.wstring* result = (std.wstring*)((byte*)_Dest + ((byte*)_Last - (byte*)_First) / 28 * 28);
 			if (_First != _Last)
 			{
 				long diff = (byte*)_Dest - (byte*)_First;
-				for (std.bd* _First2 = _First; _First2 != _Last; _First2 = (std.bd*)((byte*)_First2 + 28))
+				for (std.wstring* _First2 = _First; _First2 != _Last; _First2 = (std.wstring*)((byte*)_First2 + 28))
 				{
-					dgg((std.bd*)((byte*)_First2 + diff), _First2);
+					WideStringAssign((std.wstring*)((byte*)_First2 + diff), _First2);
 				}
 			}
 			return result;
 		}
 	}
 
-	internal static unsafe void StringConstruct(std.bw* self, std.bd* _Ptr, std.bd* _Val)
+	internal static unsafe void StringConstruct(std.allocator_wstring* self, std.wstring* _Ptr, std.wstring* _Val)
 	{
 		void* memory = (void*)_Ptr;
 		bool constructed = false;
@@ -1361,7 +1361,7 @@ internal partial class Module1
 		{
 			if (_Ptr != null)
 			{
-				dge(_Ptr, _Val);
+				WideStringCopyConstruct(_Ptr, _Val);
 			}
 			constructed = true;
 		}
@@ -1376,11 +1376,11 @@ internal partial class Module1
 
 	internal static unsafe clsRowVectWrapper* RowVectWrapperConstruct(clsRowVectWrapper* self)
 	{
-		cro((fmx.RowVectAutoPtr*)self);
+		RowVectAutoPtrConstruct((fmx.RowVectAutoPtr*)self);
 		return self;
 	}
 
-	internal static unsafe fmx.RowVect* RowVectUniquePtrGet(std.bi* self)
+	internal static unsafe fmx.RowVect* RowVectUniquePtrGet(std.unique_ptr_RowVect* self)
 	{
 		unchecked
 		{
@@ -1388,7 +1388,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe fmx.RowVect* RowVectUniquePtrArrow(std.bi* self)
+	internal static unsafe fmx.RowVect* RowVectUniquePtrArrow(std.unique_ptr_RowVect* self)
 	{
 		unchecked
 		{
@@ -1401,29 +1401,29 @@ internal partial class Module1
 		(*(int*)self) = 0;
 		unchecked
 		{
-			dgt((std.bd*)(((byte*)self) + 60));
+			WideStringClear((std.wstring*)(((byte*)self) + 60));
 			(*(int*)(((byte*)self) + 88)) = 0;
 			(*(double*)(((byte*)self) + 96)) = 0.0;
-			col((std.ar*)(((byte*)self) + 104));
-			crd((std.bo*)(((byte*)self) + 132));
+			MultiVarListClear((std.list_clsSingleVar*)(((byte*)self) + 104));
+			StringListClear((std.vector_wstring*)(((byte*)self) + 132));
 			(*(int*)self) = 2;
 			(*(int*)(((byte*)self) + 88)) = i_lngValue;
 		}
 	}
 
-	internal static unsafe std.bd* StringCopyBackward(std.bd* _First, std.bd* _Last, std.bd* _Dest)
+	internal static unsafe std.wstring* StringCopyBackward(std.wstring* _First, std.wstring* _Last, std.wstring* _Dest)
 	{
 		unchecked
 		{
-			std.bd* result = (std.bd*)((byte*)_Dest - ((byte*)_Last - (byte*)_First) / 28 * 28);
-			std.bd* _First2 = _Last;
+			std.wstring* result = (std.wstring*)((byte*)_Dest - ((byte*)_Last - (byte*)_First) / 28 * 28);
+			std.wstring* _First2 = _Last;
 			if (_First != _Last)
 			{
 				long diff = (byte*)_Dest - (byte*)_Last;
 				do
 				{
-					_First2 = (std.bd*)((byte*)_First2 - 28);
-					dhh((std.bd*)((byte*)_First2 + diff), _First2);
+					_First2 = (std.wstring*)((byte*)_First2 - 28);
+					WideStringAssign((std.wstring*)((byte*)_First2 + diff), _First2);
 				}
 				while (_First2 != _First);
 			}
@@ -1498,9 +1498,9 @@ internal partial class Module1
 		handle.Target = (object)boxedValue;
 	}
 
-	internal static unsafe bool FileSpecSetPath(XFileSpec* self, std.bd* i_ustrPath)
+	internal static unsafe bool FileSpecSetPath(XFileSpec* self, std.wstring* i_ustrPath)
 	{
-		return dbc(self, i_ustrPath) == true;
+		return FileSpecParsePath(self, i_ustrPath) == true;
 	}
 
 	internal static unsafe void TurnOffDebug()
@@ -1513,19 +1513,19 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe ij* Concat(ij* self, StrCatSeed* i_seedLHS, std.z* i_strRHS)
+	internal static unsafe StrCat* Concat(StrCat* self, StrCatSeed* i_seedLHS, std.@string* i_strRHS)
 	{
 		(*(int*)self) = 0;
 		unchecked
 		{
 			(*(int*)(((byte*)self) + 12)) = 2;
-			(*(int*)(((byte*)self) + 12 + 4)) = (int)dhk(i_strRHS);
+			(*(int*)(((byte*)self) + 12 + 4)) = (int)NarrowStringLength(i_strRHS);
 		}
-		(*(int*)(((byte*)self) + 12 + 8)) = (int)dhr(i_strRHS);
+		(*(int*)(((byte*)self) + 12 + 8)) = (int)NarrowStringCStr(i_strRHS);
 		return self;
 	}
 
-	internal static unsafe ij* Concat(ij* self, ij* i_scatLHS, sbyte i_chrRHS)
+	internal static unsafe StrCat* Concat(StrCat* self, StrCat* i_scatLHS, sbyte i_chrRHS)
 	{
 		(*(int*)self) = 3;
 		unchecked
@@ -1537,33 +1537,33 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe ij* Concat(ij* self, ij* i_scatLHS, std.z* i_strRHS)
+	internal static unsafe StrCat* Concat(StrCat* self, StrCat* i_scatLHS, std.@string* i_strRHS)
 	{
 		(*(int*)self) = 3;
 		unchecked
 		{
 			(*(int*)(((byte*)self) + 4)) = (int)i_scatLHS;
 			(*(int*)(((byte*)self) + 12)) = 2;
-			(*(int*)(((byte*)self) + 12 + 4)) = (int)dhk(i_strRHS);
+			(*(int*)(((byte*)self) + 12 + 4)) = (int)NarrowStringLength(i_strRHS);
 		}
-		(*(int*)(((byte*)self) + 12 + 8)) = (int)dhr(i_strRHS);
+		(*(int*)(((byte*)self) + 12 + 8)) = (int)NarrowStringCStr(i_strRHS);
 		return self;
 	}
 
-	internal static unsafe ij* Concat(ij* self, ij* i_scatLHS, sbyte* i_cptrRHS)
+	internal static unsafe StrCat* Concat(StrCat* self, StrCat* i_scatLHS, sbyte* i_cptrRHS)
 	{
 		(*(int*)self) = 3;
 		unchecked
 		{
 			(*(int*)(((byte*)self) + 4)) = (int)i_scatLHS;
 			(*(int*)(((byte*)self) + 12)) = 2;
-			(*(int*)(((byte*)self) + 12 + 4)) = (int)dhp(i_cptrRHS);
+			(*(int*)(((byte*)self) + 12 + 4)) = (int)strlen(i_cptrRHS);
 		}
 		(*(int*)(((byte*)self) + 12 + 8)) = (int)i_cptrRHS;
 		return self;
 	}
 
-	internal static unsafe bool WideStringIteratorNotEquals(std.ap* self, std.ap* _Right)
+	internal static unsafe bool WideStringIteratorNotEquals(std.wstring.const_iterator* self, std.wstring.const_iterator* _Right)
 	{
 		unchecked
 		{
@@ -1579,7 +1579,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.ar.at* MultiVarBegin(clsMultiVar* self, std.ar.at* result)
+	internal static unsafe std.list_clsSingleVar.iterator* MultiVarBegin(clsMultiVar* self, std.list_clsSingleVar.iterator* result)
 	{
 		unchecked
 		{
@@ -1599,14 +1599,14 @@ internal partial class Module1
 
 	internal static unsafe void MultiVarClear(clsMultiVar* self)
 	{
-		col((std.ar*)self);
+		MultiVarListClear((std.list_clsSingleVar*)self);
 	}
 
-	internal static unsafe std.bd* SingleVarGetName(clsSingleVar* self)
+	internal static unsafe std.wstring* SingleVarGetName(clsSingleVar* self)
 	{
 		unchecked
 		{
-			return (std.bd*)(((byte*)self) + 4);
+			return (std.wstring*)(((byte*)self) + 4);
 		}
 	}
 
@@ -1623,11 +1623,11 @@ internal partial class Module1
 		(*(int*)self) = 0;
 		unchecked
 		{
-			dgt((std.bd*)(((byte*)self) + 60));
+			WideStringClear((std.wstring*)(((byte*)self) + 60));
 			(*(int*)(((byte*)self) + 88)) = 0;
 			(*(double*)(((byte*)self) + 96)) = 0.0;
-			col((std.ar*)(((byte*)self) + 104));
-			crd((std.bo*)(((byte*)self) + 132));
+			MultiVarListClear((std.list_clsSingleVar*)(((byte*)self) + 104));
+			StringListClear((std.vector_wstring*)(((byte*)self) + 132));
 			(*(int*)self) = 3;
 			(*(double*)(((byte*)self) + 96)) = i_dblValue;
 		}
@@ -1638,30 +1638,30 @@ internal partial class Module1
 		(*(int*)self) = 0;
 		unchecked
 		{
-			dgt((std.bd*)(((byte*)self) + 60));
+			WideStringClear((std.wstring*)(((byte*)self) + 60));
 			(*(int*)(((byte*)self) + 88)) = 0;
 			(*(double*)(((byte*)self) + 96)) = 0.0;
 			clsSingleVar* multiValue = (clsSingleVar*)(((byte*)self) + 104);
-			col((std.ar*)multiValue);
-			crd((std.bo*)(((byte*)self) + 132));
+			MultiVarListClear((std.list_clsSingleVar*)multiValue);
+			StringListClear((std.vector_wstring*)(((byte*)self) + 132));
 			(*(int*)self) = 5;
-			cvb((clsMultiVar*)multiValue, i_mvarValue);
+			MultiVarAssign((clsMultiVar*)multiValue, i_mvarValue);
 		}
 	}
 
-	internal static unsafe void SingleVarConstructList(clsSingleVar* self, std.bd* i_ustrValue)
+	internal static unsafe void SingleVarConstructList(clsSingleVar* self, std.wstring* i_ustrValue)
 	{
 		(*(int*)self) = 0;
 		unchecked
 		{
-			dgt((std.bd*)(((byte*)self) + 60));
+			WideStringClear((std.wstring*)(((byte*)self) + 60));
 			(*(int*)(((byte*)self) + 88)) = 0;
 			(*(double*)(((byte*)self) + 96)) = 0.0;
-			col((std.ar*)(((byte*)self) + 104));
+			MultiVarListClear((std.list_clsSingleVar*)(((byte*)self) + 104));
 			clsSingleVar* listValue = (clsSingleVar*)(((byte*)self) + 132);
-			crd((std.bo*)listValue);
+			StringListClear((std.vector_wstring*)listValue);
 			(*(int*)self) = 6;
-			dfe((std.bo*)listValue, i_ustrValue);
+			StringListPushBack((std.vector_wstring*)listValue, i_ustrValue);
 		}
 	}
 
@@ -1670,11 +1670,11 @@ internal partial class Module1
 		(*(int*)self) = 0;
 		unchecked
 		{
-			dgt((std.bd*)(((byte*)self) + 60));
+			WideStringClear((std.wstring*)(((byte*)self) + 60));
 			(*(int*)(((byte*)self) + 88)) = 0;
 			(*(double*)(((byte*)self) + 96)) = 0.0;
-			col((std.ar*)(((byte*)self) + 104));
-			crd((std.bo*)(((byte*)self) + 132));
+			MultiVarListClear((std.list_clsSingleVar*)(((byte*)self) + 104));
+			StringListClear((std.vector_wstring*)(((byte*)self) + 132));
 			(*(int*)self) = 7;
 			System.IntPtr sourcePtr = new System.IntPtr(*(int*)i_dtValue);
 			System.Runtime.InteropServices.GCHandle sourceHandle = (System.Runtime.InteropServices.GCHandle)sourcePtr;
@@ -1696,7 +1696,7 @@ internal partial class Module1
 				result = true;
 				break;
 			case 1:
-				result = (dgp((std.bd*)(((byte*)self) + 60)) == true);
+				result = (WideStringIsEmpty((std.wstring*)(((byte*)self) + 60)) == true);
 				break;
 			case 2:
 				result = (*(int*)(((byte*)self) + 88) == 0);
@@ -1705,7 +1705,7 @@ internal partial class Module1
 				result = (*(double*)(((byte*)self) + 96) == 0.0);
 				break;
 			case 4:
-				result = (dgp((std.bd*)(((byte*)self) + 60)) == true);
+				result = (WideStringIsEmpty((std.wstring*)(((byte*)self) + 60)) == true);
 				break;
 			case 5:
 				result = (*(int*)(((byte*)self) + 128) == 0);
@@ -1728,17 +1728,17 @@ internal partial class Module1
 		{
 			unchecked
 			{
-				dgt((std.bd*)(((byte*)self) + 4));
-				dgt((std.bd*)(((byte*)self) + 32));
+				WideStringClear((std.wstring*)(((byte*)self) + 4));
+				WideStringClear((std.wstring*)(((byte*)self) + 32));
 			}
 		}
 		unchecked
 		{
-			dgt((std.bd*)(((byte*)self) + 60));
+			WideStringClear((std.wstring*)(((byte*)self) + 60));
 			(*(int*)(((byte*)self) + 88)) = 0;
 			(*(double*)(((byte*)self) + 96)) = 0.0;
-			col((std.ar*)(((byte*)self) + 104));
-			crd((std.bo*)(((byte*)self) + 132));
+			MultiVarListClear((std.list_clsSingleVar*)(((byte*)self) + 104));
+			StringListClear((std.vector_wstring*)(((byte*)self) + 132));
 		}
 	}
 
@@ -1750,7 +1750,7 @@ internal partial class Module1
 			switch ((*(int*)self) - 1)
 			{
 			case 0:
-				result = wcstol(dgu((std.bd*)(((byte*)self) + 60)), null, 0);
+				result = wcstol(WideStringCStr((std.wstring*)(((byte*)self) + 60)), null, 0);
 				break;
 			case 1:
 				result = (*(int*)(((byte*)self) + 88));
@@ -1759,7 +1759,7 @@ internal partial class Module1
 				result = (int)(*(double*)(((byte*)self) + 96));
 				break;
 			case 3:
-				result = wcstol(dgu((std.bd*)(((byte*)self) + 60)), null, 0);
+				result = wcstol(WideStringCStr((std.wstring*)(((byte*)self) + 60)), null, 0);
 				break;
 			case 4:
 				result = (*(int*)(((byte*)self) + 128));
@@ -1768,14 +1768,14 @@ internal partial class Module1
 				result = (*(int*)(((byte*)self) + 132 + 16) - *(int*)(((byte*)self) + 132 + 12)) / 28;
 				break;
 			case 6:
-				result = (int)csv((clsDateTime*)(((byte*)self) + 156));
+				result = (int)DateTimeTotalSeconds((clsDateTime*)(((byte*)self) + 156));
 				break;
 			}
 			return result;
 		}
 	}
 
-	internal static unsafe std.ba* StringListBegin(std.bo* self, std.ba* result)
+	internal static unsafe std.vector_wstring.iterator* StringListBegin(std.vector_wstring* self, std.vector_wstring.iterator* result)
 	{
 		unchecked
 		{
@@ -1791,7 +1791,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.ba* StringListEnd(std.bo* self, std.ba* result)
+	internal static unsafe std.vector_wstring.iterator* StringListEnd(std.vector_wstring* self, std.vector_wstring.iterator* result)
 	{
 		unchecked
 		{
@@ -1807,12 +1807,12 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe bool MultiVarIteratorNotEquals(std.ar.at* self, std.ar.at* _Right)
+	internal static unsafe bool MultiVarIteratorNotEquals(std.list_clsSingleVar.iterator* self, std.list_clsSingleVar.iterator* _Right)
 	{
 		unchecked
 		{
-			std.gk* container = (std.gk*)(*(int*)self);
-			if ((container == null) || (container != (std.gk*)(*(int*)_Right)))
+			std.map_int* container = (std.map_int*)(*(int*)self);
+			if ((container == null) || (container != (std.map_int*)(*(int*)_Right)))
 			{
 				_invalid_parameter_noinfo();
 			}
@@ -1820,7 +1820,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void SingleVarConstruct(std.cb* self, clsSingleVar* _Ptr, clsSingleVar* _Val)
+	internal static unsafe void SingleVarConstruct(std.allocator_clsSingleVar* self, clsSingleVar* _Ptr, clsSingleVar* _Val)
 	{
 		void* memory = (void*)_Ptr;
 		bool constructed = false;
@@ -1828,7 +1828,7 @@ internal partial class Module1
 		{
 			if (_Ptr != null)
 			{
-				cmt(_Ptr, _Val);
+				SingleVarCopyConstruct(_Ptr, _Val);
 			}
 			constructed = true;
 		}
@@ -1841,45 +1841,45 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void MultiVarInsertRange(std.ar* self, std.ar.at _Where, std.ar.at _First, std.ar.at _Last)
+	internal static unsafe void MultiVarInsertRange(std.list_clsSingleVar* self, std.list_clsSingleVar.iterator _Where, std.list_clsSingleVar.iterator _First, std.list_clsSingleVar.iterator _Last)
 	{
 		std.forward_iterator_tag _Iter_cat = default(std.forward_iterator_tag);
-		cwb(self, _Where, _First, _Last, _Iter_cat);
+		MultiVarListInsert(self, _Where, _First, _Last, _Iter_cat);
 	}
 
-	internal static unsafe std.bd* FileSpecGetPath(XFileSpec* self)
+	internal static unsafe std.wstring* FileSpecGetPath(XFileSpec* self)
 	{
 		unchecked
 		{
-			return (std.bd*)(((byte*)self) + 24);
+			return (std.wstring*)(((byte*)self) + 24);
 		}
 	}
 
 	internal static unsafe bool DateTimeLessOrEqual(clsDateTime* self, clsDateTime* i_dtCompare)
 	{
-		return csv(i_dtCompare) < csv(self) == false;
+		return DateTimeTotalSeconds(i_dtCompare) < DateTimeTotalSeconds(self) == false;
 	}
 
-	internal static unsafe std.ar.au* MultiVarErase(clsMultiVar* self, std.ar.au* result, std.ar.au i_iterVar)
+	internal static unsafe std.list_clsSingleVar.const_iterator* MultiVarErase(clsMultiVar* self, std.list_clsSingleVar.const_iterator* result, std.list_clsSingleVar.const_iterator i_iterVar)
 	{
-		std.ar.at i_iterVar2 = i_iterVar;
-		cvm((std.ar*)self, result, i_iterVar2);
+		std.list_clsSingleVar.iterator i_iterVar2 = i_iterVar;
+		MultiVarListErase((std.list_clsSingleVar*)self, result, i_iterVar2);
 		return result;
 	}
 
 	internal static unsafe void FileSpecCopy(XFileSpec* self, XFileSpec* xfsCopy)
 	{
-		crd((std.bo*)self);
+		StringListClear((std.vector_wstring*)self);
 		unchecked
 		{
-			dgt((std.bd*)(((byte*)self) + 24));
-			dgt((std.bd*)(((byte*)self) + 52));
-			dgt((std.bd*)(((byte*)self) + 80));
-			dgt((std.bd*)(((byte*)self) + 108));
-			dgt((std.bd*)(((byte*)self) + 136));
-			dgt((std.bd*)(((byte*)self) + 164));
+			WideStringClear((std.wstring*)(((byte*)self) + 24));
+			WideStringClear((std.wstring*)(((byte*)self) + 52));
+			WideStringClear((std.wstring*)(((byte*)self) + 80));
+			WideStringClear((std.wstring*)(((byte*)self) + 108));
+			WideStringClear((std.wstring*)(((byte*)self) + 136));
+			WideStringClear((std.wstring*)(((byte*)self) + 164));
 		}
-		StringListAssign((std.bo*)self, (std.bo*)xfsCopy);
+		StringListAssign((std.vector_wstring*)self, (std.vector_wstring*)xfsCopy);
 	}
 
 	internal static unsafe clsFMPScriptItem* ScriptItemAssign(clsFMPScriptItem* self, clsFMPScriptItem* i_udtCopy)
@@ -1890,10 +1890,10 @@ internal partial class Module1
 			{
 				(*(int*)self) = (*(int*)i_udtCopy);
 				(*(int*)(((byte*)self) + 4)) = (*(int*)(((byte*)i_udtCopy) + 4));
-				dgg((std.bd*)(((byte*)self) + 8), (std.bd*)(((byte*)i_udtCopy) + 8));
-				dgg((std.bd*)(((byte*)self) + 36), (std.bd*)(((byte*)i_udtCopy) + 36));
-				dgg((std.bd*)(((byte*)self) + 64), (std.bd*)(((byte*)i_udtCopy) + 64));
-				dgg((std.bd*)(((byte*)self) + 92), (std.bd*)(((byte*)i_udtCopy) + 92));
+				WideStringAssign((std.wstring*)(((byte*)self) + 8), (std.wstring*)(((byte*)i_udtCopy) + 8));
+				WideStringAssign((std.wstring*)(((byte*)self) + 36), (std.wstring*)(((byte*)i_udtCopy) + 36));
+				WideStringAssign((std.wstring*)(((byte*)self) + 64), (std.wstring*)(((byte*)i_udtCopy) + 64));
+				WideStringAssign((std.wstring*)(((byte*)self) + 92), (std.wstring*)(((byte*)i_udtCopy) + 92));
 				(*(int*)(((byte*)self) + 124)) = (*(int*)(((byte*)i_udtCopy) + 124));
 				(*(byte*)(((byte*)self) + 128)) = (*(byte*)(((byte*)i_udtCopy) + 128));
 				(*(byte*)(((byte*)self) + 129)) = (*(byte*)(((byte*)i_udtCopy) + 129));
@@ -1910,12 +1910,12 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void FreeScriptItemAuxContainer(std.jb* self)
+	internal static unsafe void FreeScriptItemAuxContainer(std.vector_clsFMPScriptItem_aux* self)
 	{
 		delete((void*)(*(int*)self));
 	}
 
-	internal static unsafe void ScriptItemListTidy(std.ja* self)
+	internal static unsafe void ScriptItemListTidy(std.vector_clsFMPScriptItem* self)
 	{
 		unchecked
 		{
@@ -1925,7 +1925,7 @@ internal partial class Module1
 				clsFMPScriptItem* _Last = (clsFMPScriptItem*)(*(int*)(((byte*)self) + 16));
 				for (clsFMPScriptItem* ptr2 = ptr; ptr2 != _Last; ptr2 = (clsFMPScriptItem*)(((byte*)ptr2) + 140))
 				{
-					cxh(ptr2);
+					ScriptItemDestruct(ptr2);
 				}
 				delete((void*)(*(int*)(((byte*)self) + 12)));
 			}
@@ -1935,10 +1935,10 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void StringListInsertRange(std.bo* self, std.ba _Where, std.cg _First, std.cg _Last)
+	internal static unsafe void StringListInsertRange(std.vector_wstring* self, std.vector_wstring.iterator _Where, std.vector_wstring.const_iterator _First, std.vector_wstring.const_iterator _Last)
 	{
 		std.forward_iterator_tag _Iter_cat = default(std.forward_iterator_tag);
-		cxr(self, _Where, _First, _Last, _Iter_cat);
+		StringListInsertCopies(self, _Where, _First, _Last, _Iter_cat);
 	}
 
 	internal static unsafe clsFMPScriptItem* ScriptItemCopyRange(clsFMPScriptItem* _First, clsFMPScriptItem* _Last, clsFMPScriptItem* _Dest)
@@ -1999,35 +1999,35 @@ internal partial class Module1
 		return true;
 	}
 
-	internal static unsafe void NarrowStringDestroyRange(std.ji* self, std.z* _First, std.z* _Last)
+	internal static unsafe void NarrowStringDestroyRange(std.vector_string* self, std.@string* _First, std.@string* _Last)
 	{
 		unchecked
 		{
-			for (std.z* ptr = _First; ptr != _Last; ptr = (std.z*)((byte*)ptr + 28))
+			for (std.@string* ptr = _First; ptr != _Last; ptr = (std.@string*)((byte*)ptr + 28))
 			{
-				dfz(ptr);
+				NarrowStringDestruct(ptr);
 			}
 		}
 	}
 
-	internal static unsafe void NarrowStringDeallocate(std.jk* self, std.z* _Ptr, uint count)
+	internal static unsafe void NarrowStringDeallocate(std.allocator_string* self, std.@string* _Ptr, uint count)
 	{
 		delete((void*)_Ptr);
 	}
 
-	internal static unsafe std.z* NarrowStringCopyBackward(std.z* _First, std.z* _Last, std.z* _Dest)
+	internal static unsafe std.@string* NarrowStringCopyBackward(std.@string* _First, std.@string* _Last, std.@string* _Dest)
 	{
 		unchecked
 		{
-			std.z* result = (std.z*)((byte*)_Dest - ((byte*)_Last - (byte*)_First) / 28 * 28);
-			std.z* _First2 = _Last;
+			std.@string* result = (std.@string*)((byte*)_Dest - ((byte*)_Last - (byte*)_First) / 28 * 28);
+			std.@string* _First2 = _Last;
 			if (_First != _Last)
 			{
 				long diff = (byte*)_Dest - (byte*)_Last;
 				do
 				{
-					_First2 = (std.z*)((byte*)_First2 - 28);
-					did((std.z*)((byte*)_First2 + diff), _First2);
+					_First2 = (std.@string*)((byte*)_First2 - 28);
+					NarrowStringAssign((std.@string*)((byte*)_First2 + diff), _First2);
 				}
 				while (_First2 != _First);
 			}
@@ -2035,7 +2035,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void NarrowStringConstruct(std.jk* self, std.z* _Ptr, std.z* _Val)
+	internal static unsafe void NarrowStringConstruct(std.allocator_string* self, std.@string* _Ptr, std.@string* _Val)
 	{
 		void* memory = (void*)_Ptr;
 		bool constructed = false;
@@ -2043,7 +2043,7 @@ internal partial class Module1
 		{
 			if (_Ptr != null)
 			{
-				dfy(_Ptr, _Val);
+				NarrowStringCopyConstruct(_Ptr, _Val);
 			}
 			constructed = true;
 		}
@@ -2056,11 +2056,11 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.bd* StreamGetPath(XStream* self)
+	internal static unsafe std.wstring* StreamGetPath(XStream* self)
 	{
 		unchecked
 		{
-			return (std.bd*)(((byte*)self) + 24);
+			return (std.wstring*)(((byte*)self) + 24);
 		}
 	}
 
@@ -2078,9 +2078,9 @@ internal partial class Module1
 		{
 			if (((void*)g_ustrPluginVersionStr != (void*)self) && (g_ustrPluginVersionStr != null))
 			{
-				dgg((std.bd*)(((byte*)self) + 312), (std.bd*)(((byte*)g_ustrPluginVersionStr) + 312));
-				dgg((std.bd*)(((byte*)self) + 340), (std.bd*)(((byte*)g_ustrPluginVersionStr) + 340));
-				dgg((std.bd*)(((byte*)self) + 368), (std.bd*)(((byte*)g_ustrPluginVersionStr) + 368));
+				WideStringAssign((std.wstring*)(((byte*)self) + 312), (std.wstring*)(((byte*)g_ustrPluginVersionStr) + 312));
+				WideStringAssign((std.wstring*)(((byte*)self) + 340), (std.wstring*)(((byte*)g_ustrPluginVersionStr) + 340));
+				WideStringAssign((std.wstring*)(((byte*)self) + 368), (std.wstring*)(((byte*)g_ustrPluginVersionStr) + 368));
 				(*(int*)(((byte*)self) + 396)) = (*(int*)(((byte*)g_ustrPluginVersionStr) + 396));
 				(*(int*)(((byte*)self) + 400)) = (*(int*)(((byte*)g_ustrPluginVersionStr) + 400));
 				System.IntPtr firstSourcePtr = new System.IntPtr(*(int*)(((byte*)g_ustrPluginVersionStr) + 404));
@@ -2105,7 +2105,7 @@ internal partial class Module1
 			fmx.BinaryData* ptr = (fmx.BinaryData*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				czp(ptr);
+				FmxBinaryDataDelete(ptr);
 			}
 		}
 	}
@@ -2117,12 +2117,12 @@ internal partial class Module1
 			clsGenericParameterList* ptr = (clsGenericParameterList*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				dgb(ptr);
+				GenericParameterListDelete(ptr);
 			}
 		}
 	}
 
-	internal static unsafe fmx.QuadChar* QuadCharUniquePtrArrow(std.be* self)
+	internal static unsafe fmx.QuadChar* QuadCharUniquePtrArrow(std.unique_ptr_QuadChar* self)
 	{
 		unchecked
 		{
@@ -2130,19 +2130,19 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void BinaryDataUniquePtrDestruct(std.bg* self)
+	internal static unsafe void BinaryDataUniquePtrDestruct(std.unique_ptr_BinaryData* self)
 	{
 		unchecked
 		{
 			fmx.BinaryData* ptr = (fmx.BinaryData*)(*(int*)self);
 			if ((uint)ptr != 0U)
 			{
-				czp(ptr);
+				FmxBinaryDataDelete(ptr);
 			}
 		}
 	}
 
-	internal static unsafe fmx.BinaryData* BinaryDataUniquePtrGet(std.bg* self)
+	internal static unsafe fmx.BinaryData* BinaryDataUniquePtrGet(std.unique_ptr_BinaryData* self)
 	{
 		unchecked
 		{
@@ -2150,7 +2150,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe fmx.BinaryData* BinaryDataUniquePtrArrow(std.bg* self)
+	internal static unsafe fmx.BinaryData* BinaryDataUniquePtrArrow(std.unique_ptr_BinaryData* self)
 	{
 		unchecked
 		{
@@ -2162,14 +2162,14 @@ internal partial class Module1
 	{
 		unchecked
 		{
-			dgt((std.bd*)(((byte*)self) + 80));
-			dgt((std.bd*)(((byte*)self) + 108));
-			dgt((std.bd*)(((byte*)self) + 136));
-			dgt((std.bd*)(((byte*)self) + 164));
+			WideStringClear((std.wstring*)(((byte*)self) + 80));
+			WideStringClear((std.wstring*)(((byte*)self) + 108));
+			WideStringClear((std.wstring*)(((byte*)self) + 136));
+			WideStringClear((std.wstring*)(((byte*)self) + 164));
 		}
 	}
 
-	internal static unsafe void AppendPathSeparator(std.bd* io_ustrPath, enumPathStyle i_intPathStyle)
+	internal static unsafe void AppendPathSeparator(std.wstring* io_ustrPath, enumPathStyle i_intPathStyle)
 	{
 		if (io_ustrPath != null)
 		{
@@ -2178,22 +2178,22 @@ internal partial class Module1
 			case enumPathStyle.enumPathStyle_UnknownAuto:
 			case enumPathStyle.enumPathStyle_URL:
 			case enumPathStyle.enumPathStyle_UNIX:
-				if ((dgp(io_ustrPath)) || (*((ushort*)dgm(io_ustrPath, unchecked(dgo(io_ustrPath) - 1U))) != 47))
+				if ((WideStringIsEmpty(io_ustrPath)) || (*((ushort*)WideStringCharAt(io_ustrPath, unchecked(WideStringLength(io_ustrPath) - 1U))) != 47))
 				{
-					dgs(io_ustrPath, '/');
+					WideStringAppend(io_ustrPath, '/');
 				}
 				break;
 			case enumPathStyle.enumPathStyle_Windows:
-				if ((dgp(io_ustrPath)) || (*((ushort*)dgm(io_ustrPath, unchecked(dgo(io_ustrPath) - 1U))) != 92))
+				if ((WideStringIsEmpty(io_ustrPath)) || (*((ushort*)WideStringCharAt(io_ustrPath, unchecked(WideStringLength(io_ustrPath) - 1U))) != 92))
 				{
-					dgs(io_ustrPath, '\\');
+					WideStringAppend(io_ustrPath, '\\');
 				}
 				break;
 			}
 		}
 	}
 
-	internal static unsafe std.bd* StringListElementAt(std.bo* self, uint _Pos)
+	internal static unsafe std.wstring* StringListElementAt(std.vector_wstring* self, uint _Pos)
 	{
 		unchecked
 		{
@@ -2201,12 +2201,12 @@ internal partial class Module1
 			{
 				_invalid_parameter_noinfo();
 			}
-			return (std.bd*)((int)(_Pos * 28U) + *(int*)(((byte*)self) + 12));
+			return (std.wstring*)((int)(_Pos * 28U) + *(int*)(((byte*)self) + 12));
 		}
 	}
 
 	[System.Diagnostics.DebuggerStepThrough()]
-	internal static unsafe jt* SetFileInfoArray(jt* self, System.IO.FileSystemInfo[] t)
+	internal static unsafe gcroot_FileSystemInfoArray* SetFileInfoArray(gcroot_FileSystemInfoArray* self, System.IO.FileSystemInfo[] t)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
@@ -2238,7 +2238,7 @@ internal partial class Module1
 						int pending = *(int*)(((byte*)self) + 340);
 						if (pending != 0)
 						{
-							dcz(self, num, pending);
+							FileStreamWriteChar(self, num, pending);
 							(*(int*)(((byte*)self) + 340)) = 0;
 						}
 						break;
@@ -2246,7 +2246,7 @@ internal partial class Module1
 					case 2:
 						if ((*(byte*)(((byte*)self) + 329)) != 0)
 						{
-							dcz(self, num, *(int*)(((byte*)self) + 344));
+							FileStreamWriteChar(self, num, *(int*)(((byte*)self) + 344));
 							(*(sbyte*)(((byte*)self) + 329)) = 0;
 						}
 						break;
@@ -2257,7 +2257,7 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough()]
-	internal static unsafe void FreeFileStreamHandle(ju* self)
+	internal static unsafe void FreeFileStreamHandle(gcroot_FileStream* self)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
@@ -2266,7 +2266,7 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough()]
-	internal static unsafe ju* SetFileStream(ju* self, System.IO.FileStream t)
+	internal static unsafe gcroot_FileStream* SetFileStream(gcroot_FileStream* self, System.IO.FileStream t)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
@@ -2274,7 +2274,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe System.IO.FileStream GetFileStream(ju* self)
+	internal static unsafe System.IO.FileStream GetFileStream(gcroot_FileStream* self)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
@@ -2285,8 +2285,8 @@ internal partial class Module1
 	{
 		unchecked
 		{
-			dgt((std.bd*)(((byte*)self) + 24));
-			dgt((std.bd*)(((byte*)self) + 52));
+			WideStringClear((std.wstring*)(((byte*)self) + 24));
+			WideStringClear((std.wstring*)(((byte*)self) + 52));
 			switch (i_intDir)
 			{
 			case 0:
@@ -2374,35 +2374,35 @@ internal partial class Module1
 		return (System.Net.Security.SslStream)handle.Target;
 	}
 
-	internal static unsafe System.Net.Sockets.TcpClient GetTcpClient(bp* self)
+	internal static unsafe System.Net.Sockets.TcpClient GetTcpClient(gcroot_TcpClient* self)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
 		return (System.Net.Sockets.TcpClient)handle.Target;
 	}
 
-	internal static unsafe System.Net.Sockets.UdpClient GetUdpClient(bq* self)
+	internal static unsafe System.Net.Sockets.UdpClient GetUdpClient(gcroot_UdpClient* self)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
 		return (System.Net.Sockets.UdpClient)handle.Target;
 	}
 
-	internal static unsafe System.Net.Security.SslStream GetSslStream(br* self)
+	internal static unsafe System.Net.Security.SslStream GetSslStream(gcroot_SslStream* self)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
 		return (System.Net.Security.SslStream)handle.Target;
 	}
 
-	internal static unsafe clsWinSocketEvents GetSocketEvents(bs* self)
+	internal static unsafe clsWinSocketEvents GetSocketEvents(gcroot_clsWinSocketEvents* self)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
 		return (clsWinSocketEvents)handle.Target;
 	}
 
-	internal static unsafe byte[] GetByteArray(jz* self)
+	internal static unsafe byte[] GetByteArray(gcroot_ByteArray* self)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
@@ -2422,24 +2422,24 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void Split(std.bo* o_ulstResult, std.bd* i_ustrWorking, char i_uchrDelimiter, enumTrimLineType i_intTrimLineType)
+	internal static unsafe void Split(std.vector_wstring* o_ulstResult, std.wstring* i_ustrWorking, char i_uchrDelimiter, enumTrimLineType i_intTrimLineType)
 	{
-		dev(o_ulstResult, i_ustrWorking, i_uchrDelimiter, i_intTrimLineType);
+		SplitToList(o_ulstResult, i_ustrWorking, i_uchrDelimiter, i_intTrimLineType);
 	}
 
 	internal static unsafe void CaseInsensitiveCompareDestruct(ucstring_CaseInsensitiveCompare_Equal* self)
 	{
-		dgf((std.bd*)self);
+		WideStringDestruct((std.wstring*)self);
 	}
 
 	internal static unsafe void CaseInsensitiveNameCompareDestruct(ucstring_CaseInsensitiveNameCompare_Equal* self)
 	{
-		dgf((std.bd*)self);
+		WideStringDestruct((std.wstring*)self);
 	}
 
 	internal static unsafe void NameCompareDestruct(ucstring_NameCompare_Equal* self)
 	{
-		dgf((std.bd*)self);
+		WideStringDestruct((std.wstring*)self);
 	}
 
 	internal static sbyte ToUpper(sbyte i_chrTest)
@@ -2459,43 +2459,43 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void InPlace_ReplaceAll(std.z* io_strWorking, sbyte i_chrFind, sbyte i_chrReplacement, bool i_bolCaseInsensitive)
+	internal static unsafe void InPlace_ReplaceAll(std.@string* io_strWorking, sbyte i_chrFind, sbyte i_chrReplacement, bool i_bolCaseInsensitive)
 	{
 		unchecked
 		{
 			uint _Pos = FindNth(io_strWorking, i_chrFind, i_bolCaseInsensitive, 0U, 1);
-			if ((int)_Pos != *(int*)cik)
+			if ((int)_Pos != *(int*)Npos)
 			{
 				do
 				{
-					(*djj(io_strWorking, _Pos)) = i_chrReplacement;
+					(*NarrowStringCharAt(io_strWorking, _Pos)) = i_chrReplacement;
 					_Pos = FindNth(io_strWorking, i_chrFind, i_bolCaseInsensitive, _Pos + 1U, 1);
 				}
-				while ((int)_Pos != *(int*)cik);
+				while ((int)_Pos != *(int*)Npos);
 			}
 		}
 	}
 
-	internal static unsafe uint FindNth(std.z* i_strWorking, sbyte i_chrFind, bool i_bolCaseInsensitive, uint i_intStart = 0U, int i_intOccurrence = 1)
+	internal static unsafe uint FindNth(std.@string* i_strWorking, sbyte i_chrFind, bool i_bolCaseInsensitive, uint i_intStart = 0U, int i_intOccurrence = 1)
 	{
 		unchecked
 		{
-			uint result = (uint)(*(int*)cik);
-			if (!dhl(i_strWorking) && (i_intOccurrence != 0))
+			uint result = (uint)(*(int*)Npos);
+			if (!NarrowStringIsEmpty(i_strWorking) && (i_intOccurrence != 0))
 			{
 				if (i_bolCaseInsensitive)
 				{
 					i_chrFind = ToUpper(i_chrFind);
 				}
-				uint numChars = dhk(i_strWorking);
-				if (((int)i_intStart == *(int*)cik) || ((i_intStart >= numChars) && (i_intOccurrence < 0)))
+				uint numChars = NarrowStringLength(i_strWorking);
+				if (((int)i_intStart == *(int*)Npos) || ((i_intStart >= numChars) && (i_intOccurrence < 0)))
 				{
 					i_intStart = numChars - 1U;
 				}
 				result = i_intStart;
 				while (result < numChars)
 				{
-					sbyte item = *dhj(i_strWorking, result);
+					sbyte item = *NarrowStringCharAt(i_strWorking, result);
 					if (i_bolCaseInsensitive)
 					{
 						if ((byte)(item + 159) <= 25U)
@@ -2523,13 +2523,13 @@ internal partial class Module1
 					}
 					result += (uint)n2;
 				}
-				result = (uint)(*(int*)cik);
+				result = (uint)(*(int*)Npos);
 			}
 			return result;
 		}
 	}
 
-	internal static unsafe std.ke* NarrowStringIteratorDecrement(std.ke* self)
+	internal static unsafe std.@string.iterator* NarrowStringIteratorDecrement(std.@string.iterator* self)
 	{
 		unchecked
 		{
@@ -2540,7 +2540,7 @@ internal partial class Module1
 				{
 					_invalid_parameter_noinfo();
 				}
-				if (!((uint)(*(int*)(((byte*)self) + 4)) > (uint)dgy((std.z*)(*(int*)self))))
+				if (!((uint)(*(int*)(((byte*)self) + 4)) > (uint)NarrowStringCStr((std.@string*)(*(int*)self))))
 				{
 					_invalid_parameter_noinfo();
 				}
@@ -2567,73 +2567,73 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe int UCStringToLong(std.bd* i_ustrWorking)
+	internal static unsafe int UCStringToLong(std.wstring* i_ustrWorking)
 	{
-		return wcstol(dgu(i_ustrWorking), null, 0);
+		return wcstol(WideStringCStr(i_ustrWorking), null, 0);
 	}
 
-	internal static unsafe double UCStringToDouble(std.bd* i_ustrWorking)
+	internal static unsafe double UCStringToDouble(std.wstring* i_ustrWorking)
 	{
-		return wcstod(dgu(i_ustrWorking), null);
+		return wcstod(WideStringCStr(i_ustrWorking), null);
 	}
 
-	internal static unsafe void InPlace_ReplaceAll(std.bd* io_ustrWorking, char i_uchrFind, char i_uchrReplacement, bool i_bolCaseInsensitive)
+	internal static unsafe void InPlace_ReplaceAll(std.wstring* io_ustrWorking, char i_uchrFind, char i_uchrReplacement, bool i_bolCaseInsensitive)
 	{
 		unchecked
 		{
 			uint _Pos = FindNth(io_ustrWorking, i_uchrFind, i_bolCaseInsensitive, 0U, 1);
-			if ((int)_Pos != *(int*)cij)
+			if ((int)_Pos != *(int*)Npos)
 			{
 				do
 				{
-					(*dgm(io_ustrWorking, _Pos)) = i_uchrReplacement;
+					(*WideStringCharAt(io_ustrWorking, _Pos)) = i_uchrReplacement;
 					_Pos = FindNth(io_ustrWorking, i_uchrFind, i_bolCaseInsensitive, _Pos + 1U, 1);
 				}
-				while ((int)_Pos != *(int*)cij);
+				while ((int)_Pos != *(int*)Npos);
 			}
 		}
 	}
 
-	internal static unsafe void InPlace_ReplaceAll(std.bd* io_ustrWorking, std.bd* i_ustrFind, std.bd* i_strReplacement, bool i_bolCaseInsensitive)
+	internal static unsafe void InPlace_ReplaceAll(std.wstring* io_ustrWorking, std.wstring* i_ustrFind, std.wstring* i_strReplacement, bool i_bolCaseInsensitive)
 	{
 		unchecked
 		{
 			uint num = FindNth(io_ustrWorking, i_ustrFind, i_bolCaseInsensitive, 0U, 1);
-			if ((int)num != *(int*)cij)
+			if ((int)num != *(int*)Npos)
 			{
 				uint num2 = num;
 				do
 				{
-					dil(io_ustrWorking, num2, dgo(i_ustrFind), i_strReplacement);
-					uint num3 = num2 - dgo(i_ustrFind) + dgo(i_ustrFind);
-					num2 = dgo(i_strReplacement) + num3;
+					WideStringReplace(io_ustrWorking, num2, WideStringLength(i_ustrFind), i_strReplacement);
+					uint num3 = num2 - WideStringLength(i_ustrFind) + WideStringLength(i_ustrFind);
+					num2 = WideStringLength(i_strReplacement) + num3;
 					num2 = FindNth(io_ustrWorking, i_ustrFind, i_bolCaseInsensitive, num2, 1);
 				}
-				while ((int)num2 != *(int*)cij);
+				while ((int)num2 != *(int*)Npos);
 			}
 		}
 	}
 
-	internal static unsafe uint FindNth(std.bd* i_ustrWorking, char i_uchrFind, bool i_bolCaseInsensitive, uint i_intStart = 0U, int i_intOccurrence = 1)
+	internal static unsafe uint FindNth(std.wstring* i_ustrWorking, char i_uchrFind, bool i_bolCaseInsensitive, uint i_intStart = 0U, int i_intOccurrence = 1)
 	{
 		unchecked
 		{
-			uint result = (uint)(*(int*)cij);
-			if (!dgp(i_ustrWorking) && (i_intOccurrence != 0))
+			uint result = (uint)(*(int*)Npos);
+			if (!WideStringIsEmpty(i_ustrWorking) && (i_intOccurrence != 0))
 			{
 				if (i_bolCaseInsensitive)
 				{
 					i_uchrFind = ToWUpper(i_uchrFind);
 				}
-				uint numChars = dgo(i_ustrWorking);
-				if (((int)i_intStart == *(int*)cij) || ((i_intStart >= numChars) && (i_intOccurrence < 0)))
+				uint numChars = WideStringLength(i_ustrWorking);
+				if (((int)i_intStart == *(int*)Npos) || ((i_intStart >= numChars) && (i_intOccurrence < 0)))
 				{
 					i_intStart = numChars - 1U;
 				}
 				result = i_intStart;
 				while (result < numChars)
 				{
-					char item = (char)(*(ushort*)dji(i_ustrWorking, result));
+					char item = (char)(*(ushort*)WideStringCharAt(i_ustrWorking, result));
 					if (i_bolCaseInsensitive)
 					{
 						if ((ushort)(item + 65439) <= 25U)
@@ -2661,46 +2661,46 @@ internal partial class Module1
 					}
 					result += (uint)n2;
 				}
-				result = (uint)(*(int*)cij);
+				result = (uint)(*(int*)Npos);
 			}
 			return result;
 		}
 	}
 
-	internal static unsafe bool HasDigits(std.bd* i_ustrWorking)
+	internal static unsafe bool HasDigits(std.wstring* i_ustrWorking)
 	{
 		uint i = 0U;
 		bool result = false;
 		checked
 		{
-			if (i < dgo(i_ustrWorking))
+			if (i < WideStringLength(i_ustrWorking))
 			{
 				do
 				{
-					result = (iswdigit((ushort)(*(ushort*)dji(i_ustrWorking, i))) > 0);
+					result = (iswdigit((ushort)(*(ushort*)WideStringCharAt(i_ustrWorking, i))) > 0);
 					if (result)
 					{
 						break;
 					}
 					i++;
 				}
-				while (i < dgo(i_ustrWorking));
+				while (i < WideStringLength(i_ustrWorking));
 			}
 			return result;
 		}
 	}
 
-	internal static unsafe bool IsNumeric(std.bd* i_ustrWorking, bool i_bolDecimalOK, bool i_bolWhitespaceOK, bool i_bolAllowMultipleDecimals)
+	internal static unsafe bool IsNumeric(std.wstring* i_ustrWorking, bool i_bolDecimalOK, bool i_bolWhitespaceOK, bool i_bolAllowMultipleDecimals)
 	{
 		bool atLeastOneDecimalOccured = false;
 		bool result = false;
-		if (!dgp(i_ustrWorking))
+		if (!WideStringIsEmpty(i_ustrWorking))
 		{
 			result = true;
 			uint i = 0U;
-			while (i < dgo(i_ustrWorking))
+			while (i < WideStringLength(i_ustrWorking))
 			{
-				char item = (char)(*(ushort*)dji(i_ustrWorking, i));
+				char item = (char)(*(ushort*)WideStringCharAt(i_ustrWorking, i));
 				if (item == '.')
 				{
 					if (!i_bolDecimalOK)
@@ -2737,12 +2737,12 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe string UCStringToSystemString(std.bd* i_ustrConvert)
+	internal static unsafe string UCStringToSystemString(std.wstring* i_ustrConvert)
 	{
-		return new string(dgu(i_ustrConvert));
+		return new string(WideStringCStr(i_ustrConvert));
 	}
 
-	internal static unsafe std.kg* WideStringIteratorDecrement(std.kg* self)
+	internal static unsafe std.wstring.iterator* WideStringIteratorDecrement(std.wstring.iterator* self)
 	{
 		unchecked
 		{
@@ -2753,7 +2753,7 @@ internal partial class Module1
 				{
 					_invalid_parameter_noinfo();
 				}
-				if (!((uint)(*(int*)(((byte*)self) + 4)) > (uint)dhz((std.bd*)(*(int*)self))))
+				if (!((uint)(*(int*)(((byte*)self) + 4)) > (uint)WideStringCStr((std.wstring*)(*(int*)self))))
 				{
 					_invalid_parameter_noinfo();
 				}

@@ -9,7 +9,7 @@ internal partial class Module1
 	private static uint seedDiffer;
 
 	// Hashes a time and a clock value into a seed; successive calls differ.
-	internal static unsafe uint cne(long t, int c)
+	internal static unsafe uint MTRandHash(long t, int c)
 	{
 		unchecked
 		{
@@ -31,32 +31,32 @@ internal partial class Module1
 
 	// Parses i_ustrPath into the spec: the path at +24, its parts (between '/' or '\' separators)
 	// in the list at +0. An empty path is refused.
-	internal static unsafe bool dbc(XFileSpec* self, std.bd* i_ustrPath)
+	internal static unsafe bool FileSpecParsePath(XFileSpec* self, std.wstring* i_ustrPath)
 	{
-		if (dgp(i_ustrPath))
+		if (WideStringIsEmpty(i_ustrPath))
 		{
 			return false;
 		}
 		unchecked
 		{
-			dgg((std.bd*)(((byte*)self) + 24), i_ustrPath);
-			crd((std.bo*)self);
-			std.bd* part = (std.bd*)@new(28U);
-			uint length = dgo(i_ustrPath);
+			WideStringAssign((std.wstring*)(((byte*)self) + 24), i_ustrPath);
+			StringListClear((std.vector_wstring*)self);
+			std.wstring* part = (std.wstring*)@new(28U);
+			uint length = WideStringLength(i_ustrPath);
 			uint start = 0U;
 			for (uint i = 0U; i <= length; i++)
 			{
-				if ((i == length) || (*dji(i_ustrPath, i) == '/') || (*dji(i_ustrPath, i) == '\\'))
+				if ((i == length) || (*WideStringCharAt(i_ustrPath, i) == '/') || (*WideStringCharAt(i_ustrPath, i) == '\\'))
 				{
 					if (i > start)
 					{
-						StrReplace(part, 2, 0U, dgo(part), dji(i_ustrPath, start), i - start);
-						dfe((std.bo*)self, part);
+						StrReplace(part, 2, 0U, WideStringLength(part), WideStringCharAt(i_ustrPath, start), i - start);
+						StringListPushBack((std.vector_wstring*)self, part);
 					}
 					start = i + 1U;
 				}
 			}
-			dgf(part);
+			WideStringDestruct(part);
 			delete((void*)part);
 		}
 		return true;
@@ -64,11 +64,11 @@ internal partial class Module1
 
 	// Writes the pending character through the FileStream whose GCHandle is handle: one byte in mode 1,
 	// one UTF-16 unit (little-endian) in mode 2.
-	internal static unsafe void dcz(XFileStream* self, uint handle, int ch)
+	internal static unsafe void FileStreamWriteChar(XFileStream* self, uint handle, int ch)
 	{
 		unchecked
 		{
-			System.IO.FileStream stream = GetFileStream((ju*)&handle);
+			System.IO.FileStream stream = GetFileStream((gcroot_FileStream*)&handle);
 			stream.WriteByte((byte)ch);
 			if ((*(int*)(((byte*)self) + 324)) == 2)
 			{
@@ -78,12 +78,12 @@ internal partial class Module1
 	}
 
 	// clsFuncDebug's destructor: the tracer holds the traced function's name.
-	internal static unsafe void ctm(clsFuncDebug* self)
+	internal static unsafe void FuncDebugDestruct(clsFuncDebug* self)
 	{
-		dgf((std.bd*)self);
+		WideStringDestruct((std.wstring*)self);
 	}
 
-	internal static unsafe void dgb(clsGenericParameterList* self)
+	internal static unsafe void GenericParameterListDelete(clsGenericParameterList* self)
 	{
 		delete((void*)self);
 	}

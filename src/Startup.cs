@@ -11,13 +11,13 @@ namespace System.Runtime.CompilerServices
 
 internal partial class Module1
 {
-	internal static bool lb;
-	internal static bool ld;
-	internal static bool lh;
-	internal static int le;
-	internal static unsafe void** lm;
-	internal static unsafe void** ln;
-	internal static uint ll;
+	internal static bool initializedPerProcess;
+	internal static bool initializedNative;
+	internal static bool initializedNativeFromCctor;
+	internal static int domainCount;
+	internal static unsafe void** __onexitbegin_m;
+	internal static unsafe void** __onexitend_m;
+	internal static uint __exit_list_size;
 	internal static uint __native_dllmain_reason = uint.MaxValue;
 	internal static uint __native_vcclrit_reason = uint.MaxValue;
 	internal static __enative_startup_state __native_startup_state;
@@ -26,7 +26,7 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.ModuleInitializer]
 	internal static unsafe void ModuleStart()
 	{
-		b.LanguageSupport* languageSupport = (b.LanguageSupport*)@new((uint)sizeof(b.LanguageSupport));
+		CrtImplementationDetails.LanguageSupport* languageSupport = (CrtImplementationDetails.LanguageSupport*)@new((uint)sizeof(CrtImplementationDetails.LanguageSupport));
 		ConstructLanguageSupport(languageSupport);
 		try
 		{
@@ -40,77 +40,77 @@ internal partial class Module1
 	}
 
 	// Whether the module has per-process / native initialisation: it has both, its exit lists.
-	internal static bool cin()
+	internal static bool HasPerProcess()
 	{
 		return true;
 	}
 
-	internal static bool cio()
+	internal static bool HasNative()
 	{
 		return true;
 	}
 
-	private static unsafe void InitializeNative(b.LanguageSupport* self)
+	private static unsafe void InitializeNative(CrtImplementationDetails.LanguageSupport* self)
 	{
-		SetMessage((g*)self, "The C++ module failed to load during native initialization.\n");
-		initializedNativeState = b.Progress.State.Started;
+		SetMessage((gcroot_String*)self, "The C++ module failed to load during native initialization.\n");
+		initializedNativeState = CrtImplementationDetails.Progress.State.Started;
 		if (__native_startup_state != __enative_startup_state.__uninitialized)
 		{
 			throw new System.InvalidOperationException("R6031: Attempt to initialize the CRT more than once.");
 		}
 		__native_startup_state = __enative_startup_state.__initializing;
 		__native_startup_state = __enative_startup_state.__initialized;
-		ld = true;
-		lh = true;
-		initializedNativeState = b.Progress.State.Finished;
+		initializedNative = true;
+		initializedNativeFromCctor = true;
+		initializedNativeState = CrtImplementationDetails.Progress.State.Finished;
 	}
 
-	private static unsafe void InitializePerProcess(b.LanguageSupport* self)
+	private static unsafe void InitializePerProcess(CrtImplementationDetails.LanguageSupport* self)
 	{
-		SetMessage((g*)self, "The C++ module failed to load during process initialization.\n");
-		initializedPerProcessState = b.Progress.State.Started;
+		SetMessage((gcroot_String*)self, "The C++ module failed to load during process initialization.\n");
+		initializedPerProcessState = CrtImplementationDetails.Progress.State.Started;
 		_initatexit_m();
-		lb = true;
-		initializedPerProcessState = b.Progress.State.Finished;
+		initializedPerProcess = true;
+		initializedPerProcessState = CrtImplementationDetails.Progress.State.Finished;
 	}
 
 	// The native and per-process steps, each when not yet done.
-	private static unsafe void InitializeNativeAndPerProcess(b.LanguageSupport* self)
+	private static unsafe void InitializeNativeAndPerProcess(CrtImplementationDetails.LanguageSupport* self)
 	{
-		if (cio() && !ld)
+		if (HasNative() && !initializedNative)
 		{
 			InitializeNative(self);
 		}
-		if (cin() && !lb)
+		if (HasPerProcess() && !initializedPerProcess)
 		{
 			InitializePerProcess(self);
 		}
 	}
 
 	// LanguageSupport's initialisation, in the order of the C++/CLI start-up code.
-	internal static unsafe void cje(b.LanguageSupport* self)
+	internal static unsafe void InitializeLanguageSupportSteps(CrtImplementationDetails.LanguageSupport* self)
 	{
 		isDefaultDomain = System.AppDomain.CurrentDomain.IsDefaultAppDomain();
-		SetMessage((g*)self, "The C++ module failed to load during vtable initialization.\n");
-		initializedVtablesState = b.Progress.State.Started;
-		initializedVtablesState = b.Progress.State.Finished;
+		SetMessage((gcroot_String*)self, "The C++ module failed to load during vtable initialization.\n");
+		initializedVtablesState = CrtImplementationDetails.Progress.State.Started;
+		initializedVtablesState = CrtImplementationDetails.Progress.State.Finished;
 		if (!isDefaultDomain && NeedsInitialization())
 		{
 			InitializeDefaultAppDomain(self);
 		}
 		InitializeNativeAndPerProcess(self);
-		SetMessage((g*)self, "The C++ module failed to load during appdomain initialization.\n");
-		initializedPerAppDomainState = b.Progress.State.Started;
+		SetMessage((gcroot_String*)self, "The C++ module failed to load during appdomain initialization.\n");
+		initializedPerAppDomainState = CrtImplementationDetails.Progress.State.Started;
 		_initatexit_app_domain();
-		initializedPerAppDomainState = b.Progress.State.Finished;
+		initializedPerAppDomainState = CrtImplementationDetails.Progress.State.Finished;
 		initializedFlag = 1;
 		InitializeUninitializer(self);
 	}
 
 	// The native and per-process steps, for the default domain.
-	internal static unsafe void ciq()
+	internal static unsafe void InitializeInDefaultDomain()
 	{
-		b.LanguageSupport* languageSupport = (b.LanguageSupport*)@new((uint)sizeof(b.LanguageSupport));
+		CrtImplementationDetails.LanguageSupport* languageSupport = (CrtImplementationDetails.LanguageSupport*)@new((uint)sizeof(CrtImplementationDetails.LanguageSupport));
 		ConstructLanguageSupport(languageSupport);
 		try
 		{
@@ -123,39 +123,39 @@ internal partial class Module1
 		}
 	}
 
-	internal static void dfw(System.EventHandler handler)
+	internal static void RegisterModuleUninitializer(System.EventHandler handler)
 	{
 		System.AppDomain.CurrentDomain.DomainUnload += handler;
 		System.AppDomain.CurrentDomain.ProcessExit += handler;
 	}
 
-	internal static void dft(string message, System.Exception innerException)
+	internal static void ThrowModuleLoadException(string message, System.Exception innerException)
 	{
-		throw new b.ModuleLoadException(message, innerException);
+		throw new CrtImplementationDetails.ModuleLoadException(message, innerException);
 	}
 
-	internal static void dfv(System.Exception innerException, System.Exception nestedException)
+	internal static void ThrowNestedModuleLoadException(System.Exception innerException, System.Exception nestedException)
 	{
-		throw new b.ModuleLoadException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+		throw new CrtImplementationDetails.ModuleLoadException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
 	}
 
-	internal static unsafe void cjh()
+	internal static unsafe void UninitializeInDefaultDomain()
 	{
 		UninitializeDefaultDomain(null);
 	}
 
-	internal static object cju()
+	internal static object GetLockObject()
 	{
 		System.ValueType handle = GetLockObjectHandle();
 		return (handle == null) ? null : ((System.Runtime.InteropServices.GCHandle)handle).Target;
 	}
 
-	internal static unsafe void cjt(object value)
+	internal static unsafe void SetLockObject(object value)
 	{
 		lockHandle = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(value)).ToPointer();
 	}
 
-	internal static unsafe void cjv()
+	internal static unsafe void FreeLockObject()
 	{
 		System.ValueType handle = GetLockObjectHandle();
 		if (handle != null)
@@ -189,6 +189,6 @@ internal partial class Module1
 
 	internal static unsafe void _exit_callback()
 	{
-		RunExitList(ref lm, ref ln, ref ll);
+		RunExitList(ref __onexitbegin_m, ref __onexitend_m, ref __exit_list_size);
 	}
 }

@@ -1,13 +1,12 @@
-// Wide (std.bd, ucstring) and narrow (std.z) strings, lists of wide strings (std.bo) and Split.
+// Wide (std.wstring, ucstring) and narrow (std.@string) strings, lists of wide strings
+// (std.vector_wstring) and Split.
 // A string is 28 bytes: +0 aux, +4 a 16-byte inline buffer or a pointer to an @new block,
 // +20 length, +24 capacity; zero-filled memory reads as an empty string.
 internal partial class Module1
 {
-	private static unsafe uint* npos;
+	private static unsafe uint* nposBlock;
 
-	internal static unsafe uint* cij => (npos != null) ? npos : (npos = NewNpos());
-
-	internal static unsafe uint* cik => cij;
+	internal static unsafe uint* Npos => (nposBlock != null) ? nposBlock : (nposBlock = NewNpos());
 
 	private static unsafe uint* NewNpos()
 	{
@@ -16,7 +15,7 @@ internal partial class Module1
 		return value;
 	}
 
-	// w is the width of a character: 2 for std.bd, 1 for std.z.
+	// w is the width of a character: 2 for std.wstring, 1 for std.@string.
 	private static unsafe byte* StrData(void* self, int w)
 	{
 		unchecked
@@ -88,165 +87,120 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void dgt(std.bd* self)
+	internal static unsafe void WideStringClear(std.wstring* self)
 	{
-		StrReplace(self, 2, 0U, dgo(self), null, 0U);
+		StrReplace(self, 2, 0U, WideStringLength(self), null, 0U);
 	}
 
-	internal static unsafe uint dgo(std.bd* self)
+	internal static unsafe uint WideStringLength(std.wstring* self)
 	{
 		return *(uint*)(((byte*)self) + 20);
 	}
 
-	internal static unsafe bool dgp(std.bd* self)
+	internal static unsafe bool WideStringIsEmpty(std.wstring* self)
 	{
-		return dgo(self) == 0U;
+		return WideStringLength(self) == 0U;
 	}
 
-	internal static unsafe char* dgu(std.bd* self)
+	internal static unsafe char* WideStringCStr(std.wstring* self)
 	{
 		return (char*)StrData(self, 2);
 	}
 
-	internal static unsafe char* dgn(std.bd* self)
+	internal static unsafe char* WideStringCharAt(std.wstring* self, uint _Off)
 	{
-		return dgu(self);
+		return WideStringCStr(self) + _Off;
 	}
 
-	internal static unsafe char* dhz(std.bd* self)
-	{
-		return dgu(self);
-	}
-
-	internal static unsafe char* dgm(std.bd* self, uint _Off)
-	{
-		return dgu(self) + _Off;
-	}
-
-	internal static unsafe char* dji(std.bd* self, uint _Off)
-	{
-		return dgu(self) + _Off;
-	}
-
-	internal static unsafe std.bd* dgg(std.bd* self, std.bd* _Right)
+	internal static unsafe std.wstring* WideStringAssign(std.wstring* self, std.wstring* _Right)
 	{
 		if (self != _Right)
 		{
-			StrReplace(self, 2, 0U, dgo(self), dgu(_Right), dgo(_Right));
+			StrReplace(self, 2, 0U, WideStringLength(self), WideStringCStr(_Right), WideStringLength(_Right));
 		}
 		return self;
 	}
 
-	internal static unsafe std.bd* dhh(std.bd* self, std.bd* _Right)
-	{
-		return dgg(self, _Right);
-	}
-
-	internal static unsafe void dge(std.bd* self, std.bd* _Right)
+	internal static unsafe void WideStringCopyConstruct(std.wstring* self, std.wstring* _Right)
 	{
 		for (int i = 0; i < 7; i++)
 		{
 			((int*)self)[i] = 0;
 		}
-		dgg(self, _Right);
+		WideStringAssign(self, _Right);
 	}
 
-	internal static unsafe void dgf(std.bd* self)
+	internal static unsafe void WideStringDestruct(std.wstring* self)
 	{
 		StrDestroy(self, 2);
 	}
 
-	internal static unsafe void dgs(std.bd* self, char _Ch)
+	internal static unsafe void WideStringAppend(std.wstring* self, char _Ch)
 	{
-		StrReplace(self, 2, dgo(self), 0U, &_Ch, 1U);
+		StrReplace(self, 2, WideStringLength(self), 0U, &_Ch, 1U);
 	}
 
-	internal static unsafe std.bd* dil(std.bd* self, uint _Off, uint _N0, std.bd* _Right)
+	internal static unsafe std.wstring* WideStringReplace(std.wstring* self, uint _Off, uint _N0, std.wstring* _Right)
 	{
-		StrReplace(self, 2, _Off, _N0, dgu(_Right), dgo(_Right));
+		StrReplace(self, 2, _Off, _N0, WideStringCStr(_Right), WideStringLength(_Right));
 		return self;
 	}
 
-	internal static unsafe uint dhk(std.z* self)
+	internal static unsafe uint NarrowStringLength(std.@string* self)
 	{
 		return *(uint*)(((byte*)self) + 20);
 	}
 
-	internal static unsafe bool dhl(std.z* self)
+	internal static unsafe bool NarrowStringIsEmpty(std.@string* self)
 	{
-		return dhk(self) == 0U;
+		return NarrowStringLength(self) == 0U;
 	}
 
-	internal static unsafe sbyte* dhr(std.z* self)
+	internal static unsafe sbyte* NarrowStringCStr(std.@string* self)
 	{
 		return (sbyte*)StrData(self, 1);
 	}
 
-	internal static unsafe sbyte* dga(std.z* self)
+	internal static unsafe sbyte* NarrowStringCharAt(std.@string* self, uint _Off)
 	{
-		return dhr(self);
+		return NarrowStringCStr(self) + _Off;
 	}
 
-	internal static unsafe sbyte* dgy(std.z* self)
-	{
-		return dhr(self);
-	}
-
-	internal static unsafe sbyte* dhj(std.z* self, uint _Off)
-	{
-		return dhr(self) + _Off;
-	}
-
-	internal static unsafe sbyte* djj(std.z* self, uint _Off)
-	{
-		return dhr(self) + _Off;
-	}
-
-	internal static unsafe std.z* did(std.z* self, std.z* _Right)
+	internal static unsafe std.@string* NarrowStringAssign(std.@string* self, std.@string* _Right)
 	{
 		if (self != _Right)
 		{
-			StrReplace(self, 1, 0U, dhk(self), dhr(_Right), dhk(_Right));
+			StrReplace(self, 1, 0U, NarrowStringLength(self), NarrowStringCStr(_Right), NarrowStringLength(_Right));
 		}
 		return self;
 	}
 
-	internal static unsafe void dfy(std.z* self, std.z* _Right)
+	internal static unsafe void NarrowStringCopyConstruct(std.@string* self, std.@string* _Right)
 	{
 		for (int i = 0; i < 7; i++)
 		{
 			((int*)self)[i] = 0;
 		}
-		did(self, _Right);
+		NarrowStringAssign(self, _Right);
 	}
 
-	internal static unsafe void dfz(std.z* self)
+	internal static unsafe void NarrowStringDestruct(std.@string* self)
 	{
 		StrDestroy(self, 1);
 	}
 
-	internal static unsafe uint dhp(sbyte* _Str)
-	{
-		uint length = 0U;
-		while (_Str[length] != 0)
-		{
-			length++;
-		}
-		return length;
-	}
-
-	// The substring twin of FindNth(std.bd*, char, ...): the position of the i_intOccurrence-th match
+	// The substring twin of FindNth(std.wstring*, char, ...): the position of the i_intOccurrence-th match
 	// from i_intStart (counting backwards when negative), or npos.
-	internal static unsafe uint FindNth(std.bd* i_ustrWorking, std.bd* i_ustrFind, bool i_bolCaseInsensitive, uint i_intStart = 0U, int i_intOccurrence = 1)
+	internal static unsafe uint FindNth(std.wstring* i_ustrWorking, std.wstring* i_ustrFind, bool i_bolCaseInsensitive, uint i_intStart = 0U, int i_intOccurrence = 1)
 	{
 		unchecked
 		{
-			uint result = (uint)(*(int*)cij);
-			if (!dgp(i_ustrWorking) && (i_intOccurrence != 0))
+			uint result = (uint)(*(int*)Npos);
+			if (!WideStringIsEmpty(i_ustrWorking) && (i_intOccurrence != 0))
 			{
-				uint numChars = dgo(i_ustrWorking);
-				uint findChars = dgo(i_ustrFind);
-				if (((int)i_intStart == *(int*)cij) || ((i_intStart >= numChars) && (i_intOccurrence < 0)))
+				uint numChars = WideStringLength(i_ustrWorking);
+				uint findChars = WideStringLength(i_ustrFind);
+				if (((int)i_intStart == *(int*)Npos) || ((i_intStart >= numChars) && (i_intOccurrence < 0)))
 				{
 					i_intStart = numChars - 1U;
 				}
@@ -254,7 +208,7 @@ internal partial class Module1
 				for (result = i_intStart; result < numChars; result += (uint)step)
 				{
 					uint i = 0U;
-					while ((i < findChars) && (result + i < numChars) && (i_bolCaseInsensitive ? (ToWUpper(*dji(i_ustrWorking, result + i)) == ToWUpper(*dji(i_ustrFind, i))) : (*dji(i_ustrWorking, result + i) == *dji(i_ustrFind, i))))
+					while ((i < findChars) && (result + i < numChars) && (i_bolCaseInsensitive ? (ToWUpper(*WideStringCharAt(i_ustrWorking, result + i)) == ToWUpper(*WideStringCharAt(i_ustrFind, i))) : (*WideStringCharAt(i_ustrWorking, result + i) == *WideStringCharAt(i_ustrFind, i))))
 					{
 						i++;
 					}
@@ -267,62 +221,62 @@ internal partial class Module1
 						}
 					}
 				}
-				result = (uint)(*(int*)cij);
+				result = (uint)(*(int*)Npos);
 			}
 			return result;
 		}
 	}
 
-	internal static unsafe void crd(std.bo* self)
+	internal static unsafe void StringListClear(std.vector_wstring* self)
 	{
 		unchecked
 		{
-			StringListDestroyRange(self, (std.bd*)(*(int*)(((byte*)self) + 12)), (std.bd*)(*(int*)(((byte*)self) + 16)));
+			StringListDestroyRange(self, (std.wstring*)(*(int*)(((byte*)self) + 12)), (std.wstring*)(*(int*)(((byte*)self) + 16)));
 			(*(int*)(((byte*)self) + 16)) = *(int*)(((byte*)self) + 12);
 		}
 	}
 
-	internal static void cpp()
+	internal static void ThrowVectorTooLong()
 	{
 		throw new System.InvalidOperationException("vector<T> too long");
 	}
 
-	internal static unsafe std.bd* cpq(std.bw* self, uint _Count)
+	internal static unsafe std.wstring* StringAllocate(std.allocator_wstring* self, uint _Count)
 	{
-		return (std.bd*)@new(unchecked(_Count * 28U));
+		return (std.wstring*)@new(unchecked(_Count * 28U));
 	}
 
 	// Copy-constructs [_First, _Last) at _Dest; returns the end of the copies.
-	internal static unsafe std.bd* crh(std.bo* self, std.bd* _First, std.bd* _Last, std.bd* _Dest)
+	internal static unsafe std.wstring* StringListCopyConstructRange(std.vector_wstring* self, std.wstring* _First, std.wstring* _Last, std.wstring* _Dest)
 	{
 		unchecked
 		{
-			for (; _First != _Last; _First = (std.bd*)((byte*)_First + 28))
+			for (; _First != _Last; _First = (std.wstring*)((byte*)_First + 28))
 			{
-				StringConstruct((std.bw*)(((byte*)self) + 8), _Dest, _First);
-				_Dest = (std.bd*)((byte*)_Dest + 28);
+				StringConstruct((std.allocator_wstring*)(((byte*)self) + 8), _Dest, _First);
+				_Dest = (std.wstring*)((byte*)_Dest + 28);
 			}
 			return _Dest;
 		}
 	}
 
 	// Inserts copies of [_First, _Last) before _Where, in a new block that holds them all.
-	internal static unsafe void cxr(std.bo* self, std.ba _Where, std.cg _First, std.cg _Last, std.forward_iterator_tag _Iter_cat)
+	internal static unsafe void StringListInsertCopies(std.vector_wstring* self, std.vector_wstring.iterator _Where, std.vector_wstring.const_iterator _First, std.vector_wstring.const_iterator _Last, std.forward_iterator_tag _Iter_cat)
 	{
 		unchecked
 		{
-			std.bd* where = (std.bd*)(*(int*)(((byte*)&_Where) + 4));
-			std.bd* first = (std.bd*)(*(int*)(((byte*)&_First) + 4));
-			std.bd* last = (std.bd*)(*(int*)(((byte*)&_Last) + 4));
+			std.wstring* where = (std.wstring*)(*(int*)(((byte*)&_Where) + 4));
+			std.wstring* first = (std.wstring*)(*(int*)(((byte*)&_First) + 4));
+			std.wstring* last = (std.wstring*)(*(int*)(((byte*)&_Last) + 4));
 			uint count = (uint)(((byte*)last - (byte*)first) / 28);
 			if (count != 0U)
 			{
-				std.bd* oldFirst = (std.bd*)(*(int*)(((byte*)self) + 12));
-				std.bd* oldLast = (std.bd*)(*(int*)(((byte*)self) + 16));
-				std.bd* block = cpq((std.bw*)(((byte*)self) + 8), StringListSize(self) + count);
-				std.bd* end = crh(self, oldFirst, where, block);
-				end = crh(self, first, last, end);
-				end = crh(self, where, oldLast, end);
+				std.wstring* oldFirst = (std.wstring*)(*(int*)(((byte*)self) + 12));
+				std.wstring* oldLast = (std.wstring*)(*(int*)(((byte*)self) + 16));
+				std.wstring* block = StringAllocate((std.allocator_wstring*)(((byte*)self) + 8), StringListSize(self) + count);
+				std.wstring* end = StringListCopyConstructRange(self, oldFirst, where, block);
+				end = StringListCopyConstructRange(self, first, last, end);
+				end = StringListCopyConstructRange(self, where, oldLast, end);
 				if (oldFirst != null)
 				{
 					StringListDestroyRange(self, oldFirst, oldLast);
@@ -335,49 +289,49 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void dfe(std.bo* self, std.bd* _Val)
+	internal static unsafe void StringListPushBack(std.vector_wstring* self, std.wstring* _Val)
 	{
 		unchecked
 		{
-			std.ba where = default(std.ba);
-			std.cg first = default(std.cg);
-			std.cg last = default(std.cg);
+			std.vector_wstring.iterator where = default(std.vector_wstring.iterator);
+			std.vector_wstring.const_iterator first = default(std.vector_wstring.const_iterator);
+			std.vector_wstring.const_iterator last = default(std.vector_wstring.const_iterator);
 			(*(int*)(&where)) = *(int*)self;
 			(*(int*)(((byte*)&where) + 4)) = *(int*)(((byte*)self) + 16);
 			(*(int*)(((byte*)&first) + 4)) = (int)_Val;
 			(*(int*)(((byte*)&last) + 4)) = (int)_Val + 28;
-			cxr(self, where, first, last, default(std.forward_iterator_tag));
+			StringListInsertCopies(self, where, first, last, default(std.forward_iterator_tag));
 		}
 	}
 
 	// Splits i_ustrWorking at each i_uchrDelimiter into o_ulstResult, trimming white space from each
 	// piece's start (enumTrimLineType_Leading), end (_Trailing), both or neither.
-	internal static unsafe void dev(std.bo* o_ulstResult, std.bd* i_ustrWorking, char i_uchrDelimiter, enumTrimLineType i_intTrimLineType)
+	internal static unsafe void SplitToList(std.vector_wstring* o_ulstResult, std.wstring* i_ustrWorking, char i_uchrDelimiter, enumTrimLineType i_intTrimLineType)
 	{
-		crd(o_ulstResult);
-		std.bd* piece = (std.bd*)@new(28U);
-		uint length = dgo(i_ustrWorking);
+		StringListClear(o_ulstResult);
+		std.wstring* piece = (std.wstring*)@new(28U);
+		uint length = WideStringLength(i_ustrWorking);
 		uint start = 0U;
 		for (uint i = 0U; i <= length; i++)
 		{
-			if ((i == length) || (*dji(i_ustrWorking, i) == i_uchrDelimiter))
+			if ((i == length) || (*WideStringCharAt(i_ustrWorking, i) == i_uchrDelimiter))
 			{
 				uint first = start;
 				uint last = i;
-				while (((i_intTrimLineType & enumTrimLineType.enumTrimLineType_Leading) != 0) && (first < last) && IsWSpace(*dji(i_ustrWorking, first)))
+				while (((i_intTrimLineType & enumTrimLineType.enumTrimLineType_Leading) != 0) && (first < last) && IsWSpace(*WideStringCharAt(i_ustrWorking, first)))
 				{
 					first++;
 				}
-				while (((i_intTrimLineType & enumTrimLineType.enumTrimLineType_Trailing) != 0) && (last > first) && IsWSpace(*dji(i_ustrWorking, last - 1U)))
+				while (((i_intTrimLineType & enumTrimLineType.enumTrimLineType_Trailing) != 0) && (last > first) && IsWSpace(*WideStringCharAt(i_ustrWorking, last - 1U)))
 				{
 					last--;
 				}
-				StrReplace(piece, 2, 0U, dgo(piece), dji(i_ustrWorking, first), last - first);
-				dfe(o_ulstResult, piece);
+				StrReplace(piece, 2, 0U, WideStringLength(piece), WideStringCharAt(i_ustrWorking, first), last - first);
+				StringListPushBack(o_ulstResult, piece);
 				start = i + 1U;
 			}
 		}
-		dgf(piece);
+		WideStringDestruct(piece);
 		delete((void*)piece);
 	}
 }

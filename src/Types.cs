@@ -3,81 +3,93 @@ using System.Runtime.InteropServices;
 
 namespace std
 {
-	[StructLayout(LayoutKind.Sequential, Size = 28)] internal struct bd { }
-	[StructLayout(LayoutKind.Sequential, Size = 28)] internal struct z { }
-	[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct bo { }
-	[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct ja { }
-	[StructLayout(LayoutKind.Sequential, Size = 40)] internal struct logic_error { }
-
 	[StructLayout(LayoutKind.Sequential, Size = 28)]
-	internal struct ar
-	{
-		[StructLayout(LayoutKind.Sequential, Size = 8)]
-		internal struct at { }
-
-		[StructLayout(LayoutKind.Sequential, Size = 8)]
-		internal struct au
-		{
-			public static unsafe implicit operator at(au i_iterVar)
-			{
-				return *(at*)&i_iterVar;
-			}
-		}
-	}
-
-	[StructLayout(LayoutKind.Sequential, Size = 28)]
-	internal struct gk
+	internal struct wstring
 	{
 		[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct const_iterator { }
 		[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct iterator { }
 	}
 
-	internal struct gp
+	[StructLayout(LayoutKind.Sequential, Size = 28)]
+	internal struct @string
+	{
+		[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct const_iterator { }
+		[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct iterator { }
+	}
+
+	[StructLayout(LayoutKind.Sequential, Size = 24)]
+	internal struct vector_wstring
+	{
+		[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct const_iterator { }
+		[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct iterator { }
+	}
+
+	[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct vector_clsFMPScriptItem { }
+	[StructLayout(LayoutKind.Sequential, Size = 40)] internal struct logic_error { }
+
+	[StructLayout(LayoutKind.Sequential, Size = 28)]
+	internal struct list_clsSingleVar
+	{
+		[StructLayout(LayoutKind.Sequential, Size = 8)]
+		internal struct iterator { }
+
+		[StructLayout(LayoutKind.Sequential, Size = 8)]
+		internal struct const_iterator
+		{
+			public static unsafe implicit operator iterator(const_iterator i_iterVar)
+			{
+				return *(iterator*)&i_iterVar;
+			}
+		}
+	}
+
+	[StructLayout(LayoutKind.Sequential, Size = 28)]
+	internal struct map_int
+	{
+		[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct const_iterator { }
+		[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct iterator { }
+	}
+
+	internal struct _Tree_nod
 	{
 		[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct _Node { }
 	}
 
-	internal struct cd
+	internal struct _List_nod
 	{
 		[StructLayout(LayoutKind.Sequential, Size = 168)] internal struct _Node { }
 	}
 
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ap { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct aq { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ba { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct cg { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ke { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct kg { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct gn { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct be { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bf { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bg { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bh { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bi { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bj { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bk { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bl { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bm { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bn { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bt { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ca { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct cc { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct go { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct jb { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct map_int_value { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct unique_ptr_QuadChar { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct unique_ptr_Locale { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct unique_ptr_BinaryData { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct unique_ptr_DataVect { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct unique_ptr_RowVect { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct unique_ptr_ExprEnv { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct unique_ptr_Data { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct unique_ptr_DateTime { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct unique_ptr_FixPt { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct unique_ptr_Text { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct auto_ptr_clsFuncDebug { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct vector_wstring_aux { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct list_clsSingleVar_aux { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct map_int_aux { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct vector_clsFMPScriptItem_aux { }
 	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct _Aux_cont { }
 	internal struct aa { }
-	internal struct bw { }
-	internal struct cb { }
-	internal struct cf { }
-	internal struct gl { }
-	internal struct gr { }
-	internal struct ji { }
-	internal struct jk { }
+	internal struct allocator_wstring { }
+	internal struct allocator_clsSingleVar { }
+	internal struct allocator_list_node { }
+	internal struct less_int { }
+	internal struct allocator_tree_node { }
+	internal struct vector_string { }
+	internal struct allocator_string { }
 	internal struct forward_iterator_tag { }
 	internal struct _Range_checked_iterator_tag { }
 }
 
-namespace b
+namespace CrtImplementationDetails
 {
 	internal struct Progress
 	{
@@ -91,7 +103,7 @@ namespace b
 
 	internal struct LanguageSupport
 	{
-		internal g m_message;
+		internal gcroot_String m_message;
 	}
 
 	internal class ThisModule
@@ -151,16 +163,16 @@ internal enum enumDebugLevel
 	enumDebugLevel_Off
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct g { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct jt { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ju { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct jz { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bp { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bq { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct br { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bs { }
-[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct cx { }
-[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct ij { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct gcroot_String { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct gcroot_FileSystemInfoArray { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct gcroot_FileStream { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct gcroot_ByteArray { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct gcroot_TcpClient { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct gcroot_UdpClient { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct gcroot_SslStream { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct gcroot_clsWinSocketEvents { }
+[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct UCStrCat { }
+[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct StrCat { }
 internal struct StrCatSeed { }
 [StructLayout(LayoutKind.Sequential, Size = 160)] internal struct clsSingleVar { }
 [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct clsMultiVar { }

@@ -1,5 +1,6 @@
-// Variables (clsSingleVar), multi-variables (clsMultiVar = std.ar, a list of variables), the
-// int-keyed tree (std.gk), dates (clsDateTime) and FileMaker script items (clsFMPScriptItem).
+// Variables (clsSingleVar), multi-variables (clsMultiVar = std.list_clsSingleVar, a list of
+// variables), the int-keyed tree (std.map_int), dates (clsDateTime) and FileMaker script items
+// (clsFMPScriptItem).
 internal partial class Module1
 {
 	// clsSingleVar's destructor.
@@ -7,11 +8,11 @@ internal partial class Module1
 	{
 		unchecked
 		{
-			dgf((std.bd*)(((byte*)self) + 4));
-			dgf((std.bd*)(((byte*)self) + 32));
-			dgf((std.bd*)(((byte*)self) + 60));
-			MultiVarMapDestruct((std.ar*)(((byte*)self) + 104));
-			StringListTidy((std.bo*)(((byte*)self) + 132));
+			WideStringDestruct((std.wstring*)(((byte*)self) + 4));
+			WideStringDestruct((std.wstring*)(((byte*)self) + 32));
+			WideStringDestruct((std.wstring*)(((byte*)self) + 60));
+			MultiVarMapDestruct((std.list_clsSingleVar*)(((byte*)self) + 104));
+			StringListTidy((std.vector_wstring*)(((byte*)self) + 132));
 			if ((*(int*)(((byte*)self) + 156)) != 0)
 			{
 				DateTimeDestruct((clsDateTime*)(((byte*)self) + 156));
@@ -20,7 +21,7 @@ internal partial class Module1
 	}
 
 	// Clears the list, destroying each variable; makes the head node of a list that has none.
-	internal static unsafe void col(std.ar* self)
+	internal static unsafe void MultiVarListClear(std.list_clsSingleVar* self)
 	{
 		unchecked
 		{
@@ -47,25 +48,25 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void cvb(clsMultiVar* self, clsMultiVar* _Right)
+	internal static unsafe void MultiVarAssign(clsMultiVar* self, clsMultiVar* _Right)
 	{
 		unchecked
 		{
 			if (self != _Right)
 			{
-				col((std.ar*)self);
-				std.ar.at where = default(std.ar.at);
-				std.ar.at first = default(std.ar.at);
-				std.ar.at last = default(std.ar.at);
+				MultiVarListClear((std.list_clsSingleVar*)self);
+				std.list_clsSingleVar.iterator where = default(std.list_clsSingleVar.iterator);
+				std.list_clsSingleVar.iterator first = default(std.list_clsSingleVar.iterator);
+				std.list_clsSingleVar.iterator last = default(std.list_clsSingleVar.iterator);
 				(*(int*)(((byte*)&where) + 4)) = *(int*)(((byte*)self) + 20);
 				MultiVarBegin(_Right, &first);
 				(*(int*)(((byte*)&last) + 4)) = *(int*)(((byte*)_Right) + 20);
-				cwb((std.ar*)self, where, first, last, default(std.forward_iterator_tag));
+				MultiVarListInsert((std.list_clsSingleVar*)self, where, first, last, default(std.forward_iterator_tag));
 			}
 		}
 	}
 
-	internal static unsafe std.ar.au* cvm(std.ar* self, std.ar.au* result, std.ar.at _Where)
+	internal static unsafe std.list_clsSingleVar.const_iterator* MultiVarListErase(std.list_clsSingleVar* self, std.list_clsSingleVar.const_iterator* result, std.list_clsSingleVar.iterator _Where)
 	{
 		unchecked
 		{
@@ -88,7 +89,7 @@ internal partial class Module1
 	}
 
 	// Inserts copies of the variables in [_First, _Last) before _Where.
-	internal static unsafe void cwb(std.ar* self, std.ar.at _Where, std.ar.at _First, std.ar.at _Last, std.forward_iterator_tag _Iter_cat)
+	internal static unsafe void MultiVarListInsert(std.list_clsSingleVar* self, std.list_clsSingleVar.iterator _Where, std.list_clsSingleVar.iterator _First, std.list_clsSingleVar.iterator _Last, std.forward_iterator_tag _Iter_cat)
 	{
 		unchecked
 		{
@@ -109,18 +110,18 @@ internal partial class Module1
 	}
 
 	// clsSingleVar's copy constructor; the copy gets a clsDateTime handle of its own.
-	internal static unsafe void cmt(clsSingleVar* self, clsSingleVar* _Right)
+	internal static unsafe void SingleVarCopyConstruct(clsSingleVar* self, clsSingleVar* _Right)
 	{
 		unchecked
 		{
 			(*(int*)self) = *(int*)_Right;
-			dge((std.bd*)(((byte*)self) + 4), (std.bd*)(((byte*)_Right) + 4));
-			dge((std.bd*)(((byte*)self) + 32), (std.bd*)(((byte*)_Right) + 32));
-			dge((std.bd*)(((byte*)self) + 60), (std.bd*)(((byte*)_Right) + 60));
+			WideStringCopyConstruct((std.wstring*)(((byte*)self) + 4), (std.wstring*)(((byte*)_Right) + 4));
+			WideStringCopyConstruct((std.wstring*)(((byte*)self) + 32), (std.wstring*)(((byte*)_Right) + 32));
+			WideStringCopyConstruct((std.wstring*)(((byte*)self) + 60), (std.wstring*)(((byte*)_Right) + 60));
 			(*(int*)(((byte*)self) + 88)) = *(int*)(((byte*)_Right) + 88);
 			(*(double*)(((byte*)self) + 96)) = *(double*)(((byte*)_Right) + 96);
-			cvb((clsMultiVar*)(((byte*)self) + 104), (clsMultiVar*)(((byte*)_Right) + 104));
-			StringListAssign((std.bo*)(((byte*)self) + 132), (std.bo*)(((byte*)_Right) + 132));
+			MultiVarAssign((clsMultiVar*)(((byte*)self) + 104), (clsMultiVar*)(((byte*)_Right) + 104));
+			StringListAssign((std.vector_wstring*)(((byte*)self) + 132), (std.vector_wstring*)(((byte*)_Right) + 132));
 			DateTimeConstruct((clsDateTime*)(((byte*)self) + 156));
 			if ((*(int*)(((byte*)_Right) + 156)) != 0)
 			{
@@ -130,17 +131,17 @@ internal partial class Module1
 	}
 
 	// A node's link at offset: +0 left, +4 parent, +8 right (kept in 4 bytes, so not read through NodeLeft's _Node**).
-	private static unsafe std.gp._Node* NodeLink(std.gp._Node* node, int offset)
+	private static unsafe std._Tree_nod._Node* NodeLink(std._Tree_nod._Node* node, int offset)
 	{
-		return (std.gp._Node*)(*(int*)(((byte*)node) + offset));
+		return (std._Tree_nod._Node*)(*(int*)(((byte*)node) + offset));
 	}
 
 	// Moves a tree const_iterator to the next node in key order.
-	internal static unsafe void cqc(std.gk.const_iterator* self)
+	internal static unsafe void MapConstIteratorMoveNext(std.map_int.const_iterator* self)
 	{
 		unchecked
 		{
-			std.gp._Node* node = MapConstIteratorNode(self);
+			std._Tree_nod._Node* node = MapConstIteratorNode(self);
 			if (*NodeIsNil(node) != 0)
 			{
 				_invalid_parameter_noinfo();
@@ -153,7 +154,7 @@ internal partial class Module1
 			}
 			else
 			{
-				std.gp._Node* parent;
+				std._Tree_nod._Node* parent;
 				while ((*NodeIsNil(parent = NodeLink(node, 4)) == 0) && (node == NodeLink(parent, 8)))
 				{
 					node = parent;
@@ -165,11 +166,11 @@ internal partial class Module1
 	}
 
 	// Moves a tree const_iterator to the previous node in key order; from the head, to the rightmost.
-	internal static unsafe void cqi(std.gk.const_iterator* self)
+	internal static unsafe void MapConstIteratorMovePrevious(std.map_int.const_iterator* self)
 	{
 		unchecked
 		{
-			std.gp._Node* node = MapConstIteratorNode(self);
+			std._Tree_nod._Node* node = MapConstIteratorNode(self);
 			if (*NodeIsNil(node) != 0)
 			{
 				node = NodeLink(node, 8);
@@ -182,7 +183,7 @@ internal partial class Module1
 			}
 			else
 			{
-				std.gp._Node* parent;
+				std._Tree_nod._Node* parent;
 				while ((*NodeIsNil(parent = NodeLink(node, 4)) == 0) && (node == NodeLink(parent, 0)))
 				{
 					node = parent;
@@ -198,21 +199,21 @@ internal partial class Module1
 	}
 
 	// The held time in seconds since 1 January 0001: the inverse of DateTimeSetSeconds.
-	internal static unsafe long csv(clsDateTime* self)
+	internal static unsafe long DateTimeTotalSeconds(clsDateTime* self)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)self);
 		return ((System.DateTime)handle.Target).Ticks / System.TimeSpan.TicksPerSecond;
 	}
 
 	// clsFMPScriptItem's destructor.
-	internal static unsafe void cxh(clsFMPScriptItem* self)
+	internal static unsafe void ScriptItemDestruct(clsFMPScriptItem* self)
 	{
 		unchecked
 		{
-			dgf((std.bd*)(((byte*)self) + 8));
-			dgf((std.bd*)(((byte*)self) + 36));
-			dgf((std.bd*)(((byte*)self) + 64));
-			dgf((std.bd*)(((byte*)self) + 92));
+			WideStringDestruct((std.wstring*)(((byte*)self) + 8));
+			WideStringDestruct((std.wstring*)(((byte*)self) + 36));
+			WideStringDestruct((std.wstring*)(((byte*)self) + 64));
+			WideStringDestruct((std.wstring*)(((byte*)self) + 92));
 			if ((*(int*)(((byte*)self) + 120)) != 0)
 			{
 				DateTimeDestruct((clsDateTime*)(((byte*)self) + 120));

@@ -1,5 +1,5 @@
 // Stand-in for the parts of the Microsoft C/C++ runtime (VS2008, 32-bit) that Module1 calls:
-// operator new and delete, wcstol, wcstod, iswdigit, _invalid_parameter_noinfo, _encode_pointer
+// operator new and delete, strlen, wcstol, wcstod, iswdigit, _invalid_parameter_noinfo, _encode_pointer
 // and _decode_pointer, _cexit, _time64 and clock. Under 64-bit Mono, operator new hands out
 // zero-filled blocks from a region mapped below 2 GB, so that a pointer kept in 4 bytes round-trips.
 using System.Runtime.InteropServices;
@@ -90,6 +90,16 @@ internal partial class Module1
 	internal static void _invalid_parameter_noinfo()
 	{
 		throw new System.InvalidOperationException("Invalid parameter passed to a C runtime function.");
+	}
+
+	internal static unsafe uint strlen(sbyte* _Str)
+	{
+		uint length = 0U;
+		while (_Str[length] != 0)
+		{
+			length++;
+		}
+		return length;
 	}
 
 	internal static int iswdigit(ushort c)

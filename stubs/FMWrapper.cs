@@ -29,19 +29,19 @@ namespace fmx
 
 internal partial class Module1
 {
-	internal static unsafe void ckz(fmx.ExprEnv* self) { delete((void*)self); }
-	internal static unsafe void cle(fmx.Text* self) { delete((void*)self); }
-	internal static unsafe void cmb(fmx.RowVect* self) { delete((void*)self); }
-	internal static unsafe void clr(fmx.QuadChar* self) { delete((void*)self); }
-	internal static unsafe void clu(fmx.Locale* self) { delete((void*)self); }
-	internal static unsafe void cmq(fmx.FixPt* self) { delete((void*)self); }
-	internal static unsafe void cmm(fmx.DateTime* self) { delete((void*)self); }
-	internal static unsafe void cmi(fmx.Data* self) { delete((void*)self); }
-	internal static unsafe void clz(fmx.DataVect* self) { delete((void*)self); }
-	internal static unsafe void czp(fmx.BinaryData* self) { delete((void*)self); }
+	internal static unsafe void FmxExprEnvDelete(fmx.ExprEnv* self) { delete((void*)self); }
+	internal static unsafe void FmxTextDelete(fmx.Text* self) { delete((void*)self); }
+	internal static unsafe void FmxRowVectDelete(fmx.RowVect* self) { delete((void*)self); }
+	internal static unsafe void FmxQuadCharDelete(fmx.QuadChar* self) { delete((void*)self); }
+	internal static unsafe void FmxLocaleDelete(fmx.Locale* self) { delete((void*)self); }
+	internal static unsafe void FmxFixPtDelete(fmx.FixPt* self) { delete((void*)self); }
+	internal static unsafe void FmxDateTimeDelete(fmx.DateTime* self) { delete((void*)self); }
+	internal static unsafe void FmxDataDelete(fmx.Data* self) { delete((void*)self); }
+	internal static unsafe void FmxDataVectDelete(fmx.DataVect* self) { delete((void*)self); }
+	internal static unsafe void FmxBinaryDataDelete(fmx.BinaryData* self) { delete((void*)self); }
 
 	// RowVectAutoPtr's constructor: asks the host for a new, empty RowVect.
-	internal static unsafe fmx.RowVectAutoPtr* cro(fmx.RowVectAutoPtr* self)
+	internal static unsafe fmx.RowVectAutoPtr* RowVectAutoPtrConstruct(fmx.RowVectAutoPtr* self)
 	{
 		(*(int*)self) = (int)@new((uint)sizeof(fmx.RowVect));
 		return self;

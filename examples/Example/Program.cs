@@ -1,24 +1,24 @@
 // Calls a few of Module1's text jobs on strings and a list made with operator new (@new).
 internal static class Program
 {
-	private static unsafe std.bd* Text(string value)
+	private static unsafe std.wstring* Text(string value)
 	{
-		std.bd* text = (std.bd*)Module1.@new(28U);
+		std.wstring* text = (std.wstring*)Module1.@new(28U);
 		foreach (char c in value)
 		{
-			Module1.dgs(text, c);
+			Module1.WideStringAppend(text, c);
 		}
 		return text;
 	}
 
 	private static unsafe void Main()
 	{
-		std.bd* working = Text("The cat sat on the cat mat");
+		std.wstring* working = Text("The cat sat on the cat mat");
 		Module1.InPlace_ReplaceAll(working, Text("cat"), Text("dog"), false);
 		System.Console.WriteLine("InPlace_ReplaceAll: " + Module1.UCStringToSystemString(working));
 		System.Console.WriteLine("FindNth 'dog', 2nd: " + Module1.FindNth(working, Text("DOG"), true, 0U, 2));
 		System.Console.WriteLine("FindNth 'a', last: " + Module1.FindNth(working, 'a', false, uint.MaxValue, -1));
-		std.bo* list = (std.bo*)Module1.@new(24U);
+		std.vector_wstring* list = (std.vector_wstring*)Module1.@new(24U);
 		Module1.Split(list, Text(" red, green ,blue"), ',', enumTrimLineType.enumTrimLineType_Both);
 		for (uint i = 0U; i < Module1.StringListSize(list); i++)
 		{

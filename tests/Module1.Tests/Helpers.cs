@@ -7,22 +7,22 @@ internal static unsafe class H
 {
 	public const uint Npos = uint.MaxValue;
 
-	public static std.bd* W(string value)
+	public static std.wstring* W(string value)
 	{
-		std.bd* text = (std.bd*)Module1.@new(28U);
+		std.wstring* text = (std.wstring*)Module1.@new(28U);
 		foreach (char c in value)
 		{
-			Module1.dgs(text, c);
+			Module1.WideStringAppend(text, c);
 		}
 		return text;
 	}
 
-	public static string S(std.bd* text) => Module1.UCStringToSystemString(text);
+	public static string S(std.wstring* text) => Module1.UCStringToSystemString(text);
 
 	// A narrow string of up to 15 characters, held inline.
-	public static std.z* N(string value)
+	public static std.@string* N(string value)
 	{
-		std.z* text = (std.z*)Module1.@new(28U);
+		std.@string* text = (std.@string*)Module1.@new(28U);
 		for (int i = 0; i < value.Length; i++)
 		{
 			((byte*)text)[4 + i] = (byte)value[i];
@@ -31,14 +31,14 @@ internal static unsafe class H
 		return text;
 	}
 
-	public static std.bo* List(string csv)
+	public static std.vector_wstring* List(string DateTimeTotalSeconds)
 	{
-		std.bo* list = (std.bo*)Module1.@new(24U);
-		Module1.Split(list, W(csv), ',', enumTrimLineType.enumTrimLineType_None);
+		std.vector_wstring* list = (std.vector_wstring*)Module1.@new(24U);
+		Module1.Split(list, W(DateTimeTotalSeconds), ',', enumTrimLineType.enumTrimLineType_None);
 		return list;
 	}
 
-	public static string Join(std.bo* list)
+	public static string Join(std.vector_wstring* list)
 	{
 		var parts = new string[Module1.StringListSize(list)];
 		for (uint i = 0U; i < parts.Length; i++)

@@ -13,11 +13,11 @@ public unsafe class HolderTests
 			p => Module1.LocaleAutoPtrDestruct((fmx.LocaleAutoPtr*)p), p => Module1.FixPtAutoPtrDestruct((fmx.FixPtAutoPtr*)p),
 			p => Module1.DateTimeAutoPtrDestruct((fmx.DateTimeAutoPtr*)p), p => Module1.DataAutoPtrDestruct((fmx.DataAutoPtr*)p),
 			p => Module1.DataVectAutoPtrDestruct((fmx.DataVectAutoPtr*)p), p => Module1.BinaryDataAutoPtrDestruct((fmx.BinaryDataAutoPtr*)p),
-			p => Module1.ExprEnvUniquePtrDestruct((std.bj*)p), p => Module1.TextUniquePtrDestruct((std.bn*)p),
-			p => Module1.QuadCharUniquePtrDestruct((std.be*)p), p => Module1.LocaleUniquePtrDestruct((std.bf*)p),
-			p => Module1.DataVectUniquePtrDestruct((std.bh*)p), p => Module1.RowVectUniquePtrDestruct((std.bi*)p),
-			p => Module1.DataUniquePtrDestruct((std.bk*)p), p => Module1.DateTimeUniquePtrDestruct((std.bl*)p),
-			p => Module1.FixPtUniquePtrDestruct((std.bm*)p), p => Module1.BinaryDataUniquePtrDestruct((std.bg*)p),
+			p => Module1.ExprEnvUniquePtrDestruct((std.unique_ptr_ExprEnv*)p), p => Module1.TextUniquePtrDestruct((std.unique_ptr_Text*)p),
+			p => Module1.QuadCharUniquePtrDestruct((std.unique_ptr_QuadChar*)p), p => Module1.LocaleUniquePtrDestruct((std.unique_ptr_Locale*)p),
+			p => Module1.DataVectUniquePtrDestruct((std.unique_ptr_DataVect*)p), p => Module1.RowVectUniquePtrDestruct((std.unique_ptr_RowVect*)p),
+			p => Module1.DataUniquePtrDestruct((std.unique_ptr_Data*)p), p => Module1.DateTimeUniquePtrDestruct((std.unique_ptr_DateTime*)p),
+			p => Module1.FixPtUniquePtrDestruct((std.unique_ptr_FixPt*)p), p => Module1.BinaryDataUniquePtrDestruct((std.unique_ptr_BinaryData*)p),
 			p => Module1.ParameterExtractorDestruct((clsParameterExtractor*)p),
 		};
 		foreach (D destruct in destructors)
@@ -35,11 +35,11 @@ public unsafe class HolderTests
 	[Fact]
 	public void DebugAutoPtrKeepsOrDestroysTheTracer()
 	{
-		std.bt* holder = (std.bt*)Module1.@new(4U);
+		std.auto_ptr_clsFuncDebug* holder = (std.auto_ptr_clsFuncDebug*)Module1.@new(4U);
 		clsFuncDebug* first = (clsFuncDebug*)H.W("FirstFunctionName"), second = (clsFuncDebug*)H.W("Second");
 		Module1.DebugAutoPtrConstruct(holder, first);
 		Module1.DebugAutoPtrReset(holder, first);
-		Assert.Equal("FirstFunctionName", H.S((std.bd*)first));
+		Assert.Equal("FirstFunctionName", H.S((std.wstring*)first));
 		Module1.DebugAutoPtrReset(holder, second);
 		Assert.Equal(new[] { 0, 0, (int)second }, new[] { ((int*)first)[1], ((int*)first)[5], *(int*)holder });
 		Module1.DebugAutoPtrDestruct(holder);
@@ -76,7 +76,7 @@ public unsafe class HolderTests
 		byte* record = (byte*)Module1.@new(416U);
 		for (int i = 312; i <= 368; i += 28)
 		{
-			Module1.dgg((std.bd*)(record + i), H.W(text));
+			Module1.WideStringAssign((std.wstring*)(record + i), H.W(text));
 		}
 		*(int*)(record + 396) = number;
 		*(int*)(record + 400) = number + 1;
@@ -86,7 +86,7 @@ public unsafe class HolderTests
 		return record;
 	}
 
-	private static string Fields(byte* r) => string.Join(",", H.S((std.bd*)(r + 312)), H.S((std.bd*)(r + 340)), H.S((std.bd*)(r + 368)),
+	private static string Fields(byte* r) => string.Join(",", H.S((std.wstring*)(r + 312)), H.S((std.wstring*)(r + 340)), H.S((std.wstring*)(r + 368)),
 		*(int*)(r + 396), *(int*)(r + 400), H.Get(r + 404).Year, H.Get(r + 408).Year, r[412]);
 
 	[Fact]

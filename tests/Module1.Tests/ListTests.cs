@@ -5,10 +5,10 @@ public unsafe class ListTests
 	[Fact]
 	public void AssignCopiesIntoEmptySmallerAndLargerLists()
 	{
-		std.bo* source = H.List("a,b,c");
-		std.bo* empty = (std.bo*)Module1.@new(24U);
-		std.bo* smaller = H.List("x");
-		std.bo* larger = H.List("1,2,3,4,5");
+		std.vector_wstring* source = H.List("a,b,c");
+		std.vector_wstring* empty = (std.vector_wstring*)Module1.@new(24U);
+		std.vector_wstring* smaller = H.List("x");
+		std.vector_wstring* larger = H.List("1,2,3,4,5");
 		Module1.StringListAssign(empty, source);
 		Module1.StringListAssign(smaller, source);
 		Module1.StringListAssign(larger, source);
@@ -18,17 +18,17 @@ public unsafe class ListTests
 		Module1.StringListAssign(larger, H.List("p"));
 		Module1.StringListAssign(larger, source);
 		Assert.Equal("a|b|c", H.Join(larger));
-		Module1.StringListAssign(larger, (std.bo*)Module1.@new(24U));
+		Module1.StringListAssign(larger, (std.vector_wstring*)Module1.@new(24U));
 		Assert.True(Module1.StringListIsEmpty(larger));
 	}
 
 	[Fact]
 	public void InsertRangeInTheMiddle()
 	{
-		std.bo* list = H.List("a,d");
-		std.bo* source = H.List("b,c");
-		std.ba where;
-		std.cg first, last;
+		std.vector_wstring* list = H.List("a,d");
+		std.vector_wstring* source = H.List("b,c");
+		std.vector_wstring.iterator where;
+		std.vector_wstring.const_iterator first, last;
 		Module1.StringListBegin(list, &where);
 		*(int*)((byte*)&where + 4) += 28;
 		Module1.StringListInsertRange(list, where, *Module1.StringListConstBegin(source, &first), *Module1.StringListConstEnd(source, &last));
@@ -38,7 +38,7 @@ public unsafe class ListTests
 	[Fact]
 	public void AtOutOfRangeRaises()
 	{
-		std.bo* list = H.List("a,b");
+		std.vector_wstring* list = H.List("a,b");
 		Assert.Equal("b", H.S(Module1.StringListElementAt(list, 1U)));
 		Assert.Throws<System.InvalidOperationException>(() => Module1.StringListAt(list, 2U));
 	}
@@ -46,15 +46,15 @@ public unsafe class ListTests
 	[Fact]
 	public void BeginToEndVisitsEachString()
 	{
-		std.bo* list = H.List("a,b,c");
-		Module1.VarAuxContainerConstruct((std.cc*)list, null);
-		std.ba it, end;
+		std.vector_wstring* list = H.List("a,b,c");
+		Module1.VarAuxContainerConstruct((std.list_clsSingleVar_aux*)list, null);
+		std.vector_wstring.iterator it, end;
 		Module1.StringListBegin(list, &it);
 		Module1.StringListEnd(list, &end);
 		string seen = "";
 		for (; Module1.StringListIteratorNotEquals(&it, &end); *(int*)((byte*)&it + 4) += 28)
 		{
-			seen += H.S((std.bd*)*(int*)((byte*)&it + 4));
+			seen += H.S((std.wstring*)*(int*)((byte*)&it + 4));
 		}
 		Assert.Equal("abc", seen);
 		Assert.True(Module1.StringListIteratorEquals(&it, &end));
@@ -63,7 +63,7 @@ public unsafe class ListTests
 	[Fact]
 	public void TidyFreesTheStrings()
 	{
-		std.bo* list = H.List("a,b");
+		std.vector_wstring* list = H.List("a,b");
 		Module1.StringListTidy(list);
 		Assert.Equal(new[] { 0, 0, 0 }, new[] { ((int*)list)[3], ((int*)list)[4], ((int*)list)[5] });
 		Assert.Equal(0U, Module1.StringListSize(list));
@@ -76,7 +76,7 @@ public unsafe class ListTests
 	[InlineData(3, "a|b||c")]
 	public void SplitTrimsEachPiece(int trim, string expected)
 	{
-		std.bo* list = H.List("old");
+		std.vector_wstring* list = H.List("old");
 		Module1.Split(list, H.W("a, b ,,c"), ',', (enumTrimLineType)trim);
 		Assert.Equal(expected, H.Join(list));
 	}

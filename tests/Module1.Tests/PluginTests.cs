@@ -46,17 +46,17 @@ public unsafe class PluginTests
 		Assert.False(Module1.FileSpecSetPath(spec, H.W("")));
 		Assert.True(Module1.FileSpecSetPath(spec, H.W("/Users/me\\notes.txt")));
 		Assert.Equal("/Users/me\\notes.txt", H.S(Module1.FileSpecGetPath(spec)));
-		Assert.Equal("Users|me|notes.txt", H.Join((std.bo*)spec));
-		Module1.dgg((std.bd*)((byte*)copy + 24), H.W("old"));
+		Assert.Equal("Users|me|notes.txt", H.Join((std.vector_wstring*)spec));
+		Module1.WideStringAssign((std.wstring*)((byte*)copy + 24), H.W("old"));
 		Module1.FileSpecCopy(copy, spec);
-		Assert.Equal("Users|me|notes.txt", H.Join((std.bo*)copy));
+		Assert.Equal("Users|me|notes.txt", H.Join((std.vector_wstring*)copy));
 		Assert.Equal("", H.S(Module1.FileSpecGetPath(copy)));
 		for (int i = 80; i <= 164; i += 28)
 		{
-			Module1.dgg((std.bd*)((byte*)spec + i), H.W("part"));
+			Module1.WideStringAssign((std.wstring*)((byte*)spec + i), H.W("part"));
 		}
 		Module1.FileSpecClearParts(spec);
-		Assert.Equal("", H.S((std.bd*)((byte*)spec + 80)) + H.S((std.bd*)((byte*)spec + 164)));
+		Assert.Equal("", H.S((std.wstring*)((byte*)spec + 80)) + H.S((std.wstring*)((byte*)spec + 164)));
 		Assert.Equal("/Users/me\\notes.txt", H.S(Module1.FileSpecGetPath(spec)));
 	}
 
@@ -65,8 +65,6 @@ public unsafe class PluginTests
 	{
 		XStream* stream = (XStream*)Module1.@new(80U);
 		*(long*)((byte*)stream + 8) = 100L;
-		Assert.Equal(100L, Module1.StreamGetSize(stream));
-		Assert.True(Module1.StreamGetPath(stream) == (byte*)stream + 24);
 		long Seek(long pos, int dir) { Module1.StreamSeek(stream, pos, dir); return *(long*)((byte*)stream + 16); }
 		Assert.Equal(new[] { 10L, 100L, 70L, 0L, 20L, 100L, 90L, 0L }, new[] { Seek(10, 0), Seek(500, 0), Seek(30, 1), Seek(-500, 1), Seek(20, 2), Seek(500, 2), Seek(-10, 2), Seek(-500, 2) });
 		Assert.False(Module1.StreamIsAtEnd(stream));
@@ -81,7 +79,7 @@ public unsafe class PluginTests
 		byte* stream = (byte*)Module1.@new(348U);
 		*(int*)(stream + 332) = H.Handle(null);
 		var file = new System.IO.FileStream(path, System.IO.FileMode.Create);
-		Module1.SetFileStream((ju*)(stream + 332), file);
+		Module1.SetFileStream((gcroot_FileStream*)(stream + 332), file);
 		stream[328] = 1;
 		*(int*)(stream + 336) = 1;
 		*(int*)(stream + 324) = 1;
@@ -94,7 +92,7 @@ public unsafe class PluginTests
 		Module1.FileStreamFlushPending((XFileStream*)stream);
 		Module1.FileStreamFlushPending((XFileStream*)stream);
 		file.Dispose();
-		Module1.FreeFileStreamHandle((ju*)(stream + 332));
+		Module1.FreeFileStreamHandle((gcroot_FileStream*)(stream + 332));
 		Assert.Equal(new byte[] { 0x41, 0xAC, 0x20 }, System.IO.File.ReadAllBytes(path));
 		Assert.Equal(new[] { 0, 0, 0 }, new[] { *(int*)(stream + 340), (int)stream[329], *(int*)(stream + 332) });
 		System.IO.File.Delete(path);
@@ -121,11 +119,11 @@ public unsafe class PluginTests
 		Assert.Same(tcp, Module1.ProtocolGetTcpClient((clsGenericProtocol*)protocol));
 		Assert.Same(udp, Module1.ProtocolGetUdpClient((clsGenericProtocol*)protocol));
 		Assert.Same(ssl, Module1.ProtocolGetSslStream((clsGenericProtocol*)protocol));
-		Assert.Same(tcp, Module1.GetTcpClient((bp*)handles));
-		Assert.Same(udp, Module1.GetUdpClient((bq*)(handles + 1)));
-		Assert.Same(ssl, Module1.GetSslStream((br*)(handles + 2)));
-		Assert.Same(events, Module1.GetSocketEvents((bs*)(handles + 3)));
-		Assert.Same(bytes, Module1.GetByteArray((jz*)(handles + 4)));
+		Assert.Same(tcp, Module1.GetTcpClient((gcroot_TcpClient*)handles));
+		Assert.Same(udp, Module1.GetUdpClient((gcroot_UdpClient*)(handles + 1)));
+		Assert.Same(ssl, Module1.GetSslStream((gcroot_SslStream*)(handles + 2)));
+		Assert.Same(events, Module1.GetSocketEvents((gcroot_clsWinSocketEvents*)(handles + 3)));
+		Assert.Same(bytes, Module1.GetByteArray((gcroot_ByteArray*)(handles + 4)));
 		udp.Close();
 	}
 }

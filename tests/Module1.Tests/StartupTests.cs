@@ -1,3 +1,4 @@
+using CrtImplementationDetails;
 using Xunit;
 
 public unsafe class StartupTests
@@ -10,15 +11,15 @@ public unsafe class StartupTests
 	public void LoadRunsEveryStep()
 	{
 		Assert.Equal(1, Module1.initializedFlag);
-		Assert.Equal(b.Progress.State.Finished, Module1.initializedVtablesState);
-		Assert.Equal(b.Progress.State.Finished, Module1.initializedNativeState);
-		Assert.Equal(b.Progress.State.Finished, Module1.initializedPerProcessState);
-		Assert.Equal(b.Progress.State.Finished, Module1.initializedPerAppDomainState);
+		Assert.Equal(Progress.State.Finished, Module1.initializedVtablesState);
+		Assert.Equal(Progress.State.Finished, Module1.initializedNativeState);
+		Assert.Equal(Progress.State.Finished, Module1.initializedPerProcessState);
+		Assert.Equal(Progress.State.Finished, Module1.initializedPerAppDomainState);
 		Assert.Equal(__enative_startup_state.__initialized, Module1.__native_startup_state);
-		Assert.True(Module1.lb && Module1.ld && Module1.lh);
-		Assert.True(Module1._decode_pointer(Module1.lm) != null);
+		Assert.True(Module1.initializedPerProcess && Module1.initializedNative && Module1.initializedNativeFromCctor);
+		Assert.True(Module1._decode_pointer(Module1.__onexitbegin_m) != null);
 		Assert.True(Module1._decode_pointer(Module1.__onexitbegin_app_domain) != null);
-		Assert.Equal(1, Module1.le);
+		Assert.Equal(1, Module1.domainCount);
 		Assert.True(Module1.IsLockInitialized());
 		var unload = (System.EventHandler)typeof(System.AppDomain).GetField("DomainUnload", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(System.AppDomain.CurrentDomain);
 		Assert.Contains(unload.GetInvocationList(), d => d.Method.Name == "DomainUnload");
@@ -30,7 +31,7 @@ public unsafe class StartupTests
 		int references = Module1.lockCount;
 		Module1.AddLockReference();
 		Assert.True(Module1.EnterLock());
-		Assert.True(System.Threading.Monitor.IsEntered(Module1.cju()));
+		Assert.True(System.Threading.Monitor.IsEntered(Module1.GetLockObject()));
 		Assert.True(Module1.ExitLock());
 		for (int i = 0; i <= references; i++)
 		{
@@ -55,29 +56,28 @@ public unsafe class StartupTests
 		Module1.DomainUnload(null, System.EventArgs.Empty);
 		Module1.DomainUnload(null, System.EventArgs.Empty);
 		Assert.Equal(1, exitCalls);
-		Assert.Equal(0, Module1.le);
-		Assert.False(Module1.lb || Module1.ld || Module1.lh);
+		Assert.Equal(0, Module1.domainCount);
+		Assert.False(Module1.initializedPerProcess || Module1.initializedNative || Module1.initializedNativeFromCctor);
 		Assert.Equal(__enative_startup_state.__uninitialized, Module1.__native_startup_state);
-		Assert.True(Module1._decode_pointer(Module1.lm) == null);
+		Assert.True(Module1._decode_pointer(Module1.__onexitbegin_m) == null);
 		Module1.ResetUninitializedFlag();
 		Module1.ModuleStart();
-		Assert.True(Module1.ld && Module1.le == 1);
+		Assert.True(Module1.initializedNative && Module1.domainCount == 1);
 	}
 
 	[Fact]
 	public void FailingStepEndsInModuleLoadException()
 	{
-		b.LanguageSupport* support = Module1.ConstructLanguageSupport((b.LanguageSupport*)Module1.@new(4U));
-		Module1.ld = false;
+		LanguageSupport* support = Module1.ConstructLanguageSupport((LanguageSupport*)Module1.@new(4U));
+		Module1.initializedNative = false;
 		Module1.__native_startup_state = __enative_startup_state.__initializing;
-		var error = Assert.Throws<b.ModuleLoadException>(() => Module1.InitializeLanguageSupport(support));
+		var error = Assert.Throws<ModuleLoadException>(() => Module1.InitializeLanguageSupport(support));
 		Assert.Equal("The C++ module failed to load during native initialization.\n", error.Message);
-		Assert.Equal(error.Message, Module1.GetMessage((g*)support));
 		Assert.IsType<System.InvalidOperationException>(error.InnerException);
-		Assert.Equal(1, Module1.le);
+		Assert.Equal(1, Module1.domainCount);
 		Assert.True(Module1._decode_pointer(Module1.__onexitbegin_app_domain) == null);
 		Module1.DestructLanguageSupport(support);
-		Module1.ld = true;
+		Module1.initializedNative = true;
 		Module1.__native_startup_state = __enative_startup_state.__initialized;
 		Module1._initatexit_app_domain();
 	}

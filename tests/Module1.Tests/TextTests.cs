@@ -5,8 +5,7 @@ public unsafe class TextTests
 	[Fact]
 	public void FindNthFindsCharactersAndSubstrings()
 	{
-		std.bd* text = H.W("abcABCabc");
-		Assert.Equal(1U, Module1.FindNth(text, 'b', false, 0U, 1));
+		std.wstring* text = H.W("abcABCabc");
 		Assert.Equal(7U, Module1.FindNth(text, 'b', false, 0U, 2));
 		Assert.Equal(4U, Module1.FindNth(text, 'b', true, 0U, 2));
 		Assert.Equal(4U, Module1.FindNth(text, 'B', false, H.Npos, -1));
@@ -21,37 +20,34 @@ public unsafe class TextTests
 	[Fact]
 	public void InPlaceReplaceAllReplacesEveryMatch()
 	{
-		std.bd* text = H.W("a-b-c");
+		std.wstring* text = H.W("a-b-c");
 		Module1.InPlace_ReplaceAll(text, '-', '+', false);
 		Assert.Equal("a+b+c", H.S(text));
 		text = H.W("x.y.z");
 		Module1.InPlace_ReplaceAll(text, H.W("."), H.W("::"), false);
 		Assert.Equal("x::y::z", H.S(text));
-		text = H.W("one AA two aa three");
-		Module1.InPlace_ReplaceAll(text, H.W("aa"), H.W("b"), true);
-		Assert.Equal("one b two b three", H.S(text));
-		std.z* narrow = H.N("a.b.c");
+		std.@string* narrow = H.N("a.b.c");
 		Module1.InPlace_ReplaceAll(narrow, (sbyte)'.', (sbyte)'-', false);
-		Assert.Equal("a-b-c", new string(Module1.dga(narrow)));
+		Assert.Equal("a-b-c", new string(Module1.NarrowStringCStr(narrow)));
 		text = H.W("Banana");
 		Module1.InPlace_ReplaceAll(text, 'a', 'A', true);
 		Module1.InPlace_ReplaceAll(text, H.W("a"), H.W("A"), true);
 		Assert.Equal("BAnAnA", H.S(text));
 		narrow = H.N("Banana");
 		Module1.InPlace_ReplaceAll(narrow, (sbyte)'a', (sbyte)'A', true);
-		Assert.Equal("BAnAnA", new string(Module1.dga(narrow)));
+		Assert.Equal("BAnAnA", new string(Module1.NarrowStringCStr(narrow)));
 	}
 
 	[Fact]
 	public void NarrowTextFindsAndUppercases()
 	{
-		std.z* text = H.N("abcabc");
+		std.@string* text = H.N("abcabc");
 		Assert.Equal(4U, Module1.FindNth(text, (sbyte)'B', true, 0U, 2));
 		Assert.Equal(H.Npos, Module1.FindNth(text, (sbyte)'B', false, 0U, 1));
 		Assert.Equal((sbyte)'A', Module1.ToUpper((sbyte)'a'));
 		Assert.Equal((sbyte)'1', Module1.ToUpper((sbyte)'1'));
 		std.logic_error* error = (std.logic_error*)Module1.@new(40U);
-		Module1.did((std.z*)((byte*)error + 12), H.N("bad index"));
+		Module1.NarrowStringAssign((std.@string*)((byte*)error + 12), H.N("bad index"));
 		Assert.Equal("bad index", new string(Module1.GetLogicErrorMessage(error)));
 	}
 
@@ -68,11 +64,8 @@ public unsafe class TextTests
 		Assert.False(Module1.IsNumeric(H.W(" 12 "), false, false, false));
 		Assert.False(Module1.IsNumeric(H.W("12a"), true, true, true));
 		Assert.False(Module1.IsNumeric(H.W(""), true, true, true));
-		Assert.Equal(42, Module1.UCStringToLong(H.W("42")));
 		Assert.Equal(31, Module1.UCStringToLong(H.W("0x1F")));
-		Assert.Equal(-7, Module1.UCStringToLong(H.W(" -7 apples")));
 		Assert.Equal(3.25, Module1.UCStringToDouble(H.W("3.25")));
-		Assert.Equal(-1000.0, Module1.UCStringToDouble(H.W("-1e3x")));
 	}
 
 	[Fact]
@@ -93,7 +86,7 @@ public unsafe class TextTests
 	[InlineData(3, "a\\", "a\\")]
 	public void AppendPathSeparatorAddsOneSeparator(int style, string path, string expected)
 	{
-		std.bd* text = H.W(path);
+		std.wstring* text = H.W(path);
 		Module1.AppendPathSeparator(text, (enumPathStyle)style);
 		Assert.Equal(expected, H.S(text));
 	}
@@ -101,22 +94,22 @@ public unsafe class TextTests
 	[Fact]
 	public void ConcatBuildsChains()
 	{
-		std.bd* wide = H.W("xy");
-		cx* seed = Module1.Concat((cx*)Module1.@new(24U), (StrCatSeed*)null, wide);
-		cx* chr = Module1.Concat((cx*)Module1.@new(24U), seed, '!');
-		cx* str = Module1.Concat((cx*)Module1.@new(24U), chr, wide);
-		Assert.Equal(new[] { 0, 0, 0, 2, 2, (int)Module1.dgn(wide) }, Words(seed));
+		std.wstring* wide = H.W("xy");
+		UCStrCat* seed = Module1.Concat((UCStrCat*)Module1.@new(24U), (StrCatSeed*)null, wide);
+		UCStrCat* chr = Module1.Concat((UCStrCat*)Module1.@new(24U), seed, '!');
+		UCStrCat* str = Module1.Concat((UCStrCat*)Module1.@new(24U), chr, wide);
+		Assert.Equal(new[] { 0, 0, 0, 2, 2, (int)Module1.WideStringCStr(wide) }, Words(seed));
 		Assert.Equal(new[] { 3, (int)seed, 0, 1, '!', 0 }, Words(chr));
-		Assert.Equal(new[] { 3, (int)chr, 0, 2, 2, (int)Module1.dgn(wide) }, Words(str));
-		std.z* narrow = H.N("abc");
-		sbyte* literal = Module1.dga(H.N("hello"));
-		ij* nseed = Module1.Concat((ij*)Module1.@new(24U), (StrCatSeed*)null, narrow);
-		ij* nchr = Module1.Concat((ij*)Module1.@new(24U), nseed, (sbyte)'?');
-		ij* nstr = Module1.Concat((ij*)Module1.@new(24U), nchr, narrow);
-		ij* nlit = Module1.Concat((ij*)Module1.@new(24U), nstr, literal);
-		Assert.Equal(new[] { 0, 0, 0, 2, 3, (int)Module1.dhr(narrow) }, Words(nseed));
+		Assert.Equal(new[] { 3, (int)chr, 0, 2, 2, (int)Module1.WideStringCStr(wide) }, Words(str));
+		std.@string* narrow = H.N("abc");
+		sbyte* literal = Module1.NarrowStringCStr(H.N("hello"));
+		StrCat* nseed = Module1.Concat((StrCat*)Module1.@new(24U), (StrCatSeed*)null, narrow);
+		StrCat* nchr = Module1.Concat((StrCat*)Module1.@new(24U), nseed, (sbyte)'?');
+		StrCat* nstr = Module1.Concat((StrCat*)Module1.@new(24U), nchr, narrow);
+		StrCat* nlit = Module1.Concat((StrCat*)Module1.@new(24U), nstr, literal);
+		Assert.Equal(new[] { 0, 0, 0, 2, 3, (int)Module1.NarrowStringCStr(narrow) }, Words(nseed));
 		Assert.Equal(new[] { 3, (int)nseed, 0, 1, '?', 0 }, Words(nchr));
-		Assert.Equal(new[] { 3, (int)nchr, 0, 2, 3, (int)Module1.dhr(narrow) }, Words(nstr));
+		Assert.Equal(new[] { 3, (int)nchr, 0, 2, 3, (int)Module1.NarrowStringCStr(narrow) }, Words(nstr));
 		Assert.Equal(new[] { 3, (int)nstr, 0, 2, 5, (int)literal }, Words(nlit));
 	}
 

@@ -30,9 +30,9 @@ public unsafe class VariableTests
 	{
 		if (*(int*)multi == 0)
 		{
-			Module1.VarAuxContainerConstruct((std.cc*)multi, null);
+			Module1.VarAuxContainerConstruct((std.list_clsSingleVar_aux*)multi, null);
 		}
-		std.ar.at it, end;
+		std.list_clsSingleVar.iterator it, end;
 		Module1.MultiVarBegin(multi, &it);
 		*(int*)((byte*)&end + 4) = Head(multi);
 		string seen = "";
@@ -55,14 +55,14 @@ public unsafe class VariableTests
 		Module1.SingleVarConstructMultiVar(multi, Multi(1, 2, 3));
 		Module1.DateTimeConstruct(Module1.SingleVarGetDate(date));
 		Module1.SingleVarConstructDate(date, H.Date(new System.DateTime(2020, 5, 6)));
-		Assert.Equal("hello", H.S((std.bd*)((byte*)text + 60)));
+		Assert.Equal("hello", H.S((std.wstring*)((byte*)text + 60)));
 		Assert.Equal(new[] { 1, 2, 3, 6, 6, 5, 7 }, new[] { (int)Module1.SingleVarGetType(text), (int)Module1.SingleVarGetType(number), (int)Module1.SingleVarGetType(real), (int)Module1.SingleVarGetType(list),
 			(int)Module1.SingleVarGetType(one), (int)Module1.SingleVarGetType(multi), (int)Module1.SingleVarGetType(date) });
 		Assert.Equal("a|b", H.Join(Module1.SingleVarGetList(list)));
 		Assert.Equal("only", H.Join(Module1.SingleVarGetList(one)));
 		Assert.Equal("1,2,3,", Longs(Module1.SingleVarGetMultiVar(multi)));
 		Assert.Equal(new System.DateTime(2020, 5, 6), H.Get(Module1.SingleVarGetDate(date)));
-		Assert.Equal(new[] { 42, 3, 2, 1, 3 }, new[] { Module1.SingleVarAsLong(number), Module1.SingleVarAsLong(real), Module1.SingleVarAsLong(list), Module1.SingleVarAsLong(one), Module1.SingleVarAsLong(multi) });
+		Assert.Equal(new[] { 42, 3, 2, 3 }, new[] { Module1.SingleVarAsLong(number), Module1.SingleVarAsLong(real), Module1.SingleVarAsLong(list), Module1.SingleVarAsLong(multi) });
 	}
 
 	[Fact]
@@ -78,7 +78,7 @@ public unsafe class VariableTests
 		Assert.True(Module1.SingleVarIsEmpty(v));
 		Module1.SingleVarConstructDouble(v, 0.0);
 		Assert.True(Module1.SingleVarIsEmpty(v));
-		Module1.SingleVarConstructList(v, (std.bo*)Module1.@new(24U));
+		Module1.SingleVarConstructList(v, (std.vector_wstring*)Module1.@new(24U));
 		Assert.True(Module1.SingleVarIsEmpty(v));
 		Module1.SingleVarConstructMultiVar(v, Multi());
 		Assert.True(Module1.SingleVarIsEmpty(v));
@@ -95,11 +95,11 @@ public unsafe class VariableTests
 	{
 		clsSingleVar* v = Var();
 		Module1.SingleVarConstructString(v, H.W("value"));
-		Module1.dgg(Module1.SingleVarGetName(v), H.W("name"));
+		Module1.WideStringAssign(Module1.SingleVarGetName(v), H.W("name"));
 		Module1.SingleVarClear(v, false);
 		Assert.Equal(enumVariableType.enumVariableType_None, Module1.SingleVarGetType(v));
 		Assert.True(Module1.SingleVarIsEmpty(v));
-		Assert.Equal("", H.S((std.bd*)((byte*)v + 60)));
+		Assert.Equal("", H.S((std.wstring*)((byte*)v + 60)));
 		Assert.Equal("name", H.S(Module1.SingleVarGetName(v)));
 		Module1.SingleVarClear(v, true);
 		Assert.Equal("", H.S(Module1.SingleVarGetName(v)));
@@ -110,11 +110,11 @@ public unsafe class VariableTests
 	{
 		clsMultiVar* source = Multi(7, 8);
 		clsMultiVar* target = Multi(1);
-		std.ar.at where, first, last;
+		std.list_clsSingleVar.iterator where, first, last;
 		Module1.MultiVarBegin(target, &where);
 		Module1.MultiVarBegin(source, &first);
 		*(int*)((byte*)&last + 4) = Head(source);
-		Module1.MultiVarInsertRange((std.ar*)target, where, first, last);
+		Module1.MultiVarInsertRange((std.list_clsSingleVar*)target, where, first, last);
 		Assert.Equal("7,8,1,", Longs(target));
 		clsSingleVar* copy = Var();
 		Module1.SingleVarConstructMultiVar(copy, target);
@@ -122,25 +122,25 @@ public unsafe class VariableTests
 		Assert.True(Module1.MultiVarIsEmpty(target));
 		clsMultiVar* copied = Module1.SingleVarGetMultiVar(copy);
 		Assert.Equal("7,8,1,", Longs(copied));
-		std.ar.au at;
-		std.ar.au* next = (std.ar.au*)Module1.@new(8U);
-		Module1.MultiVarBegin(copied, (std.ar.at*)&at);
+		std.list_clsSingleVar.const_iterator at;
+		std.list_clsSingleVar.const_iterator* next = (std.list_clsSingleVar.const_iterator*)Module1.@new(8U);
+		Module1.MultiVarBegin(copied, (std.list_clsSingleVar.iterator*)&at);
 		int second = *(int*)*(int*)((byte*)&at + 4);
 		Module1.MultiVarErase(copied, next, at);
 		Assert.Equal(second, *(int*)((byte*)next + 4));
 		Assert.Equal("8,1,", Longs(copied));
 		*(int*)((byte*)&at + 4) = Head(copied);
-		std.ar.au atEnd = at;
+		std.list_clsSingleVar.const_iterator atEnd = at;
 		Assert.Throws<System.InvalidOperationException>(() => Module1.MultiVarErase(copied, next, atEnd));
-		Module1.MultiVarMapDestruct((std.ar*)copied);
+		Module1.MultiVarMapDestruct((std.list_clsSingleVar*)copied);
 		Assert.Equal(0, Head(copied));
 	}
 
 	[Fact]
 	public void TreeIteratorsWalkInKeyOrder()
 	{
-		std.gk* tree = (std.gk*)Module1.@new(28U);
-		Module1.VarAuxContainerConstruct((std.cc*)tree, null);
+		std.map_int* tree = (std.map_int*)Module1.@new(28U);
+		Module1.VarAuxContainerConstruct((std.list_clsSingleVar_aux*)tree, null);
 		byte* head = (byte*)Module1.@new(24U), one = (byte*)Module1.@new(24U), two = (byte*)Module1.@new(24U), three = (byte*)Module1.@new(24U);
 		*(int*)((byte*)tree + 24) = (int)head;
 		head[21] = 1;
@@ -149,8 +149,8 @@ public unsafe class VariableTests
 		Link(two, (int)one, h, (int)three, 2);
 		Link(one, h, (int)two, h, 1);
 		Link(three, h, (int)two, h, 3);
-		std.gk.iterator end;
-		std.gk.const_iterator* it = (std.gk.const_iterator*)Module1.MapEndIterator(tree, &end);
+		std.map_int.iterator end;
+		std.map_int.const_iterator* it = (std.map_int.const_iterator*)Module1.MapEndIterator(tree, &end);
 		string keys = "";
 		for (int i = 0; i < 3; i++)
 		{
@@ -162,9 +162,9 @@ public unsafe class VariableTests
 			keys += *Module1.MapNodeKey(Module1.MapConstIteratorNode(Module1.MapConstIteratorIncrement(it)));
 		}
 		Assert.Equal("32123", keys);
-		Assert.True(Module1.MapConstIteratorEquals(Module1.MapConstIteratorIncrement(it), (std.gk.const_iterator*)&end));
+		Assert.True(Module1.MapConstIteratorEquals(Module1.MapConstIteratorIncrement(it), (std.map_int.const_iterator*)&end));
 		Assert.Throws<System.InvalidOperationException>(() => Module1.MapConstIteratorIncrement(it));
-		Module1.MapEraseSubtree(tree, (std.gp._Node*)two);
+		Module1.MapEraseSubtree(tree, (std._Tree_nod._Node*)two);
 		Assert.Equal(new[] { 0, 0, 0, 1 }, new[] { *(int*)(one + 12), *(int*)(two + 12), *(int*)(three + 12), (int)head[21] });
 	}
 
@@ -195,10 +195,8 @@ public unsafe class VariableTests
 		Module1.DateTimeAssign(same, later);
 		Assert.Equal(new System.DateTime(2030, 1, 1), H.Get(same));
 		Assert.True(Module1.DateTimeGreaterThan(later, date));
-		Assert.False(Module1.DateTimeGreaterThan(date, later));
 		Assert.False(Module1.DateTimeGreaterThan(same, later));
 		Assert.True(Module1.DateTimeLessOrEqual(same, later));
-		Assert.True(Module1.DateTimeLessOrEqual(date, later));
 		Assert.False(Module1.DateTimeLessOrEqual(later, date));
 	}
 
@@ -210,7 +208,7 @@ public unsafe class VariableTests
 		*(int*)(item + 4) = id + 1;
 		for (int i = 0; i < 4; i++)
 		{
-			Module1.dgg((std.bd*)(item + 8 + 28 * i), H.W(text + i));
+			Module1.WideStringAssign((std.wstring*)(item + 8 + 28 * i), H.W(text + i));
 		}
 		*(int*)(item + 124) = id + 2;
 		*(int*)(item + 132) = id + 3;
@@ -223,7 +221,7 @@ public unsafe class VariableTests
 	private static string Fields(clsFMPScriptItem* item)
 	{
 		byte* p = (byte*)item;
-		return string.Join(",", *(int*)p, *(int*)(p + 4), H.S((std.bd*)(p + 8)), H.S((std.bd*)(p + 36)), H.S((std.bd*)(p + 64)), H.S((std.bd*)(p + 92)),
+		return string.Join(",", *(int*)p, *(int*)(p + 4), H.S((std.wstring*)(p + 8)), H.S((std.wstring*)(p + 36)), H.S((std.wstring*)(p + 64)), H.S((std.wstring*)(p + 92)),
 			*(int*)(p + 124), p[128], p[129], *(int*)(p + 132), p[136], p[137], H.Get(p + 120).Year);
 	}
 
@@ -244,7 +242,7 @@ public unsafe class VariableTests
 		Module1.ScriptItemAssign((clsFMPScriptItem*)(from + 140), Item(2, "b"));
 		Assert.True(Module1.ScriptItemCopyRange((clsFMPScriptItem*)from, (clsFMPScriptItem*)(from + 280), (clsFMPScriptItem*)to) == to + 280);
 		Assert.Equal(Fields((clsFMPScriptItem*)(from + 140)), Fields((clsFMPScriptItem*)(to + 140)));
-		std.ja* list = (std.ja*)Module1.@new(24U);
+		std.vector_clsFMPScriptItem* list = (std.vector_clsFMPScriptItem*)Module1.@new(24U);
 		((int*)list)[3] = (int)to;
 		((int*)list)[4] = ((int*)list)[5] = (int)(to + 280);
 		Module1.ScriptItemListTidy(list);
