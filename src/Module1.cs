@@ -42,7 +42,7 @@ internal partial class Module1
 
 	internal static unsafe int DoNothing(void* cookie)
 	{
-		System.GC.KeepAlive(2147483647);
+		System.GC.KeepAlive(int.MaxValue);
 		return 0;
 	}
 
@@ -200,7 +200,7 @@ internal partial class Module1
 			{
 				Cleanup(self, null);
 			}
-			ThrowModuleLoadException(GetMessage((gcroot_String*)self), (System.Exception)null);
+			ThrowModuleLoadException(GetMessage((gcroot_String*)self), null);
 		}
 	}
 
@@ -237,7 +237,7 @@ internal partial class Module1
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-		handle.Target = (object)t;
+		handle.Target = t;
 		return self;
 	}
 
@@ -254,7 +254,7 @@ internal partial class Module1
 		if (lockHandle != null)
 		{
 			System.IntPtr handlePtr = new System.IntPtr(lockHandle);
-			return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(handlePtr);
+			return System.Runtime.InteropServices.GCHandle.FromIntPtr(handlePtr);
 		}
 		return null;
 	}
@@ -394,7 +394,7 @@ internal partial class Module1
 			if (ptr != null)
 			{
 				FuncDebugDestruct(ptr);
-				delete((void*)ptr);
+				delete(ptr);
 			}
 		}
 	}
@@ -417,7 +417,7 @@ internal partial class Module1
 			if ((_Ptr != current) && (current != null))
 			{
 				FuncDebugDestruct(current);
-				delete((void*)current);
+				delete(current);
 			}
 			(*(int*)self) = (int)_Ptr;
 		}
@@ -443,7 +443,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.ExprEnv* ptr = (fmx.ExprEnv*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxExprEnvDelete(ptr);
 			}
@@ -455,7 +455,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.Text* ptr = (fmx.Text*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxTextDelete(ptr);
 			}
@@ -467,7 +467,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.ExprEnv* ptr = (fmx.ExprEnv*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxExprEnvDelete(ptr);
 			}
@@ -479,7 +479,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.Text* ptr = (fmx.Text*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxTextDelete(ptr);
 			}
@@ -566,14 +566,14 @@ internal partial class Module1
 		(*(int*)self) = 0;
 		unchecked
 		{
-			clsSingleVar* stringValue = (clsSingleVar*)(((byte*)self) + 60);
-			WideStringClear((std.wstring*)stringValue);
+			std.wstring* stringValue = (std.wstring*)(((byte*)self) + 60);
+			WideStringClear(stringValue);
 			(*(int*)(((byte*)self) + 88)) = 0;
 			(*(double*)(((byte*)self) + 96)) = 0.0;
 			MultiVarListClear((std.list_clsSingleVar*)(((byte*)self) + 104));
 			StringListClear((std.vector_wstring*)(((byte*)self) + 132));
 			(*(int*)self) = 1;
-			WideStringAssign((std.wstring*)stringValue, i_ustrValue);
+			WideStringAssign(stringValue, i_ustrValue);
 		}
 	}
 
@@ -627,7 +627,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.RowVect* ptr = (fmx.RowVect*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxRowVectDelete(ptr);
 			}
@@ -639,7 +639,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.QuadChar* ptr = (fmx.QuadChar*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxQuadCharDelete(ptr);
 			}
@@ -651,7 +651,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.Locale* ptr = (fmx.Locale*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxLocaleDelete(ptr);
 			}
@@ -663,7 +663,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.FixPt* ptr = (fmx.FixPt*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxFixPtDelete(ptr);
 			}
@@ -675,7 +675,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.DateTime* ptr = (fmx.DateTime*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxDateTimeDelete(ptr);
 			}
@@ -687,7 +687,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.Data* ptr = (fmx.Data*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxDataDelete(ptr);
 			}
@@ -699,7 +699,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.DataVect* ptr = (fmx.DataVect*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxDataVectDelete(ptr);
 			}
@@ -711,7 +711,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.QuadChar* ptr = (fmx.QuadChar*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxQuadCharDelete(ptr);
 			}
@@ -731,7 +731,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.Locale* ptr = (fmx.Locale*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxLocaleDelete(ptr);
 			}
@@ -751,7 +751,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.DataVect* ptr = (fmx.DataVect*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxDataVectDelete(ptr);
 			}
@@ -779,7 +779,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.RowVect* ptr = (fmx.RowVect*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxRowVectDelete(ptr);
 			}
@@ -791,7 +791,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.Data* ptr = (fmx.Data*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxDataDelete(ptr);
 			}
@@ -819,7 +819,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.DateTime* ptr = (fmx.DateTime*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxDateTimeDelete(ptr);
 			}
@@ -831,7 +831,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.FixPt* ptr = (fmx.FixPt*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxFixPtDelete(ptr);
 			}
@@ -940,7 +940,7 @@ internal partial class Module1
 		unchecked
 		{
 			std.wstring* ptr = (std.wstring*)(*(int*)(((byte*)self) + 12));
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				std.wstring* _Last = (std.wstring*)(*(int*)(((byte*)self) + 16));
 				for (std.wstring* ptr2 = ptr; ptr2 != _Last; ptr2 = (std.wstring*)((byte*)ptr2 + 28))
@@ -957,7 +957,7 @@ internal partial class Module1
 
 	internal static unsafe void StringDeallocate(std.allocator_wstring* self, std.wstring* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal static unsafe void MultiVarMapDestruct(std.list_clsSingleVar* self)
@@ -993,7 +993,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)allocated, memory);
+				delete(allocated, memory);
 			}
 		}
 		(*(int*)self) = (int)result;
@@ -1002,7 +1002,7 @@ internal partial class Module1
 
 	internal static unsafe void ListNodeDeallocate(std.allocator_list_node* self, std._List_nod._Node* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal static unsafe std.list_clsSingleVar.iterator* MultiVarIteratorConstruct(std.list_clsSingleVar.iterator* self)
@@ -1034,7 +1034,7 @@ internal partial class Module1
 				{
 					MapEraseSubtree(self, (std._Tree_nod._Node*)(*(int*)(((byte*)_Rootnode) + 8)));
 					ptr = (std._Tree_nod._Node*)(*(int*)_Rootnode);
-					delete((void*)_Rootnode);
+					delete(_Rootnode);
 					_Rootnode = ptr;
 				}
 				while ((*(sbyte*)(((byte*)ptr) + 21)) == 0);
@@ -1126,7 +1126,7 @@ internal partial class Module1
 
 	internal static unsafe void MapNodeDeallocate(std.allocator_tree_node* self, std._Tree_nod._Node* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal static unsafe std.map_int.const_iterator* MapConstIteratorDecrement(std.map_int.const_iterator* self)
@@ -1264,10 +1264,10 @@ internal partial class Module1
 			(*(int*)(((byte*)self) + 88)) = 0;
 			(*(double*)(((byte*)self) + 96)) = 0.0;
 			MultiVarListClear((std.list_clsSingleVar*)(((byte*)self) + 104));
-			clsSingleVar* listValue = (clsSingleVar*)(((byte*)self) + 132);
-			StringListClear((std.vector_wstring*)listValue);
+			std.vector_wstring* listValue = (std.vector_wstring*)(((byte*)self) + 132);
+			StringListClear(listValue);
 			(*(int*)self) = 6;
-			StringListAssign((std.vector_wstring*)listValue, i_ulstValue);
+			StringListAssign(listValue, i_ulstValue);
 		}
 	}
 
@@ -1369,7 +1369,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)_Ptr, memory);
+				delete(_Ptr, memory);
 			}
 		}
 	}
@@ -1436,36 +1436,36 @@ internal partial class Module1
 		System.IntPtr handlePtr = new System.IntPtr(*((int*)self));
 		System.ValueType boxedValue = System.DateTime.Now;
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-		handle.Target = (object)boxedValue;
+		handle.Target = boxedValue;
 	}
 
 	internal static unsafe void DateTimeSetDate(clsDateTime* self, ushort i_ushtYear, ushort i_ushtMonth, ushort i_ushtDay)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*((int*)self));
 		System.DateTime now = System.DateTime.Now;
-		System.DateTime value = new System.DateTime((int)i_ushtYear, (int)i_ushtMonth, (int)i_ushtDay, now.Hour, now.Minute, now.Second);
+		System.DateTime value = new System.DateTime(i_ushtYear, i_ushtMonth, i_ushtDay, now.Hour, now.Minute, now.Second);
 		System.ValueType boxedValue = value;
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-		handle.Target = (object)boxedValue;
+		handle.Target = boxedValue;
 	}
 
 	internal static unsafe void DateTimeSetTime(clsDateTime* self, ushort i_ushtHour, ushort i_ushtMinute, ushort i_ushtSecond)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*((int*)self));
 		System.DateTime now = System.DateTime.Now;
-		System.DateTime value = new System.DateTime(now.Year, now.Month, now.Day, (int)i_ushtHour, (int)i_ushtMinute, (int)i_ushtSecond);
+		System.DateTime value = new System.DateTime(now.Year, now.Month, now.Day, i_ushtHour, i_ushtMinute, i_ushtSecond);
 		System.ValueType boxedValue = value;
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-		handle.Target = (object)boxedValue;
+		handle.Target = boxedValue;
 	}
 
 	internal static unsafe void DateTimeSetDateTime(clsDateTime* self, ushort i_ushtYear, ushort i_ushtMonth, ushort i_ushtDay, ushort i_ushtHour, ushort i_ushtMinute, ushort i_ushtSecond)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*((int*)self));
-		System.DateTime value = new System.DateTime((int)i_ushtYear, (int)i_ushtMonth, (int)i_ushtDay, (int)i_ushtHour, (int)i_ushtMinute, (int)i_ushtSecond);
+		System.DateTime value = new System.DateTime(i_ushtYear, i_ushtMonth, i_ushtDay, i_ushtHour, i_ushtMinute, i_ushtSecond);
 		System.ValueType boxedValue = value;
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-		handle.Target = (object)boxedValue;
+		handle.Target = boxedValue;
 	}
 
 	internal static unsafe void DateTimeSetSeconds(clsDateTime* self, uint i_ulngSeconds)
@@ -1477,7 +1477,7 @@ internal partial class Module1
 			System.DateTime value = new System.DateTime(span.Ticks);
 			System.ValueType boxedValue = value;
 			System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-			handle.Target = (object)boxedValue;
+			handle.Target = boxedValue;
 		}
 	}
 
@@ -1488,14 +1488,14 @@ internal partial class Module1
 		System.ValueType sourceValue = (System.ValueType)sourceHandle.Target;
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)self);
 		System.ValueType boxedValue = sourceValue;
-		handle.Target = (object)boxedValue;
+		handle.Target = boxedValue;
 	}
 
 	internal static unsafe void DateTimeAssign(clsDateTime* self, System.DateTime* i_udtDateTime)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)self);
-		System.ValueType boxedValue = (System.ValueType)(*i_udtDateTime);
-		handle.Target = (object)boxedValue;
+		System.ValueType boxedValue = *i_udtDateTime;
+		handle.Target = boxedValue;
 	}
 
 	internal static unsafe bool FileSpecSetPath(XFileSpec* self, std.wstring* i_ustrPath)
@@ -1641,11 +1641,11 @@ internal partial class Module1
 			WideStringClear((std.wstring*)(((byte*)self) + 60));
 			(*(int*)(((byte*)self) + 88)) = 0;
 			(*(double*)(((byte*)self) + 96)) = 0.0;
-			clsSingleVar* multiValue = (clsSingleVar*)(((byte*)self) + 104);
+			clsMultiVar* multiValue = (clsMultiVar*)(((byte*)self) + 104);
 			MultiVarListClear((std.list_clsSingleVar*)multiValue);
 			StringListClear((std.vector_wstring*)(((byte*)self) + 132));
 			(*(int*)self) = 5;
-			MultiVarAssign((clsMultiVar*)multiValue, i_mvarValue);
+			MultiVarAssign(multiValue, i_mvarValue);
 		}
 	}
 
@@ -1658,10 +1658,10 @@ internal partial class Module1
 			(*(int*)(((byte*)self) + 88)) = 0;
 			(*(double*)(((byte*)self) + 96)) = 0.0;
 			MultiVarListClear((std.list_clsSingleVar*)(((byte*)self) + 104));
-			clsSingleVar* listValue = (clsSingleVar*)(((byte*)self) + 132);
-			StringListClear((std.vector_wstring*)listValue);
+			std.vector_wstring* listValue = (std.vector_wstring*)(((byte*)self) + 132);
+			StringListClear(listValue);
 			(*(int*)self) = 6;
-			StringListPushBack((std.vector_wstring*)listValue, i_ustrValue);
+			StringListPushBack(listValue, i_ustrValue);
 		}
 	}
 
@@ -1681,7 +1681,7 @@ internal partial class Module1
 			System.ValueType sourceValue = (System.ValueType)sourceHandle.Target;
 			System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)(((byte*)self) + 156));
 			System.ValueType boxedValue = sourceValue;
-			handle.Target = (object)boxedValue;
+			handle.Target = boxedValue;
 		}
 	}
 
@@ -1836,7 +1836,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)_Ptr, memory);
+				delete(_Ptr, memory);
 			}
 		}
 	}
@@ -1904,7 +1904,7 @@ internal partial class Module1
 				System.ValueType sourceValue = (System.ValueType)sourceHandle.Target;
 				System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)(((byte*)self) + 120));
 				System.ValueType boxedValue = sourceValue;
-				handle.Target = (object)boxedValue;
+				handle.Target = boxedValue;
 			}
 			return self;
 		}
@@ -1920,7 +1920,7 @@ internal partial class Module1
 		unchecked
 		{
 			clsFMPScriptItem* ptr = (clsFMPScriptItem*)(*(int*)(((byte*)self) + 12));
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				clsFMPScriptItem* _Last = (clsFMPScriptItem*)(*(int*)(((byte*)self) + 16));
 				for (clsFMPScriptItem* ptr2 = ptr; ptr2 != _Last; ptr2 = (clsFMPScriptItem*)(((byte*)ptr2) + 140))
@@ -2012,7 +2012,7 @@ internal partial class Module1
 
 	internal static unsafe void NarrowStringDeallocate(std.allocator_string* self, std.@string* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal static unsafe std.@string* NarrowStringCopyBackward(std.@string* _First, std.@string* _Last, std.@string* _Dest)
@@ -2051,7 +2051,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)_Ptr, memory);
+				delete(_Ptr, memory);
 			}
 		}
 	}
@@ -2087,12 +2087,12 @@ internal partial class Module1
 				System.Runtime.InteropServices.GCHandle firstSourceHandle = (System.Runtime.InteropServices.GCHandle)firstSourcePtr;
 				System.ValueType firstValue = (System.ValueType)firstSourceHandle.Target;
 				System.Runtime.InteropServices.GCHandle firstHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)(((byte*)self) + 404));
-				firstHandle.Target = (object)firstValue;
+				firstHandle.Target = firstValue;
 				System.IntPtr secondSourcePtr = new System.IntPtr(*(int*)(((byte*)g_ustrPluginVersionStr) + 408));
 				System.Runtime.InteropServices.GCHandle secondSourceHandle = (System.Runtime.InteropServices.GCHandle)secondSourcePtr;
 				System.ValueType secondValue = (System.ValueType)secondSourceHandle.Target;
 				System.Runtime.InteropServices.GCHandle secondHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)(((byte*)self) + 408));
-				secondHandle.Target = (object)secondValue;
+				secondHandle.Target = secondValue;
 				(*(byte*)(((byte*)self) + 412)) = (*(byte*)(((byte*)g_ustrPluginVersionStr) + 412));
 			}
 		}
@@ -2103,7 +2103,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.BinaryData* ptr = (fmx.BinaryData*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxBinaryDataDelete(ptr);
 			}
@@ -2115,7 +2115,7 @@ internal partial class Module1
 		unchecked
 		{
 			clsGenericParameterList* ptr = (clsGenericParameterList*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				GenericParameterListDelete(ptr);
 			}
@@ -2135,7 +2135,7 @@ internal partial class Module1
 		unchecked
 		{
 			fmx.BinaryData* ptr = (fmx.BinaryData*)(*(int*)self);
-			if ((uint)ptr != 0U)
+			if (ptr != null)
 			{
 				FmxBinaryDataDelete(ptr);
 			}
@@ -2178,13 +2178,13 @@ internal partial class Module1
 			case enumPathStyle.enumPathStyle_UnknownAuto:
 			case enumPathStyle.enumPathStyle_URL:
 			case enumPathStyle.enumPathStyle_UNIX:
-				if ((WideStringIsEmpty(io_ustrPath)) || (*((ushort*)WideStringCharAt(io_ustrPath, unchecked(WideStringLength(io_ustrPath) - 1U))) != 47))
+				if ((WideStringIsEmpty(io_ustrPath)) || (*WideStringCharAt(io_ustrPath, unchecked(WideStringLength(io_ustrPath) - 1U)) != '/'))
 				{
 					WideStringAppend(io_ustrPath, '/');
 				}
 				break;
 			case enumPathStyle.enumPathStyle_Windows:
-				if ((WideStringIsEmpty(io_ustrPath)) || (*((ushort*)WideStringCharAt(io_ustrPath, unchecked(WideStringLength(io_ustrPath) - 1U))) != 92))
+				if ((WideStringIsEmpty(io_ustrPath)) || (*WideStringCharAt(io_ustrPath, unchecked(WideStringLength(io_ustrPath) - 1U)) != '\\'))
 				{
 					WideStringAppend(io_ustrPath, '\\');
 				}
@@ -2210,7 +2210,7 @@ internal partial class Module1
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-		handle.Target = (object)t;
+		handle.Target = t;
 		return self;
 	}
 
@@ -2270,7 +2270,7 @@ internal partial class Module1
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-		handle.Target = (object)t;
+		handle.Target = t;
 		return self;
 	}
 
@@ -2633,7 +2633,7 @@ internal partial class Module1
 				result = i_intStart;
 				while (result < numChars)
 				{
-					char item = (char)(*(ushort*)WideStringCharAt(i_ustrWorking, result));
+					char item = *WideStringCharAt(i_ustrWorking, result);
 					if (i_bolCaseInsensitive)
 					{
 						if ((ushort)(item + 65439) <= 25U)
@@ -2677,7 +2677,7 @@ internal partial class Module1
 			{
 				do
 				{
-					result = (iswdigit((ushort)(*(ushort*)WideStringCharAt(i_ustrWorking, i))) > 0);
+					result = (iswdigit(*WideStringCharAt(i_ustrWorking, i)) > 0);
 					if (result)
 					{
 						break;
@@ -2700,7 +2700,7 @@ internal partial class Module1
 			uint i = 0U;
 			while (i < WideStringLength(i_ustrWorking))
 			{
-				char item = (char)(*(ushort*)WideStringCharAt(i_ustrWorking, i));
+				char item = *WideStringCharAt(i_ustrWorking, i);
 				if (item == '.')
 				{
 					if (!i_bolDecimalOK)
@@ -2769,8 +2769,8 @@ internal partial class Module1
 		{
 			while (_First1 != _Last1)
 			{
-				char uchrCur1 = (char)(*(ushort*)_First2);
-				char uchrCur0 = (char)(*(ushort*)_First1);
+				char uchrCur1 = *_First2;
+				char uchrCur0 = *_First1;
 				char uchrCaseInsensitive_Test;
 				if ((ushort)(uchrCur0 + 65439) <= 25U)
 				{
@@ -2793,8 +2793,8 @@ internal partial class Module1
 				{
 					return false;
 				}
-				_First1 = (char*)((byte*)_First1 + 2);
-				_First2 = (char*)((byte*)_First2 + 2);
+				_First1++;
+				_First2++;
 			}
 			return true;
 		}
