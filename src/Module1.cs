@@ -29,14 +29,11 @@ internal partial class Module1
 	{
 		checked
 		{
-			bool result;
 			if ((__native_dllmain_reason != uint.MaxValue) & (__native_vcclrit_reason == uint.MaxValue) & ((__native_dllmain_reason == 0U) | (__native_dllmain_reason == 1U)))
 			{
-				result = false;
-				return result;
+				return false;
 			}
-			result = true;
-			return result;
+			return true;
 		}
 	}
 
@@ -50,14 +47,11 @@ internal partial class Module1
 	{
 		checked
 		{
-			bool result;
 			if (!(HasPerProcess() && !initializedPerProcess) && !(HasNative() && !initializedNative && (__native_startup_state == __enative_startup_state.__uninitialized)))
 			{
-				result = false;
-				return result;
+				return false;
 			}
-			result = true;
-			return result;
+			return true;
 		}
 	}
 
@@ -328,9 +322,8 @@ internal partial class Module1
 	[System.Diagnostics.DebuggerStepThrough()]
 	internal static unsafe int _initatexit_m()
 	{
-		bool locked = true;
 		int result = 0;
-		if (InitializeLock() == locked)
+		if (InitializeLock())
 		{
 			System.IntPtr encodedHead = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
 			__onexitbegin_m = (void**)_encode_pointer(encodedHead.ToPointer());
@@ -344,7 +337,7 @@ internal partial class Module1
 	[System.Diagnostics.DebuggerStepThrough()]
 	internal static unsafe int _initatexit_app_domain()
 	{
-		if (InitializeLock() == true)
+		if (InitializeLock())
 		{
 			System.IntPtr encodedHead = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
 			__onexitbegin_app_domain = (void**)_encode_pointer(encodedHead.ToPointer());
@@ -1434,9 +1427,8 @@ internal partial class Module1
 	internal static unsafe void DateTimeSetNow(clsDateTime* self)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*((int*)self));
-		System.ValueType boxedValue = System.DateTime.Now;
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-		handle.Target = boxedValue;
+		handle.Target = System.DateTime.Now;
 	}
 
 	internal static unsafe void DateTimeSetDate(clsDateTime* self, ushort i_ushtYear, ushort i_ushtMonth, ushort i_ushtDay)
@@ -1444,9 +1436,8 @@ internal partial class Module1
 		System.IntPtr handlePtr = new System.IntPtr(*((int*)self));
 		System.DateTime now = System.DateTime.Now;
 		System.DateTime value = new System.DateTime(i_ushtYear, i_ushtMonth, i_ushtDay, now.Hour, now.Minute, now.Second);
-		System.ValueType boxedValue = value;
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-		handle.Target = boxedValue;
+		handle.Target = value;
 	}
 
 	internal static unsafe void DateTimeSetTime(clsDateTime* self, ushort i_ushtHour, ushort i_ushtMinute, ushort i_ushtSecond)
@@ -1454,18 +1445,16 @@ internal partial class Module1
 		System.IntPtr handlePtr = new System.IntPtr(*((int*)self));
 		System.DateTime now = System.DateTime.Now;
 		System.DateTime value = new System.DateTime(now.Year, now.Month, now.Day, i_ushtHour, i_ushtMinute, i_ushtSecond);
-		System.ValueType boxedValue = value;
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-		handle.Target = boxedValue;
+		handle.Target = value;
 	}
 
 	internal static unsafe void DateTimeSetDateTime(clsDateTime* self, ushort i_ushtYear, ushort i_ushtMonth, ushort i_ushtDay, ushort i_ushtHour, ushort i_ushtMinute, ushort i_ushtSecond)
 	{
 		System.IntPtr handlePtr = new System.IntPtr(*((int*)self));
 		System.DateTime value = new System.DateTime(i_ushtYear, i_ushtMonth, i_ushtDay, i_ushtHour, i_ushtMinute, i_ushtSecond);
-		System.ValueType boxedValue = value;
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-		handle.Target = boxedValue;
+		handle.Target = value;
 	}
 
 	internal static unsafe void DateTimeSetSeconds(clsDateTime* self, uint i_ulngSeconds)
@@ -1475,9 +1464,8 @@ internal partial class Module1
 			System.IntPtr handlePtr = new System.IntPtr(*((int*)self));
 			System.TimeSpan span = new System.TimeSpan(0, 0, (int)i_ulngSeconds);
 			System.DateTime value = new System.DateTime(span.Ticks);
-			System.ValueType boxedValue = value;
 			System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-			handle.Target = boxedValue;
+			handle.Target = value;
 		}
 	}
 
@@ -1487,20 +1475,18 @@ internal partial class Module1
 		System.Runtime.InteropServices.GCHandle sourceHandle = (System.Runtime.InteropServices.GCHandle)sourcePtr;
 		System.ValueType sourceValue = (System.ValueType)sourceHandle.Target;
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)self);
-		System.ValueType boxedValue = sourceValue;
-		handle.Target = boxedValue;
+		handle.Target = sourceValue;
 	}
 
 	internal static unsafe void DateTimeAssign(clsDateTime* self, System.DateTime* i_udtDateTime)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)self);
-		System.ValueType boxedValue = *i_udtDateTime;
-		handle.Target = boxedValue;
+		handle.Target = *i_udtDateTime;
 	}
 
 	internal static unsafe bool FileSpecSetPath(XFileSpec* self, std.wstring* i_ustrPath)
 	{
-		return FileSpecParsePath(self, i_ustrPath) == true;
+		return FileSpecParsePath(self, i_ustrPath);
 	}
 
 	internal static unsafe void TurnOffDebug()
@@ -1680,8 +1666,7 @@ internal partial class Module1
 			System.Runtime.InteropServices.GCHandle sourceHandle = (System.Runtime.InteropServices.GCHandle)sourcePtr;
 			System.ValueType sourceValue = (System.ValueType)sourceHandle.Target;
 			System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)(((byte*)self) + 156));
-			System.ValueType boxedValue = sourceValue;
-			handle.Target = boxedValue;
+			handle.Target = sourceValue;
 		}
 	}
 
@@ -1696,7 +1681,7 @@ internal partial class Module1
 				result = true;
 				break;
 			case 1:
-				result = (WideStringIsEmpty((std.wstring*)(((byte*)self) + 60)) == true);
+				result = WideStringIsEmpty((std.wstring*)(((byte*)self) + 60));
 				break;
 			case 2:
 				result = (*(int*)(((byte*)self) + 88) == 0);
@@ -1705,7 +1690,7 @@ internal partial class Module1
 				result = (*(double*)(((byte*)self) + 96) == 0.0);
 				break;
 			case 4:
-				result = (WideStringIsEmpty((std.wstring*)(((byte*)self) + 60)) == true);
+				result = WideStringIsEmpty((std.wstring*)(((byte*)self) + 60));
 				break;
 			case 5:
 				result = (*(int*)(((byte*)self) + 128) == 0);
@@ -1857,13 +1842,12 @@ internal partial class Module1
 
 	internal static unsafe bool DateTimeLessOrEqual(clsDateTime* self, clsDateTime* i_dtCompare)
 	{
-		return DateTimeTotalSeconds(i_dtCompare) < DateTimeTotalSeconds(self) == false;
+		return !(DateTimeTotalSeconds(i_dtCompare) < DateTimeTotalSeconds(self));
 	}
 
 	internal static unsafe std.list_clsSingleVar.const_iterator* MultiVarErase(clsMultiVar* self, std.list_clsSingleVar.const_iterator* result, std.list_clsSingleVar.const_iterator i_iterVar)
 	{
-		std.list_clsSingleVar.iterator i_iterVar2 = i_iterVar;
-		MultiVarListErase((std.list_clsSingleVar*)self, result, i_iterVar2);
+		MultiVarListErase((std.list_clsSingleVar*)self, result, i_iterVar);
 		return result;
 	}
 
@@ -1903,8 +1887,7 @@ internal partial class Module1
 				System.Runtime.InteropServices.GCHandle sourceHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)(((byte*)i_udtCopy) + 120));
 				System.ValueType sourceValue = (System.ValueType)sourceHandle.Target;
 				System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)(((byte*)self) + 120));
-				System.ValueType boxedValue = sourceValue;
-				handle.Target = boxedValue;
+				handle.Target = sourceValue;
 			}
 			return self;
 		}
@@ -2598,18 +2581,15 @@ internal partial class Module1
 	{
 		unchecked
 		{
-			uint num = FindNth(io_ustrWorking, i_ustrFind, i_bolCaseInsensitive, 0U, 1);
-			if ((int)num != *(int*)Npos)
+			uint _Pos = FindNth(io_ustrWorking, i_ustrFind, i_bolCaseInsensitive, 0U, 1);
+			if ((int)_Pos != *(int*)Npos)
 			{
-				uint num2 = num;
 				do
 				{
-					WideStringReplace(io_ustrWorking, num2, WideStringLength(i_ustrFind), i_strReplacement);
-					uint num3 = num2 - WideStringLength(i_ustrFind) + WideStringLength(i_ustrFind);
-					num2 = WideStringLength(i_strReplacement) + num3;
-					num2 = FindNth(io_ustrWorking, i_ustrFind, i_bolCaseInsensitive, num2, 1);
+					WideStringReplace(io_ustrWorking, _Pos, WideStringLength(i_ustrFind), i_strReplacement);
+					_Pos = FindNth(io_ustrWorking, i_ustrFind, i_bolCaseInsensitive, _Pos + WideStringLength(i_strReplacement), 1);
 				}
-				while ((int)num2 != *(int*)Npos);
+				while ((int)_Pos != *(int*)Npos);
 			}
 		}
 	}
