@@ -524,7 +524,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void delete(void* c, void* i)
+	internal static unsafe void delete(void* block, void* place)
 	{
 	}
 
@@ -1272,8 +1272,8 @@ internal partial class Module1
 			{
 				int rightLast = *(int*)(((byte*)_Right) + 16);
 				int rightFirst = *(int*)(((byte*)_Right) + 12);
-				int numContainers = (rightLast - rightFirst) / 28;
-				if (numContainers == 0)
+				int rightSize = (rightLast - rightFirst) / 28;
+				if (rightSize == 0)
 				{
 					StringListClear(self);
 				}
@@ -1282,11 +1282,11 @@ internal partial class Module1
 					int myLast = *(int*)(((byte*)self) + 16);
 					int myFirst = *(int*)(((byte*)self) + 12);
 					int mySize = (myLast - myFirst) / 28;
-					if ((uint)numContainers <= (uint)mySize)
+					if ((uint)rightSize <= (uint)mySize)
 					{
-						std.wstring* tmp = StringCopyRange((std.wstring*)rightFirst, (std.wstring*)rightLast, (std.wstring*)myFirst);
+						std.wstring* newLast = StringCopyRange((std.wstring*)rightFirst, (std.wstring*)rightLast, (std.wstring*)myFirst);
 						std.wstring* _Last = (std.wstring*)(*(int*)(((byte*)self) + 16));
-						for (std.wstring* ptr = tmp; ptr != _Last; ptr = (std.wstring*)((byte*)ptr + 28))
+						for (std.wstring* ptr = newLast; ptr != _Last; ptr = (std.wstring*)((byte*)ptr + 28))
 						{
 							WideStringDestruct(ptr);
 						}
@@ -1299,7 +1299,7 @@ internal partial class Module1
 						{
 							capacity = (*(int*)(((byte*)self) + 20) - myFirst) / 28;
 						}
-						if ((uint)numContainers <= (uint)capacity)
+						if ((uint)rightSize <= (uint)capacity)
 						{
 							int rightStart = *(int*)(((byte*)_Right) + 12);
 							std.wstring* middle = (std.wstring*)(mySize * 28 + rightStart);
@@ -2211,8 +2211,8 @@ internal partial class Module1
 		{
 			if (((*(byte*)(((byte*)self) + 328)) != 0) && ((*(int*)(((byte*)self) + 336)) != 0))
 			{
-				uint num = (uint)(*(int*)(((byte*)self) + 332));
-				if (num != 0U)
+				uint handle = (uint)(*(int*)(((byte*)self) + 332));
+				if (handle != 0U)
 				{
 					switch (*(int*)(((byte*)self) + 324))
 					{
@@ -2221,7 +2221,7 @@ internal partial class Module1
 						int pending = *(int*)(((byte*)self) + 340);
 						if (pending != 0)
 						{
-							FileStreamWriteChar(self, num, pending);
+							FileStreamWriteChar(self, handle, pending);
 							(*(int*)(((byte*)self) + 340)) = 0;
 						}
 						break;
@@ -2229,7 +2229,7 @@ internal partial class Module1
 					case 2:
 						if ((*(byte*)(((byte*)self) + 329)) != 0)
 						{
-							FileStreamWriteChar(self, num, *(int*)(((byte*)self) + 344));
+							FileStreamWriteChar(self, handle, *(int*)(((byte*)self) + 344));
 							(*(sbyte*)(((byte*)self) + 329)) = 0;
 						}
 						break;
@@ -2488,23 +2488,23 @@ internal partial class Module1
 					}
 					if (item == i_chrFind)
 					{
-						int n = 1;
+						int countStep = 1;
 						if (i_intOccurrence <= 0)
 						{
-							n = -n;
+							countStep = -countStep;
 						}
-						i_intOccurrence -= n;
+						i_intOccurrence -= countStep;
 						if (i_intOccurrence == 0)
 						{
 							return result;
 						}
 					}
-					int n2 = 1;
+					int step = 1;
 					if (i_intOccurrence <= 0)
 					{
-						n2 = -n2;
+						step = -step;
 					}
-					result += (uint)n2;
+					result += (uint)step;
 				}
 				result = (uint)(*(int*)Npos);
 			}
@@ -2623,23 +2623,23 @@ internal partial class Module1
 					}
 					if (item == i_uchrFind)
 					{
-						int n = 1;
+						int countStep = 1;
 						if (i_intOccurrence <= 0)
 						{
-							n = -n;
+							countStep = -countStep;
 						}
-						i_intOccurrence -= n;
+						i_intOccurrence -= countStep;
 						if (i_intOccurrence == 0)
 						{
 							return result;
 						}
 					}
-					int n2 = 1;
+					int step = 1;
 					if (i_intOccurrence <= 0)
 					{
-						n2 = -n2;
+						step = -step;
 					}
-					result += (uint)n2;
+					result += (uint)step;
 				}
 				result = (uint)(*(int*)Npos);
 			}
