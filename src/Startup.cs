@@ -26,11 +26,17 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.ModuleInitializer]
 	internal static unsafe void ModuleStart()
 	{
+		WithLanguageSupport(&InitializeLanguageSupport);
+	}
+
+	// Runs step on a LanguageSupport of its own, destroyed afterwards.
+	private static unsafe void WithLanguageSupport(delegate*<CrtImplementationDetails.LanguageSupport*, void> step)
+	{
 		CrtImplementationDetails.LanguageSupport* languageSupport = (CrtImplementationDetails.LanguageSupport*)@new((uint)sizeof(CrtImplementationDetails.LanguageSupport));
 		ConstructLanguageSupport(languageSupport);
 		try
 		{
-			InitializeLanguageSupport(languageSupport);
+			step(languageSupport);
 		}
 		finally
 		{
@@ -110,17 +116,7 @@ internal partial class Module1
 	// The native and per-process steps, for the default domain.
 	internal static unsafe void InitializeInDefaultDomain()
 	{
-		CrtImplementationDetails.LanguageSupport* languageSupport = (CrtImplementationDetails.LanguageSupport*)@new((uint)sizeof(CrtImplementationDetails.LanguageSupport));
-		ConstructLanguageSupport(languageSupport);
-		try
-		{
-			InitializeNativeAndPerProcess(languageSupport);
-		}
-		finally
-		{
-			DestructLanguageSupport(languageSupport);
-			delete((void*)languageSupport);
-		}
+		WithLanguageSupport(&InitializeNativeAndPerProcess);
 	}
 
 	internal static void RegisterModuleUninitializer(System.EventHandler handler)
