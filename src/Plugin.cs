@@ -57,7 +57,7 @@ internal partial class Module1
 				}
 			}
 			WideStringDestruct(part);
-			delete((void*)part);
+			delete(part);
 		}
 		return true;
 	}
@@ -85,6 +85,6 @@ internal partial class Module1
 
 	internal static unsafe void GenericParameterListDelete(clsGenericParameterList* self)
 	{
-		delete((void*)self);
+		delete(self);
 	}
 }

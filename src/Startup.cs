@@ -41,7 +41,7 @@ internal partial class Module1
 		finally
 		{
 			DestructLanguageSupport(languageSupport);
-			delete((void*)languageSupport);
+			delete(languageSupport);
 		}
 	}
 

@@ -280,7 +280,7 @@ internal partial class Module1
 				if (oldFirst != null)
 				{
 					StringListDestroyRange(self, oldFirst, oldLast);
-					delete((void*)oldFirst);
+					delete(oldFirst);
 				}
 				(*(int*)(((byte*)self) + 12)) = (int)block;
 				(*(int*)(((byte*)self) + 16)) = (int)end;
@@ -332,6 +332,6 @@ internal partial class Module1
 			}
 		}
 		WideStringDestruct(piece);
-		delete((void*)piece);
+		delete(piece);
 	}
 }

@@ -38,7 +38,7 @@ internal partial class Module1
 				{
 					byte* next = (byte*)(*(int*)node);
 					SingleVarDestroy((clsSingleVar*)(node + 8));
-					delete((void*)node);
+					delete(node);
 					node = next;
 				}
 			}
@@ -80,7 +80,7 @@ internal partial class Module1
 			(*(int*)prev) = (int)next;
 			(*(int*)(next + 4)) = (int)prev;
 			SingleVarDestroy((clsSingleVar*)(node + 8));
-			delete((void*)node);
+			delete(node);
 			(*(int*)(((byte*)self) + 24)) -= 1;
 			(*(int*)result) = *(int*)self;
 			(*(int*)(((byte*)result) + 4)) = (int)next;

@@ -29,16 +29,16 @@ namespace fmx
 
 internal partial class Module1
 {
-	internal static unsafe void FmxExprEnvDelete(fmx.ExprEnv* self) { delete((void*)self); }
-	internal static unsafe void FmxTextDelete(fmx.Text* self) { delete((void*)self); }
-	internal static unsafe void FmxRowVectDelete(fmx.RowVect* self) { delete((void*)self); }
-	internal static unsafe void FmxQuadCharDelete(fmx.QuadChar* self) { delete((void*)self); }
-	internal static unsafe void FmxLocaleDelete(fmx.Locale* self) { delete((void*)self); }
-	internal static unsafe void FmxFixPtDelete(fmx.FixPt* self) { delete((void*)self); }
-	internal static unsafe void FmxDateTimeDelete(fmx.DateTime* self) { delete((void*)self); }
-	internal static unsafe void FmxDataDelete(fmx.Data* self) { delete((void*)self); }
-	internal static unsafe void FmxDataVectDelete(fmx.DataVect* self) { delete((void*)self); }
-	internal static unsafe void FmxBinaryDataDelete(fmx.BinaryData* self) { delete((void*)self); }
+	internal static unsafe void FmxExprEnvDelete(fmx.ExprEnv* self) { delete(self); }
+	internal static unsafe void FmxTextDelete(fmx.Text* self) { delete(self); }
+	internal static unsafe void FmxRowVectDelete(fmx.RowVect* self) { delete(self); }
+	internal static unsafe void FmxQuadCharDelete(fmx.QuadChar* self) { delete(self); }
+	internal static unsafe void FmxLocaleDelete(fmx.Locale* self) { delete(self); }
+	internal static unsafe void FmxFixPtDelete(fmx.FixPt* self) { delete(self); }
+	internal static unsafe void FmxDateTimeDelete(fmx.DateTime* self) { delete(self); }
+	internal static unsafe void FmxDataDelete(fmx.Data* self) { delete(self); }
+	internal static unsafe void FmxDataVectDelete(fmx.DataVect* self) { delete(self); }
+	internal static unsafe void FmxBinaryDataDelete(fmx.BinaryData* self) { delete(self); }
 
 	// RowVectAutoPtr's constructor: asks the host for a new, empty RowVect.
 	internal static unsafe fmx.RowVectAutoPtr* RowVectAutoPtrConstruct(fmx.RowVectAutoPtr* self)
