@@ -41,7 +41,7 @@ internal partial class Module1
 		{
 			WideStringAssign((std.wstring*)(((byte*)self) + 24), i_ustrPath);
 			StringListClear((std.vector_wstring*)self);
-			std.wstring* part = (std.wstring*)@new(28U);
+			std.wstring* part = (std.wstring*)@new((uint)sizeof(std.wstring));
 			uint length = WideStringLength(i_ustrPath);
 			uint start = 0U;
 			for (uint i = 0U; i <= length; i++)

@@ -10,7 +10,7 @@ internal partial class Module1
 
 	private static unsafe uint* NewNpos()
 	{
-		uint* value = (uint*)@new(4U);
+		uint* value = (uint*)@new(sizeof(uint));
 		*value = uint.MaxValue;
 		return value;
 	}
@@ -309,7 +309,7 @@ internal partial class Module1
 	internal static unsafe void SplitToList(std.vector_wstring* o_ulstResult, std.wstring* i_ustrWorking, char i_uchrDelimiter, enumTrimLineType i_intTrimLineType)
 	{
 		StringListClear(o_ulstResult);
-		std.wstring* piece = (std.wstring*)@new(28U);
+		std.wstring* piece = (std.wstring*)@new((uint)sizeof(std.wstring));
 		uint length = WideStringLength(i_ustrWorking);
 		uint start = 0U;
 		for (uint i = 0U; i <= length; i++)

@@ -28,7 +28,7 @@ internal partial class Module1
 			byte* head = (byte*)(*(int*)(((byte*)self) + 20));
 			if (head == null)
 			{
-				head = (byte*)@new(168U);
+				head = (byte*)@new((uint)sizeof(std._List_nod._Node));
 				(*(int*)(((byte*)self) + 20)) = (int)head;
 			}
 			else
@@ -97,7 +97,7 @@ internal partial class Module1
 			byte* last = (byte*)(*(int*)(((byte*)&_Last) + 4));
 			for (byte* node = (byte*)(*(int*)(((byte*)&_First) + 4)); node != last; node = (byte*)(*(int*)node))
 			{
-				byte* copy = (byte*)@new(168U);
+				byte* copy = (byte*)@new((uint)sizeof(std._List_nod._Node));
 				SingleVarConstruct(null, (clsSingleVar*)(copy + 8), (clsSingleVar*)(node + 8));
 				byte* prev = (byte*)(*(int*)(where + 4));
 				(*(int*)copy) = (int)where;

@@ -3,7 +3,7 @@ internal static class Program
 {
 	private static unsafe std.wstring* Text(string value)
 	{
-		std.wstring* text = (std.wstring*)Module1.@new(28U);
+		std.wstring* text = (std.wstring*)Module1.@new((uint)sizeof(std.wstring));
 		foreach (char c in value)
 		{
 			Module1.WideStringAppend(text, c);
@@ -18,7 +18,7 @@ internal static class Program
 		System.Console.WriteLine("InPlace_ReplaceAll: " + Module1.UCStringToSystemString(working));
 		System.Console.WriteLine("FindNth 'dog', 2nd: " + Module1.FindNth(working, Text("DOG"), true, 0U, 2));
 		System.Console.WriteLine("FindNth 'a', last: " + Module1.FindNth(working, 'a', false, uint.MaxValue, -1));
-		std.vector_wstring* list = (std.vector_wstring*)Module1.@new(24U);
+		std.vector_wstring* list = (std.vector_wstring*)Module1.@new((uint)sizeof(std.vector_wstring));
 		Module1.Split(list, Text(" red, green ,blue"), ',', enumTrimLineType.enumTrimLineType_Both);
 		for (uint i = 0U; i < Module1.StringListSize(list); i++)
 		{
